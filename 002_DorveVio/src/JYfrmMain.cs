@@ -1,0 +1,933 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Net.NetworkInformation;
+using System.Resources;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ControlLibrary;
+using TaskManager;
+using TCApi;
+using TCOEMSwitch;
+
+namespace DorveVio
+{
+    public partial class JYfrmMain : Form
+    {
+        /// <summary>
+        /// Launches the batch task the operator configured. Some options (wake-on-LAN, temperature
+        /// and CPU queries) run on their own and end the method. The rest are copied into
+        /// frmMainViewModel first and then run per terminal by PrepareTask.
+        /// </summary>
+        private void btnDoTask_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                bool flag = false;
+                bool flag2 = false;
+                frmTaskList frmTaskList = new frmTaskList();
+                dgvTaskDisplay.Columns[8].HeaderText = res.GetString("frmMainTextUpgradeTime");
+                new Thread(delegate ()
+                {
+                    // Status clearing runs on a delegate started from a throwaway thread so the
+                    // click handler does not block on it.
+                    new DelegateThinclientStatus(ClearStatus).BeginInvoke(null, null);
+                }).Start();
+                if (CheckSelection())
+                {
+                    frmTaskList.Tag = this;
+                    if (frmTaskList.ShowDialog() == DialogResult.OK)
+                    {
+                        // Brief pause after the task list dialog closes, before options are read
+                        // and dispatched.
+                        Thread.Sleep(200);
+                        // The options from here down to the CPU frequency query are checked in
+                        // this order, and each one returns early. If more than one is checked,
+                        // only the first of them runs, and none of the view model settings below
+                        // are applied.
+                        if (frmMainTaskMgrCbRemoteTurnOn.Checked)
+                        {
+                            RemoteTurnOn();
+                            return;
+                        }
+                        if (cbFrequencyTemp.Checked)
+                        {
+                            FrequecyTempTask(cboxFrequecyTemp.SelectedIndex == 0, tbFrequencyTemp.Text);
+                            return;
+                        }
+                        if (cbCloseKernelTemp.Checked)
+                        {
+                            CloseKernelTempTask(cboxCloseKernelTemp.SelectedIndex == 0, tbCloseKernelTemp.Text);
+                            return;
+                        }
+                        if (cbPoweroffTemp.Checked)
+                        {
+                            PoweroffTempTask(cboxPoweroffTemp.SelectedIndex == 0, tbPoweroffTemp.Text);
+                            return;
+                        }
+                        if (cbCurrentCpuTemp.Checked)
+                        {
+                            CurrenCpuTempTask();
+                            return;
+                        }
+                        if (cbCurrenCpuFrequcy.Checked)
+                        {
+                            CurrenCpuFrequcyTask();
+                            return;
+                        }
+                        // The settings from here on are not exclusive. Each checked option is
+                        // stored in frmMainViewModel for DoTask to read per terminal.
+                        if (frmMainTaskMgrCbResolution.Checked)
+                        {
+                            frmMainViewModel.strFrmMainCbResolutionListSelItem = cbResolutionList.SelectedItem.ToString();
+                        }
+                        if (frmMainTaskMgrCbLanguage.Checked)
+                        {
+                            frmMainViewModel.strFrmMainCbLanguageListSelItem = cbLanguageList.SelectedIndex;
+                        }
+                        // This and the USB operate option both write
+                        // strFrmMainCbUsbOperateSelItem. When both are checked, the value from
+                        // cbUsbOperaterList wins because it is assigned later. Index 0 maps to
+                        // true, any other index to false.
+                        if (cbx_rdpusbredirect.Checked)
+                        {
+                            frmMainViewModel.strFrmMainCbUsbOperateSelItem = ((cbx_usbredirect.SelectedIndex != 0) ? false : true);
+                        }
+                        if (frmMainTaskMgrCbUsbOperater.Checked)
+                        {
+                            frmMainViewModel.strFrmMainCbUsbOperateSelItem = ((cbUsbOperaterList.SelectedIndex != 0) ? false : true);
+                        }
+                        if (cbVAudio.Checked)
+                        {
+                            frmMainViewModel.cbVAudioSelectItem = cbVAudioOnOff.SelectedIndex;
+                        }
+                        if (frmMainTaskMgrCbPassword.Checked)
+                        {
+                            frmMainViewModel.strFrmMainTbPassword = frmMainTaskMgrtbPassword.Text.Trim();
+                        }
+                        if (frmMainTaskMgrCbCitrixKey.Checked)
+                        {
+                            frmMainViewModel.strFrmMainTaskMgrTbCitrixKey = tbCitrixKey.Text.Trim();
+                        }
+                        if (frmMainTaskMgrCbiTALCCer.Checked)
+                        {
+                            frmMainViewModel.strFrmMainTcTeachingSoftwareCer = tbTeachingSoftwareCer.Text.Trim();
+                        }
+                        if (frmMainTaskMgrCbDelCitrixKey.Checked)
+                        {
+                            frmMainViewModel.strfrmMainTaskMgrTbCitrixCerName = tbDelCitrixCertificate.Text.Trim();
+                        }
+                        if (cbMonitorPowerSave.Checked)
+                        {
+                            frmMainViewModel.MonitorPowerSaveMinutes = tbMonitorPowerSave.Text;
+                        }
+                        if (cbUseConnectWin.Checked)
+                        {
+                            frmMainViewModel.UserConnectionOnOffIndex = cbUserConnectionOnOff.SelectedIndex;
+                        }
+                        if (cbWol.Checked)
+                        {
+                            frmMainViewModel.WOL = cbWOLOnOff.SelectedIndex;
+                        }
+                        if (frmMainTaskMgrCbHdmiAudio.Checked)
+                        {
+                            frmMainViewModel.HDMIAudio = cbHdmiAudio.SelectedIndex;
+                        }
+                        if (frmMainTaskMgrCbAutoPWROn.Checked)
+                        {
+                            frmMainViewModel.AutoPWROn = cbAutoPWROn.SelectedIndex;
+                        }
+                        if (cbWifi.Checked)
+                        {
+                            frmMainViewModel.WifiOnOffIndex = cbWifiOnOff.SelectedIndex;
+                            frmMainViewModel.WifiSSID = tbWifiSSID.Text;
+                            frmMainViewModel.WifiPassword = tbWifiPassword.Text;
+                        }
+                        if (cb8021x.Checked)
+                        {
+                            frmMainViewModel.IEEE8021xOnOffIndex = cb8021xOnOff.SelectedIndex;
+                            frmMainViewModel.IEEE8021xUsername = tb8021xUser.Text;
+                            frmMainViewModel.IEEE8021xPassword = tb8021xPass.Text;
+                        }
+                        if (cbAutomatically.Checked)
+                        {
+                            frmMainViewModel.AutomaticallyOnOffIndex = cbAutomaticallyOnOff.SelectedIndex;
+                        }
+                        if (cbSpiceToolbar.Checked)
+                        {
+                            frmMainViewModel.SpiceToolbarOnOffIndex = cbSpiceToolbarOnOff.SelectedIndex;
+                        }
+                        if (cbVmwareToolbar.Checked)
+                        {
+                            frmMainViewModel.VmwareToolbarOnOffIndex = cbVmwareToolbarOnOff.SelectedIndex;
+                        }
+                        if (cbCitrixHDXCamera.Checked)
+                        {
+                            frmMainViewModel.CitrixHDXCameraIndex = cbCitriHDXCameraOnOff.SelectedIndex;
+                        }
+                        if (cbCitrixPrinter.Checked)
+                        {
+                            frmMainViewModel.CitrixPrinterIndex = cbCitrixPrinterOnOff.SelectedIndex;
+                        }
+                        if (cbCitrixToolbar.Checked)
+                        {
+                            frmMainViewModel.CitrixToolbarIndex = cbCitrixToolbarOnOff.SelectedIndex;
+                        }
+                        if (frmMainTaskMgrCbScreenshot.Checked)
+                        {
+                            frmMainViewModel.ScrotPath = frmMainTaskMgrTbScreenshot.Text;
+                        }
+                        if (cbKYD.Checked)
+                        {
+                            // Index 0 keeps the server with sound "on" and index 2 keeps it with
+                            // sound "off". Any other index clears the server and sets sound "off".
+                            if (cbKYDOnoff.SelectedIndex == 0)
+                            {
+                                frmMainViewModel.KYDServer = tbKYD.Text;
+                                frmMainViewModel.KYDSound = "on";
+                            }
+                            else if (cbKYDOnoff.SelectedIndex == 2)
+                            {
+                                frmMainViewModel.KYDServer = tbKYD.Text;
+                                frmMainViewModel.KYDSound = "off";
+                            }
+                            else
+                            {
+                                frmMainViewModel.KYDServer = "";
+                                frmMainViewModel.KYDSound = "off";
+                            }
+                        }
+                        if (cbVNC.Checked)
+                        {
+                            // Only index 0 turns VNC on and carries the typed password. Every
+                            // other index turns it off and clears the password.
+                            if (cbVNCOnOff.SelectedIndex == 0)
+                            {
+                                frmMainViewModel.VNCOnOff = true;
+                                frmMainViewModel.VNCPassword = tbVNCPassword.Text;
+                            }
+                            else
+                            {
+                                frmMainViewModel.VNCOnOff = false;
+                                frmMainViewModel.VNCPassword = "";
+                            }
+                        }
+                        if (cbDualMonitor.Checked)
+                        {
+                            frmMainViewModel.cbDualMonitorSelectItem = cbDualMonitorSelect.SelectedIndex;
+                        }
+                        if (frmMainTaskMgrCbUpdateFirmware.Checked)
+                        {
+                            // Prepares the firmware file for distribution. A false result is
+                            // logged under the same NFS message resource used below, and the task
+                            // still proceeds.
+                            flag = tcMgr.ManagerPrepareUpdate(tbUpdateFirmware.Text);
+                            if (!flag)
+                            {
+                                tcMgr.Logger(res.GetString("frmMainTextNFS"));
+                            }
+                        }
+                        // For a screenshot the NFS notice is logged unconditionally. No server is
+                        // started here.
+                        if (frmMainTaskMgrCbScreenshot.Checked)
+                        {
+                            tcMgr.Logger(res.GetString("frmMainTextNFS"));
+                        }
+                        if (cbExportLog.Checked)
+                        {
+                            // Log export serves the chosen folder; a backslash is appended so the
+                            // path is passed as a directory.
+                            flag2 = tcMgr.StartNFSServer(tbExportLog.Text + "\\");
+                            if (!flag2)
+                            {
+                                tcMgr.Logger(res.GetString("frmMainTextNFS"));
+                            }
+                        }
+                        if (cbUsbReadonly.Checked)
+                        {
+                            frmMainViewModel.USBSelectedIndex = cboxUsbRW.SelectedIndex;
+                        }
+                        if (cbJYClient.Checked)
+                        {
+                            frmMainViewModel.jyclientSelectIndex = cboxJYClient.SelectedIndex;
+                        }
+                        Util.log("resultNFS:" + flag.ToString());
+                        Util.log("resultStartNFS:" + flag2.ToString());
+                        // The scheduled wait and the dispatch run on a background thread, so the
+                        // dialog returns and the UI stays responsive while waiting.
+                        new Thread(delegate ()
+                        {
+                            if (frmMainTaskMgrCbRegularTasks.Checked)
+                            {
+                                // When the task is scheduled, this waits until the current minute
+                                // equals the picker's minute. It compares both as yyyyMMddHHmm
+                                // numbers, polling once a second. Example: a picker set to 14:30
+                                // gives 202x...1430, and the loop exits during the first second
+                                // whose minute is 14:30. If that minute has already passed, the
+                                // two values never match again and PrepareTask is never reached.
+                                while (long.Parse(DateTime.Now.ToString("yyyyMMddHHmm")) != long.Parse(frmTaskMgrDtpTiming.Value.ToString("yyyyMMddHHmm")))
+                                {
+                                    Thread.Sleep(1000);
+                                }
+                            }
+                            PrepareTask();
+                        }).Start();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.log.Error(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Sends a wake-on-LAN packet for every checked row, one thread per row. The MAC address is
+        /// read from column 5 and the status is written to column 9. A MAC that fails to convert to
+        /// bytes is skipped silently, and its row keeps its previous status.
+        /// </summary>
+        private void RemoteTurnOn()
+        {
+            try
+            {
+                foreach (DataGridViewRow row in (IEnumerable)dgvTaskDisplay.Rows)
+                {
+                    new Thread((ParameterizedThreadStart)delegate (object targetrow)
+                    {
+                        // Column 0 holds the selection flag. bool.Parse throws on a null or
+                        // non-boolean value, and the exception ends that row's thread only, not
+                        // the outer catch.
+                        if (bool.Parse(((DataGridViewRow)targetrow).Cells[0].Value.ToString()))
+                        {
+                            byte[] bytes = WakeonLAN.ConvertMacToBytes(((DataGridViewRow)targetrow).Cells[5].Value.ToString());
+                            if (bytes != null)
+                            {
+                                WakeonLAN.WakeUp(bytes);
+                                // Grid cells may only be changed on the UI thread, so the status
+                                // write is marshalled through Invoke.
+                                Invoke(new Action(delegate
+                                {
+                                    ((DataGridViewRow)targetrow).Cells[9].Value = "Finished";
+                                }));
+                            }
+                        }
+                    }).Start(row);
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.log.Error(ex.Message);
+                Console.WriteLine(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Marks each checked row as pending. It then queues one work item for each visible checked
+        /// terminal whose firmware or UI version differs from the manager's. Terminals already on
+        /// both versions are reported as done at once with code 1. The whole pass runs inside
+        /// Invoke because it reads and writes grid rows.
+        /// </summary>
+        public void PrepareTask()
+        {
+            try
+            {
+                Invoke(new Action(delegate ()
+                {
+                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    {
+                        if (item.Cells[0].Value.ToString() == "True")
+                        {
+                            frmMainViewModel.DisplayTaskResult(this, (ThinClient)item.Tag, 0, isSuccess: false);
+                        }
+                    }
+                    int num = 0;
+                    foreach (DataGridViewRow item2 in (IEnumerable)dgvTaskDisplay.Rows)
+                    {
+                        if (item2.Cells[0].Value.ToString() != "True" || !item2.Visible)
+                        {
+                            continue;
+                        }
+                        ThinClient tag = (ThinClient)item2.Tag;
+                        // A row without a ThinClient tag stops the pass. Later rows are not
+                        // dispatched.
+                        if (tag == null)
+                        {
+                            break;
+                        }
+                        // ThinClientNum numbers only the dispatched terminals, from 0. Skipped
+                        // up-to-date terminals do not advance it. For example, rows A
+                        // (dispatched), B (up to date) and C (dispatched) get 0, 0 and 1, with B
+                        // keeping the unchanged counter value.
+                        tag.ThinClientNum = num;
+                        if (tag.Version == tcMgr.ManagerFirmwareVersion() && tag.UiVersion == tcMgr.ManagerUIVertion())
+                        {
+                            frmMainViewModel.DisplayTaskResult(this, (ThinClient)item2.Tag, 1, isSuccess: true);
+                        }
+                        else
+                        {
+                            // The pool is capped at 50 worker and I/O threads with a floor of 10,
+                            // which limits how many terminals are worked on at once. The limits
+                            // are reapplied for every dispatched row.
+                            ThreadPool.SetMaxThreads(50, 50);
+                            ThreadPool.SetMinThreads(10, 10);
+                            ThreadPool.QueueUserWorkItem(WaitTask, (ThinClient)item2.Tag);
+                            num++;
+                        }
+                    }
+                }));
+            }
+            catch (Exception ex)
+            {
+                Util.log(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Runs one terminal's task on a pool thread. For a firmware update it reports the send
+        /// result (code 2), waits 10 seconds, then queries and reports the outcome (code 4). Other
+        /// tasks report a single result with code 1.
+        /// </summary>
+        private void WaitTask(object state)
+        {
+            ThinClient tc = state as ThinClient;
+            // Reads the checkbox from a pool thread; the value is expected to stay as it was when
+            // the task started.
+            if (frmMainTaskMgrCbUpdateFirmware.Checked)
+            {
+                bool flag = frmMainViewModel.DoTask(this, tc);
+                frmMainViewModel.DisplayTaskResult(this, tc, 2, flag);
+                Console.WriteLine("tc.OnLine() = " + tc.IsOnLine() + "    ip = " + tc.IP + "    tc.ReConnected = " + tcMgr.ManagerScanThinClient(tc));
+                // Fixed delay before querying the update result. A shorter wait may query the
+                // terminal before it has finished.
+                Thread.Sleep(10000);
+                if (frmMainViewModel.GetTaskResult(tc, this))
+                {
+                    frmMainViewModel.DisplayTaskResult(this, tc, 4, isSuccess: true);
+                }
+                else
+                {
+                    frmMainViewModel.DisplayTaskResult(this, tc, 4, isSuccess: false);
+                }
+            }
+            else
+            {
+                frmMainViewModel.DisplayTaskResult(this, tc, 1, frmMainViewModel.DoTask(this, tc));
+                Thread.Sleep(500);
+            }
+        }
+
+        public void TcTaskDispReset()
+        {
+            dgvTaskDisplay.Rows.Clear();
+        }
+
+        private void btnUpdateFirmware_Click(object sender, EventArgs e)
+        {
+            if (ofdFirmware.ShowDialog() == DialogResult.OK)
+            {
+                tbUpdateFirmware.Text = ofdFirmware.FileName;
+            }
+        }
+
+        /// <summary>
+        /// A firmware update requires a selected file. Without one the box is unchecked again with
+        /// a notice. While it is checked, conflicting tasks are disabled and unchecked, and
+        /// unchecking only re-enables them without restoring their checks. Any control added to one
+        /// branch should be mirrored in the other.
+        /// </summary>
+        private void cbUpdateFirmware_CheckedChanged(object sender, EventArgs e)
+        {
+            if (frmMainTaskMgrCbUpdateFirmware.Checked)
+            {
+                if (string.IsNullOrWhiteSpace(tbUpdateFirmware.Text))
+                {
+                    MessageBox.Show(res.GetString("frmMainTextSelectPathFile"), res.GetString("frmMainTextNotice"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    frmMainTaskMgrCbUpdateFirmware.Checked = false;
+                    return;
+                }
+                frmMainTaskMgrCbAdjustTime.Enabled = false;
+                frmMainTaskMgrCbAdjustTime.Checked = false;
+                cbAdjustTime.Enabled = false;
+                cbAdjustTime.Checked = false;
+                cbUseNTP.Checked = false;
+                cbUseNTP.Enabled = false;
+                cbSettingZone.Checked = false;
+                cbSettingZone.Enabled = false;
+                frmMainTaskMgrCbConnectTemplate.Enabled = false;
+                frmMainTaskMgrCbConnectTemplate.Checked = false;
+                tbLoadConnectTemplate.Enabled = false;
+                btnLoadConnectTemplate.Enabled = false;
+                frmMainTaskMgrCbEncryptKey.Enabled = false;
+                frmMainTaskMgrCbEncryptKey.Checked = false;
+                frmMainTaskMgrCbFactory.Enabled = false;
+                frmMainTaskMgrCbFactory.Checked = false;
+                cbLanguageList.Enabled = false;
+                frmMainTaskMgrCbPoweroff.Enabled = false;
+                frmMainTaskMgrCbPoweroff.Checked = false;
+                frmMainTaskMgrCbWeatherometer.Enabled = false;
+                frmMainTaskMgrCbWeatherometer.Checked = false;
+                frmMainTaskMgrCbScreenshot.Enabled = false;
+                frmMainTaskMgrCbScreenshot.Checked = false;
+                frmMainTaskMgrCbLanguage.Enabled = false;
+                frmMainTaskMgrCbLanguage.Checked = false;
+                frmMainTaskMgrCbPassword.Enabled = false;
+                frmMainTaskMgrCbPassword.Checked = false;
+                frmMainTaskMgrtbPassword.Enabled = false;
+                frmMainTaskMgrCbReboot.Enabled = false;
+                frmMainTaskMgrCbReboot.Checked = false;
+                cbResolutionList.Enabled = false;
+                frmMainTaskMgrCbResolution.Enabled = false;
+                frmMainTaskMgrCbResolution.Checked = false;
+                frmMainTaskMgrCbUsbOperater.Checked = false;
+                frmMainTaskMgrCbUsbOperater.Enabled = false;
+                cbUsbOperaterList.Enabled = false;
+                frmMainTaskMgrCbCitrixKey.Checked = false;
+                frmMainTaskMgrCbCitrixKey.Enabled = false;
+                tbCitrixKey.Enabled = false;
+                btnCitrixKey.Enabled = false;
+                frmMainTaskMgrCbiTALCCer.Checked = false;
+                frmMainTaskMgrCbiTALCCer.Enabled = false;
+                tbTeachingSoftwareCer.Enabled = false;
+                btnTeachingSoftwareCer.Enabled = false;
+                frmMainTaskMgrCbDelCitrixKey.Checked = false;
+                frmMainTaskMgrCbDelCitrixKey.Enabled = false;
+                frmMainTaskMgrCbDeliTALCCer.Checked = false;
+                frmMainTaskMgrCbDeliTALCCer.Enabled = false;
+                tbDelCitrixCertificate.Enabled = false;
+                frmMainTaskMgrcbiTALCon_off.Checked = false;
+                frmMainTaskMgrcbiTALCon_off.Enabled = false;
+                frmMainTaskMgrCbDelEncryptKey.Checked = false;
+                frmMainTaskMgrCbDelEncryptKey.Enabled = false;
+                dtpThinClientTime.Enabled = false;
+                frmMainTaskMgrRbtniTALCOn.Enabled = false;
+                frmMainTaskMgrRbtniTALCOff.Enabled = false;
+                frmMainTaskMgrTbScreenshot.Enabled = false;
+                frmMainTaskMgrBtnScreenshot.Enabled = false;
+                // High performance is unchecked but never disabled, so it can be re-selected
+                // alongside a firmware update.
+                cbHighPerfomance.Checked = false;
+            }
+            else
+            {
+                frmMainTaskMgrCbAdjustTime.Enabled = true;
+                cbAdjustTime.Enabled = true;
+                cbUseNTP.Enabled = true;
+                cbSettingZone.Enabled = true;
+                frmMainTaskMgrCbConnectTemplate.Enabled = true;
+                tbLoadConnectTemplate.Enabled = true;
+                btnLoadConnectTemplate.Enabled = true;
+                frmMainTaskMgrCbEncryptKey.Enabled = true;
+                frmMainTaskMgrCbFactory.Enabled = true;
+                cbLanguageList.Enabled = true;
+                frmMainTaskMgrCbLanguage.Enabled = true;
+                frmMainTaskMgrCbPassword.Enabled = true;
+                frmMainTaskMgrtbPassword.Enabled = true;
+                frmMainTaskMgrCbReboot.Enabled = true;
+                cbResolutionList.Enabled = true;
+                frmMainTaskMgrCbResolution.Enabled = true;
+                frmMainTaskMgrCbPoweroff.Enabled = true;
+                frmMainTaskMgrCbWeatherometer.Enabled = true;
+                frmMainTaskMgrCbScreenshot.Enabled = true;
+                cbUsbOperaterList.Enabled = true;
+                frmMainTaskMgrCbUsbOperater.Enabled = true;
+                frmMainTaskMgrCbCitrixKey.Enabled = true;
+                tbCitrixKey.Enabled = true;
+                btnCitrixKey.Enabled = true;
+                frmMainTaskMgrCbiTALCCer.Enabled = true;
+                tbTeachingSoftwareCer.Enabled = true;
+                btnTeachingSoftwareCer.Enabled = true;
+                frmMainTaskMgrCbDelCitrixKey.Enabled = true;
+                tbDelCitrixCertificate.Enabled = true;
+                frmMainTaskMgrCbDeliTALCCer.Enabled = true;
+                frmMainTaskMgrcbiTALCon_off.Enabled = true;
+                dtpThinClientTime.Enabled = true;
+                frmMainTaskMgrRbtniTALCOn.Enabled = true;
+                frmMainTaskMgrRbtniTALCOff.Enabled = true;
+                frmMainTaskMgrCbDelEncryptKey.Enabled = true;
+                frmMainTaskMgrTbScreenshot.Enabled = true;
+                frmMainTaskMgrBtnScreenshot.Enabled = true;
+            }
+        }
+
+        private void btnSelAll_Click(object sender, EventArgs e)
+        {
+            // The grid cells hold the strings "True" and "False". PrepareTask compares against the
+            // string "True", so the same form is kept here.
+            foreach (object row in dgvMainDisplay.Rows)
+            {
+                ((DataGridViewRow)row).Cells[0].Value = "True";
+            }
+        }
+
+        private void cbConnectTemplate_CheckedChanged(object sender, EventArgs e)
+        {
+            if (frmMainTaskMgrCbConnectTemplate.Checked && string.IsNullOrWhiteSpace(tbLoadConnectTemplate.Text))
+            {
+                MessageBox.Show(res.GetString("frmMainTextTempelate"), res.GetString("frmMainTextNotice"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                frmMainTaskMgrCbConnectTemplate.Checked = false;
+            }
+        }
+
+        private void btnExportTask_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                ThinClientTask.ExportTCData(dgvTaskDisplay);
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+
+        private void frmMainBtnSelectAllTc_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // The rows are changed from a worker thread rather than the UI thread that owns
+                // the grid.
+                new Thread((ThreadStart)delegate
+                {
+                    foreach (object row in dgvTaskDisplay.Rows)
+                    {
+                        ((DataGridViewRow)row).Cells[0].Value = "True";
+                    }
+                }).Start();
+            }
+            catch (Exception ex)
+            {
+                Util.log(ex.ToString());
+            }
+        }
+
+        private void frmMainCancelSelectAll_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new Thread((ThreadStart)delegate
+                {
+                    foreach (object row in dgvTaskDisplay.Rows)
+                    {
+                        ((DataGridViewRow)row).Cells[0].Value = "False";
+                    }
+                }).Start();
+            }
+            catch (Exception ex)
+            {
+                Util.log(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Runs the chosen search on the UI thread and then shows a wait form on its own message
+        /// loop. The do-while spins until the form's handle exists, so the finally block's Invoke
+        /// has a target.
+        /// </summary>
+        private void frmMainTaskMgrBtnFindTc_Click(object sender, EventArgs e)
+        {
+            frmWait waitFrm = new frmWait(res.GetString("frmWaitFindTC"));
+            try
+            {
+                // Index 0 lists all terminals. Indexes 1 to 7 correspond to the search choices in
+                // the combo box, and any other index performs no search.
+                switch (frmMainTaskMgrCbFineTc.SelectedIndex)
+                {
+                    case 1:
+                        frmMainViewModel.SearchThinclientByType(dgvTaskDisplay, frmMainTaskMgrTbFindTc.Text, 1, this);
+                        break;
+                    case 2:
+                        frmMainViewModel.SearchThinclientByName(dgvTaskDisplay, frmMainTaskMgrTbFindTc.Text, 1, this);
+                        break;
+                    case 3:
+                        frmMainViewModel.SearchThinclientByIP(dgvTaskDisplay, frmMainTaskMgrTbFindTc.Text, 1, this);
+                        break;
+                    case 4:
+                        frmMainViewModel.SearchThinclientByImgVersion(dgvTaskDisplay, frmMainTaskMgrTbFindTc.Text, 1, this);
+                        break;
+                    case 5:
+                        frmMainViewModel.SearchThinclientByNoneCertificate(dgvTaskDisplay, frmMainTaskMgrTbFindTc.Text, 1, this);
+                        break;
+                    case 6:
+                        frmMainViewModel.SearchThinclientByMatchCertificate(dgvTaskDisplay, 1, this);
+                        break;
+                    case 7:
+                        frmMainViewModel.SearchThinclientByNoMatchCertificate(dgvTaskDisplay, 1, this);
+                        break;
+                    case 0:
+                        frmMainViewModel.FindAllTC(dgvTaskDisplay, 1, this);
+                        break;
+                }
+                new Thread(delegate ()
+                {
+                    Application.Run(waitFrm);
+                }).Start();
+                do
+                {
+                }
+                while (!waitFrm.IsHandleCreated);
+            }
+            catch (Exception ex)
+            {
+                Util.log(ex.ToString());
+            }
+            finally
+            {
+                // The wait form stays up at least one second, then it is closed on its own thread
+                // through Invoke.
+                Thread.Sleep(1000);
+                if (waitFrm.IsHandleCreated)
+                {
+                    waitFrm.Invoke((EventHandler)delegate
+                    {
+                        waitFrm.Close();
+                    });
+                }
+            }
+        }
+
+        private void dgvTaskDisplay_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            try
+            {
+                // The header row reports RowIndex -1 and is ignored. The row toggled is the
+                // current cell's row, not e.RowIndex.
+                if (e.ColumnIndex == 0 && e.RowIndex != -1)
+                {
+                    DataGridViewCheckBoxCell dataGridViewCheckBoxCell = (DataGridViewCheckBoxCell)dgvTaskDisplay.Rows[dgvTaskDisplay.CurrentCell.RowIndex].Cells[0];
+                    // EditedFormattedValue holds the pending, uncommitted check state. The stored
+                    // value is set to its opposite so the click takes effect immediately.
+                    if (!Convert.ToBoolean(dataGridViewCheckBoxCell.EditedFormattedValue))
+                    {
+                        dataGridViewCheckBoxCell.Value = true;
+                    }
+                    else
+                    {
+                        dataGridViewCheckBoxCell.Value = false;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Util.log(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Owner-draws the tab strip: the whole control gets one background color, the tab
+        /// rectangles another, and each caption is drawn centered in black.
+        /// </summary>
+        private void tabCtrlTcMgr_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            SolidBrush brush = new SolidBrush(Color.AliceBlue);
+            SolidBrush brush2 = new SolidBrush(Color.WhiteSmoke);
+            SolidBrush brush3 = new SolidBrush(Color.Black);
+            StringFormat stringFormat = new StringFormat();
+            stringFormat.Alignment = StringAlignment.Center;
+            Rectangle clientRectangle = tabCtrlTcMgr.ClientRectangle;
+            e.Graphics.FillRectangle(brush, clientRectangle);
+            for (int i = 0; i < tabCtrlTcMgr.TabPages.Count; i++)
+            {
+                Rectangle tabRect = tabCtrlTcMgr.GetTabRect(i);
+                e.Graphics.FillRectangle(brush2, tabRect);
+            }
+            for (int j = 0; j < tabCtrlTcMgr.TabPages.Count; j++)
+            {
+                Rectangle layoutRectangle = tabCtrlTcMgr.GetTabRect(j);
+                Font font = tabCtrlTcMgr.Font;
+                e.Graphics.DrawString(tabCtrlTcMgr.TabPages[j].Text, font, brush3, layoutRectangle, stringFormat);
+            }
+        }
+
+        private void cbFindThinClient_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            tbFindThinClient.Text = string.Empty;
+        }
+
+        private void frmMainTaskMgrCbFineTc_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            frmMainTaskMgrTbFindTc.Text = string.Empty;
+        }
+
+        /// <summary>
+        /// Column 8 is reused for every query result, so its header is switched to match the query
+        /// being shown.
+        /// </summary>
+        private void btnTcStatus_Click(object sender, EventArgs e)
+        {
+            dgvTaskDisplay.Columns[8].HeaderText = res.GetString("frmMainTextWeatherometerStatus");
+            new Thread(delegate ()
+            {
+                new DelegateThinclientStatus(CheckTcWeatherometerStatus).BeginInvoke(null, null);
+            }).Start();
+        }
+
+        /// <summary>
+        /// With read set, column 8 is relabelled and filled with each terminal's reported value.
+        /// The value is taken as thousandths and shown with two decimals, so "65000" becomes
+        /// "65.00". Terminals where the call fails get an empty cell, and a non-numeric value
+        /// throws on the worker thread, outside this try block.
+        /// </summary>
+        private void FrequecyTempTask(bool read, string value)
+        {
+            try
+            {
+                if (read)
+                {
+                    dgvTaskDisplay.Columns[8].HeaderText = "降频温度";
+                }
+                new Thread(delegate ()
+                {
+                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    {
+                        ThinClient thinClient = (ThinClient)item.Tag;
+                        if (tcMgr.ManagerFrequencyTemp(thinClient, read, value))
+                        {
+                            item.Cells[8].Value = ((float)int.Parse(thinClient.frequencyTempValue) / 1000f).ToString("0.00");
+                        }
+                        else
+                        {
+                            item.Cells[8].Value = string.Empty;
+                        }
+                    }
+                }).Start();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Same flow as the frequency temperature task, but for the kernel shutdown temperature.
+        /// Values are divided by 1000, so "90500" is shown as "90.50".
+        /// </summary>
+        private void CloseKernelTempTask(bool read, string value)
+        {
+            try
+            {
+                if (read)
+                {
+                    dgvTaskDisplay.Columns[8].HeaderText = "关闭内核温度";
+                }
+                new Thread(delegate ()
+                {
+                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    {
+                        ThinClient thinClient = (ThinClient)item.Tag;
+                        if (tcMgr.ManagerCloseKernelTemp(thinClient, read, value))
+                        {
+                            item.Cells[8].Value = ((float)int.Parse(thinClient.CloseKernelTempValue) / 1000f).ToString("0.00");
+                        }
+                        else
+                        {
+                            item.Cells[8].Value = string.Empty;
+                        }
+                    }
+                }).Start();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Same flow as the frequency temperature task, but for the power-off temperature. The
+        /// reported value is scaled by 1/1000 with two decimals.
+        /// </summary>
+        private void PoweroffTempTask(bool read, string value)
+        {
+            try
+            {
+                if (read)
+                {
+                    dgvTaskDisplay.Columns[8].HeaderText = "关机温度";
+                }
+                new Thread(delegate ()
+                {
+                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    {
+                        ThinClient thinClient = (ThinClient)item.Tag;
+                        if (tcMgr.ManagerPoweroffTemp(thinClient, read, value))
+                        {
+                            item.Cells[8].Value = ((float)int.Parse(thinClient.PoweroffTempValue) / 1000f).ToString("0.00");
+                        }
+                        else
+                        {
+                            item.Cells[8].Value = string.Empty;
+                        }
+                    }
+                }).Start();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Reads the current CPU temperature from every row and writes it to column 8, scaled by
+        /// 1/1000. For example, "48250" is shown as "48.25". Rows are not filtered by selection.
+        /// </summary>
+        private void CurrenCpuTempTask()
+        {
+            try
+            {
+                dgvTaskDisplay.Columns[8].HeaderText = "当前CPU温度";
+                new Thread(delegate ()
+                {
+                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    {
+                        ThinClient thinClient = (ThinClient)item.Tag;
+                        if (tcMgr.ManagerCurrenCpuTemp(thinClient))
+                        {
+                            item.Cells[8].Value = ((float)int.Parse(thinClient.CurrenCpuTempValue) / 1000f).ToString("0.00");
+                        }
+                        else
+                        {
+                            item.Cells[8].Value = string.Empty;
+                        }
+                    }
+                }).Start();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Reads the current CPU frequency from every row and writes it to column 8, scaled by
+        /// 1/1000 with two decimals. For example, "1800000" is shown as "1800.00".
+        /// </summary>
+        private void CurrenCpuFrequcyTask()
+        {
+            try
+            {
+                dgvTaskDisplay.Columns[8].HeaderText = "当前CPU频率";
+                new Thread(delegate ()
+                {
+                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    {
+                        ThinClient thinClient = (ThinClient)item.Tag;
+                        if (tcMgr.ManagerCurrenCpuFrequcy(thinClient))
+                        {
+                            item.Cells[8].Value = ((float)int.Parse(thinClient.CurrenCpuFrequcyValue) / 1000f).ToString("0.00");
+                        }
+                        else
+                        {
+                            item.Cells[8].Value = string.Empty;
+                        }
+                    }
+                }).Start();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+    }
+}

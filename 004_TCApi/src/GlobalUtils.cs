@@ -1,0 +1,190 @@
+using System;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Management;
+using System.Diagnostics;
+using System.Net;
+
+namespace TCApi
+{
+    public class GlobalUtils
+    {
+        /// <summary>
+        /// Get list of ip address assigned
+        /// </summary>
+        /// <returns></returns>
+        public static string GetLocalIP()
+        {
+            string ip = string.Empty;
+            string gateway = string.Empty;
+            string subset = string.Empty;
+            bool boolIP = false;
+            try
+            {
+                ManagementClass oMCNetWork = new ManagementClass("Win32_NetworkAdapterConfiguration");
+                ManagementObjectCollection colMOInstances = oMCNetWork.GetInstances();
+                foreach (var item in colMOInstances)
+                {
+                    var serviceName = item["ServiceName"] as string;
+                    // Adapters without IP enabled are skipped first so their null ServiceName is
+                    // not lowercased.
+                    if (!Convert.ToBoolean(item["ipEnabled"]))
+                    {
+                        continue;
+                    }
+                    // Adapters whose service name marks them as virtual, PPP, Bluetooth or VPN are
+                    // skipped.
+                    if (serviceName.ToLower().Contains("vmnetadapter")
+                        || serviceName.ToLower().Contains("ppoe")
+                        || serviceName.ToLower().Contains("bthpan")
+                        || serviceName.ToLower().Contains("tapvpn")
+                        || serviceName.ToLower().Contains("ndisip")
+                        || serviceName.ToLower().Contains("sinforvnic"))
+                    {
+                        continue;
+                    }
+
+                    var ips = item["IPAddress"] as string[];
+                    var gateways = item["DefaultIPGateway"] as string[];
+                    var subsets = item["IPSubnet"] as string[];
+                    // Only the first address, gateway and subnet of each adapter are used; the
+                    // gateway may stay empty or carry over from an earlier adapter.
+                    if (ips != null && ips.Length > 0) ip = (item["IPAddress"] as string[])[0];
+                    else continue;
+                    if (gateways != null && gateways.Length > 0) gateway = (item["DefaultIPGateway"] as string[])[0];
+                    if (subsets != null && subsets.Length > 0) subset = (item["IPSubnet"] as string[])[0];
+                    else continue;
+
+                    if (!IsTrueIP(ip, gateway, subset))
+                    {
+                        continue;
+                    }
+
+                    boolIP = true;
+                    break;
+                }
+                // With no adapter accepted the result is empty rather than the last address seen.
+                if (!boolIP) ip = string.Empty;
+            }
+            catch (System.Exception ex)
+            {
+                Util.log(ex.ToString());
+            }
+            return ip;
+        }
+
+        /// <summary>
+        /// Checks whether the address is usable
+        /// </summary>
+        /// <returns></returns>
+        public static bool IsTrueIP(string ip, string gateway, string subset)
+        {
+            // Every address is accepted as it stands.
+            bool isTrue = true;
+
+            return isTrue;
+        }
+
+
+        /// <summary>
+        /// 结束进程
+        /// </summary>
+        /// <param name="processName">进程名称，不带扩展名</param>
+        public static void KillProcess(string processName)
+        {
+            System.Diagnostics.Process myproc = new System.Diagnostics.Process();
+            //得到所有打开的进程   
+            try
+            {
+                // Repeats every 100 ms until no process of that name remains; a process that
+                // cannot be ended keeps this looping.
+                while (Process.GetProcessesByName(processName).Count() > 0)
+                {
+                    foreach (Process thisproc in Process.GetProcessesByName(processName))
+                    {
+                        // A polite close is tried first; Kill runs only if the window close
+                        // request fails.
+                        if (!thisproc.CloseMainWindow())
+                        {
+                            thisproc.Kill();
+                        }
+                    }
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+            catch (Exception Exc)
+            {
+                Util.log(Exc.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 判断某个进程是否进行
+        /// </summary>
+        /// <param name="processName"></param>
+        /// <returns></returns>
+        public static bool ValidProcess(string processName)
+        {
+            try
+            {
+                if (Process.GetProcessesByName(processName).Count() > 0)
+                    return true;
+            }
+            catch (Exception Exc)
+            {
+                Util.log(Exc.ToString());
+            }
+
+            return false;
+        }
+
+
+        /// <summary>
+        /// 等待启动进程
+        /// </summary>
+        /// <param name="processName">进程名称，不带扩展名</param>
+        public static void WaitProcess(string processName)
+        {
+            //得到所有打开的进程   
+            try
+            {
+                // Blocks with no timeout until a process of that name appears.
+                while (!(Process.GetProcessesByName(processName).Count() > 0))
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+
+            }
+            catch (Exception Exc)
+            {
+                Util.log(Exc.ToString());
+            }
+        }
+
+
+        /// <summary>
+        /// Gets OS Friendly Name from WMI
+        /// </summary>
+        /// <returns></returns>
+        public static string GetOSFriendlyName()
+        {
+            string result = string.Empty;
+            try
+            {
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem");
+                foreach (ManagementObject os in searcher.Get())
+                {
+                    // Only the first Win32_OperatingSystem instance is read.
+                    result = os["Caption"].ToString();
+                    break;
+                }
+                return result;
+            }
+            catch (Exception ex)
+            {
+                Util.log(ex.ToString());
+                return string.Empty;
+            }
+        }
+    }
+}

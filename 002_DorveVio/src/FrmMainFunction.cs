@@ -222,8 +222,6 @@ namespace DorveVio
         public void ManagerInit()
         {
 
-            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection moc = mc.GetInstances();
             IPSegment i = null;
             string[] hosts = null;
             int k = 0;
@@ -284,6 +282,19 @@ namespace DorveVio
             // takes priority over the adapter segment.
             if (config == false)
             {
+                // The segment is that of the adapter holding GetLocalIP's address.
+                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+                ManagementObjectCollection moc = mc.GetInstances();
+                foreach (ManagementObject mo in moc)
+                {
+                    string[] addresses = mo["IPAddress"] as string[];
+                    string[] subnets = mo["IPSubnet"] as string[];
+                    if (addresses != null && subnets != null && addresses.Length > 0 && subnets.Length > 0 && addresses[0].Equals(localip))
+                    {
+                        i = new IPSegment(addresses[0], subnets[0]);
+                        break;
+                    }
+                }
                 int count = 0;
                 foreach (var ip in i.Hosts())
                 {
@@ -505,7 +516,7 @@ namespace DorveVio
         {
             foreach (DataGridViewRow row in dgv.Rows)
             {
-                if (((ThinClient)row.Tag).CertificateStatus == TCEnums.TCCertificateStatus.CS_NONE)
+                if (((ThinClient)row.Tag).CertificateStatus == TCEnums.TCCertificateStatus.None)
                 {
                     row.Visible = true;
                     if (0 == flag)
@@ -522,14 +533,14 @@ namespace DorveVio
         }
 
         /// <summary>
-        /// Shows only the terminals whose stored certificate status is CS_MATCH. The status is read
+        /// Shows only the terminals whose stored certificate status is Match. The status is read
         /// from the ThinClient, not from the cell text.
         /// </summary>
         public void SearchThinclientByMatchCertificate(DataGridView dgv, int flag, JYfrmMain frmMain)
         {
             foreach (DataGridViewRow row in dgv.Rows)
             {
-                if (((ThinClient)row.Tag).CertificateStatus == TCEnums.TCCertificateStatus.CS_MATCH)
+                if (((ThinClient)row.Tag).CertificateStatus == TCEnums.TCCertificateStatus.Match)
                 {
                     row.Visible = true;
                     if (0 == flag)
@@ -551,7 +562,7 @@ namespace DorveVio
             {
                 foreach (DataGridViewRow row in dgv.Rows)
                 {
-                    if (((ThinClient)row.Tag).CertificateStatus == TCEnums.TCCertificateStatus.CS_NO_MATCH)
+                    if (((ThinClient)row.Tag).CertificateStatus == TCEnums.TCCertificateStatus.NoMatch)
                     {
                         row.Visible = true;
                         if (0 == flag)
@@ -679,19 +690,19 @@ namespace DorveVio
                         // outside the three cases leave the cell blank and uncoloured.
                         switch (frmMain.TCMCerStatus(tc))
                         {
-                            case TCEnums.TCCertificateStatus.CS_NONE:
+                            case TCEnums.TCCertificateStatus.None:
                                 {
                                     frmMain.dgvMainDisplay.Rows[k].Cells[6].Value = TextNoneCertificate;
                                     frmMain.dgvMainDisplay.Rows[k].Cells[6].Style.BackColor = System.Drawing.Color.Yellow;
                                     break;
                                 }
-                            case TCEnums.TCCertificateStatus.CS_MATCH:
+                            case TCEnums.TCCertificateStatus.Match:
                                 {
                                     frmMain.dgvMainDisplay.Rows[k].Cells[6].Value = TextValidCertificate;
                                     frmMain.dgvMainDisplay.Rows[k].Cells[6].Style.BackColor = System.Drawing.Color.Green;
                                     break;
                                 }
-                            case TCEnums.TCCertificateStatus.CS_NO_MATCH:
+                            case TCEnums.TCCertificateStatus.NoMatch:
                                 {
                                     frmMain.dgvMainDisplay.Rows[k].Cells[6].Value = TextInvalidCertificate;
                                     frmMain.dgvMainDisplay.Rows[k].Cells[6].Style.BackColor = System.Drawing.Color.Red;
@@ -745,19 +756,19 @@ namespace DorveVio
                         dgv.Rows[k].Cells[9].Value = "";
                         switch (frmMain.TCMCerStatus(tc))
                         {
-                            case TCEnums.TCCertificateStatus.CS_NONE:
+                            case TCEnums.TCCertificateStatus.None:
                                 {
                                     dgv.Rows[k].Cells[7].Value = TextNoneCertificate;
                                     dgv.Rows[k].Cells[7].Style.BackColor = System.Drawing.Color.Yellow;
                                     break;
                                 }
-                            case TCEnums.TCCertificateStatus.CS_MATCH:
+                            case TCEnums.TCCertificateStatus.Match:
                                 {
                                     dgv.Rows[k].Cells[7].Value = TextValidCertificate;
                                     dgv.Rows[k].Cells[7].Style.BackColor = System.Drawing.Color.Green;
                                     break;
                                 }
-                            case TCEnums.TCCertificateStatus.CS_NO_MATCH:
+                            case TCEnums.TCCertificateStatus.NoMatch:
                                 {
                                     dgv.Rows[k].Cells[7].Value = TextInvalidCertificate;
                                     dgv.Rows[k].Cells[7].Style.BackColor = System.Drawing.Color.Red;
@@ -815,19 +826,19 @@ namespace DorveVio
                                     frmMain.dgvMainDisplay.Rows[frmMain.dgvMainDisplay.Rows.Count - 1].Tag = tc;
                                     switch (frmMain.TCMCerStatus(tc))
                                     {
-                                        case TCEnums.TCCertificateStatus.CS_NONE:
+                                        case TCEnums.TCCertificateStatus.None:
                                             {
                                                 frmMain.dgvMainDisplay.Rows[value].Cells[6].Value = TextNoneCertificate;
                                                 frmMain.dgvMainDisplay.Rows[value].Cells[6].Style.BackColor = System.Drawing.Color.Yellow;
                                                 break;
                                             }
-                                        case TCEnums.TCCertificateStatus.CS_MATCH:
+                                        case TCEnums.TCCertificateStatus.Match:
                                             {
                                                 frmMain.dgvMainDisplay.Rows[value].Cells[6].Value = TextValidCertificate;
                                                 frmMain.dgvMainDisplay.Rows[value].Cells[6].Style.BackColor = System.Drawing.Color.Green;
                                                 break;
                                             }
-                                        case TCEnums.TCCertificateStatus.CS_NO_MATCH:
+                                        case TCEnums.TCCertificateStatus.NoMatch:
                                             {
                                                 frmMain.dgvMainDisplay.Rows[value].Cells[6].Value = TextInvalidCertificate;
                                                 frmMain.dgvMainDisplay.Rows[value].Cells[6].Style.BackColor = System.Drawing.Color.Red;
@@ -858,19 +869,19 @@ namespace DorveVio
                     frmMain.dgvMainDisplay.Rows[k].Cells[8].Value = FrmMainFunctionTextReboot;
                     switch (cer)
                     {
-                        case TCEnums.TCCertificateStatus.CS_NONE:
+                        case TCEnums.TCCertificateStatus.None:
                             {
                                 frmMain.dgvMainDisplay.Rows[k].Cells[6].Value = TextNoneCertificate;
                                 frmMain.dgvMainDisplay.Rows[k].Cells[6].Style.BackColor = System.Drawing.Color.Yellow;
                                 break;
                             }
-                        case TCEnums.TCCertificateStatus.CS_MATCH:
+                        case TCEnums.TCCertificateStatus.Match:
                             {
                                 frmMain.dgvMainDisplay.Rows[k].Cells[6].Value = TextValidCertificate;
                                 frmMain.dgvMainDisplay.Rows[k].Cells[6].Style.BackColor = System.Drawing.Color.Green;
                                 break;
                             }
-                        case TCEnums.TCCertificateStatus.CS_NO_MATCH:
+                        case TCEnums.TCCertificateStatus.NoMatch:
                             {
                                 frmMain.dgvMainDisplay.Rows[k].Cells[6].Value = TextInvalidCertificate;
                                 frmMain.dgvMainDisplay.Rows[k].Cells[6].Style.BackColor = System.Drawing.Color.Red;
@@ -1160,6 +1171,8 @@ namespace DorveVio
                 else if (frmMain.cbx_disablecustomRedirect.Checked)
                 {
                     string message = frmMain.DisableCustomRedirectModel.GetPidVidInformation();
+
+                    ret = TCManagerApi.ManagerSetUsbDevice(tc, message);
                 }
 
                 // 屏幕分辨率

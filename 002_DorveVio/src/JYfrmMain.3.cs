@@ -218,15 +218,15 @@ namespace DorveVio
                                 row.Cells[5].Value = tc.Version;
                                 switch (TCMCerStatus(tc))
                                 {
-                                    case TCApi.TCEnums.TCCertificateStatus.TC_MGR_CERTIFICATE_NONE:
+                                    case TCApi.TCEnums.TCCertificateStatus.None:
                                         row.Cells[6].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerNone");
                                         row.Cells[6].Style.BackColor = Color.Yellow;
                                         break;
-                                    case TCApi.TCEnums.TCCertificateStatus.TC_MGR_CERTIFICATE_MATCH:
+                                    case TCApi.TCEnums.TCCertificateStatus.Match:
                                         row.Cells[6].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerMatch");
                                         row.Cells[6].Style.BackColor = Color.Green;
                                         break;
-                                    case TCApi.TCEnums.TCCertificateStatus.TC_MGR_CERTIFICATE_NOMATCH:
+                                    case TCApi.TCEnums.TCCertificateStatus.NoMatch:
                                         row.Cells[6].Value = res.GetString("frmMainTcMgrCbFindThinClientByNoMatch");
                                         row.Cells[6].Style.BackColor = Color.Red;
                                         break;
@@ -263,15 +263,15 @@ namespace DorveVio
 
                     switch (status)
                     {
-                        case TCApi.TCEnums.TCCertificateStatus.TC_MGR_CERTIFICATE_NONE:
+                        case TCApi.TCEnums.TCCertificateStatus.None:
                             dgvMainDisplay.Rows[index].Cells[6].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerNone");
                             dgvMainDisplay.Rows[index].Cells[6].Style.BackColor = Color.Yellow;
                             break;
-                        case TCApi.TCEnums.TCCertificateStatus.TC_MGR_CERTIFICATE_MATCH:
+                        case TCApi.TCEnums.TCCertificateStatus.Match:
                             dgvMainDisplay.Rows[index].Cells[6].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerMatch");
                             dgvMainDisplay.Rows[index].Cells[6].Style.BackColor = Color.Green;
                             break;
-                        case TCApi.TCEnums.TCCertificateStatus.TC_MGR_CERTIFICATE_NOMATCH:
+                        case TCApi.TCEnums.TCCertificateStatus.NoMatch:
                             dgvMainDisplay.Rows[index].Cells[6].Value = res.GetString("frmMainTcMgrCbFindThinClientByNoMatch");
                             dgvMainDisplay.Rows[index].Cells[6].Style.BackColor = Color.Red;
                             break;
@@ -616,8 +616,8 @@ namespace DorveVio
                                if (usbInfo.StartsWith("pid_vid"))
                                {
                                    var tmpInfo = usbInfo.Split(new char[] { '=', '_' });
-                                   if (tmpInfo.Length >= 3)
-                                       Model.DisableCustomRedirectModel.PidVides.Add(new ViewModel.PidVidInfo() { Enabled = true, Pid = tmpInfo[1], Vid = tmpInfo[2] });
+                                   if (tmpInfo.Length >= 4)
+                                       Model.DisableCustomRedirectModel.PidVides.Add(new ViewModel.PidVidInfo() { Enabled = true, Pid = tmpInfo[2], Vid = tmpInfo[3] });
                                }
                                switch (usbInfo)
                                {
@@ -655,7 +655,7 @@ namespace DorveVio
         {
             tcMgr.ImportTCMacListData(true);
             TaskManager.TcModelImport[] iList = null;
-            TaskManager.ThinClientTask.GetImportTcData(ref iList);
+            TaskManager.ThinClientTask.GetImportTcData(out iList);
             if (iList == null || iList.Length <= 0)
                 return;
             dgvMainDisplay.Rows.Clear();

@@ -1,22 +1,213 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Net.NetworkInformation;
 using System.Resources;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ControlLibrary;
+using DorveVio.Base;
+using DorveVio.ViewModel;
 using TaskManager;
 using TCApi;
 using TCOEMSwitch;
 
 namespace DorveVio
 {
+    public delegate void DelegateThinclientStatus();
+
     public partial class JYfrmMain : Form
     {
+        public static int ThinClientOnlineCount = 0;
+
+        private ComponentResourceManager res = new ComponentResourceManager(typeof(JYfrmMain));
+
+        private FrmMainFunction frmMainViewModel = new FrmMainFunction();
+
+        private TCManagerApi tcMgr = new TCManagerApi();
+
+        /// <summary>
+        /// Time zones to their cities, from timezoneids.json.
+        /// </summary>
+        private Dictionary<string, object> timeMap;
+
+        private System.Threading.CancellationTokenSource _cancelNettest;
+
+        public DisableClassRedirectModel DisableClassRedirectModel = new DisableClassRedirectModel();
+
+        public DisableCustomRedirectModel DisableCustomRedirectModel = new DisableCustomRedirectModel();
+
+        public JYfrmMain()
+        {
+            InitializeComponent();
+            FrmMainFunction.TCManagerApi = tcMgr;
+            tcMgr.OnNewThinClient += delegate (object sender, EventArgs<object> e)
+            {
+                BeginInvoke((Action)delegate { UpdateDisplayView((ThinClient)e.Value); });
+            };
+            tcMgr.OnUserLogger += delegate (object sender, EventArgs<object> e)
+            {
+                BeginInvoke((Action)delegate { tbOutput.AppendText(e.Value + Environment.NewLine); });
+            };
+            foreach (ComboBox combo in new ComboBox[] { cbResolutionList, cbLanguageList, cbUsbOperaterList, cbx_usbredirect, cbVAudioOnOff, cbUserConnectionOnOff, cbWOLOnOff, cbHdmiAudio, cbAutoPWROn, cbWifiOnOff, cb8021xOnOff, cbAutomaticallyOnOff, cbSpiceToolbarOnOff, cbVmwareToolbarOnOff, cbCitriHDXCameraOnOff, cbCitrixPrinterOnOff, cbCitrixToolbarOnOff, cbKYDOnoff, cbVNCOnOff, cbDualMonitorSelect, cboxFrequecyTemp, cboxCloseKernelTemp, cboxPoweroffTemp, cboxUsbRW, cboxJYClient, frmMainTaskMgrCbFineTc, cbFindThinClient, cmbNetTestBandwidthList, cmbNetTestdurtimeList })
+            {
+                combo.SelectedIndex = 0;
+            }
+            timeMap = new SystemSettingModel().getTimezoneIds();
+            foreach (string zone in timeMap.Keys)
+            {
+                cbZoneSelect.Items.Add(zone);
+            }
+            cbZoneSelect.SelectedIndex = 0;
+            string keyDir = AppDomain.CurrentDomain.BaseDirectory + "\\key";
+            if (Directory.Exists(keyDir))
+            {
+                foreach (string dir in Directory.GetDirectories(keyDir))
+                {
+                    AddItemTodgvCertificateList(Path.GetFileName(dir), dir);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Scans the range of app.data (or the local segment) afresh; the stop button ends it.
+        /// </summary>
+        private void frmMainTcMgrTSBtnScanThinclient_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                dgvMainDisplay.Rows.Clear();
+                dgvTaskDisplay.Rows.Clear();
+                dgvNetTestDisplay.Rows.Clear();
+                ThinClientOnlineCount = 0;
+                frmMainTcMgrLbTCCount.Text = ThinClientOnlineCount.ToString();
+                frmMainViewModel.ManagerInit();
+                frmMainViewModel.DoScanTask(tcMgr);
+                frmMainTcMgrTSBtnScanThinclient.Enabled = false;
+                frmMainTcMgrTcTSBtnStopScanTc.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                Util.log(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// True when at least one terminal is ticked in the task grid; otherwise says so.
+        /// </summary>
+        private bool CheckSelection()
+        {
+            foreach (DataGridViewRow row in dgvTaskDisplay.Rows)
+            {
+                if (Convert.ToBoolean(row.Cells[0].Value))
+                {
+                    return true;
+                }
+            }
+            MessageBox.Show(res.GetString("frmMainTextSelectTC"), res.GetString("frmMainTextNotice"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            return false;
+        }
+
+        /// <summary>
+        /// Empties the result column of the task grid.
+        /// </summary>
+        private void ClearStatus()
+        {
+            Invoke((Action)delegate
+            {
+                foreach (DataGridViewRow row in dgvTaskDisplay.Rows)
+                {
+                    row.Cells[9].Value = string.Empty;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Asks the terminal for its TCM certificate: None without one, Match when it is the key
+        /// of Certificate.CertificateFilePath, NoMatch otherwise.
+        /// </summary>
+        public TCEnums.TCCertificateStatus TCMCerStatus(ThinClient tc)
+        {
+            if (tcMgr.ManagerIsHadCertificate(tc))
+            {
+                tcMgr.ManagerCertificateIsMatching(tc);
+            }
+            return tc.CertificateStatus;
+        }
+
+        private void ThinClientCertificateStatus(DataGridViewRow row, int cellIndex)
+        {
+            switch (TCMCerStatus((ThinClient)row.Tag))
+            {
+                case TCEnums.TCCertificateStatus.None:
+                    row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerNone");
+                    row.Cells[cellIndex].Style.BackColor = Color.Yellow;
+                    break;
+                case TCEnums.TCCertificateStatus.Match:
+                    row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerMatch");
+                    row.Cells[cellIndex].Style.BackColor = Color.Green;
+                    break;
+                case TCEnums.TCCertificateStatus.NoMatch:
+                    row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByNoMatch");
+                    row.Cells[cellIndex].Style.BackColor = Color.Red;
+                    break;
+                default:
+                    row.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Runs the status query chosen in the list, in the list's order.
+        /// </summary>
+        private void frmMainTCOperateList_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            DelegateThinclientStatus[] queries = { DispalyCertificateStatus, DisplayUSBON_OFF, DisplayiTALCStatus, DispalyiTALCCertificateStatus, DisplayVAudioStatus, DisplayAutoPowerStatus, DisplayHDMIAudioStatus, DisplayJYClientStatus, DisplayWOLStatus, USBVisibleStatus, DisplayBandwith, DisplayWirelessMac, DisplayHighPerformance, DisplayThinClientAgentVersion, DisplayUIReleaseTime, DisplayTCResolution, DisplayTCLanguage, DisplayTcTempStatus, DisplayTcNetBandwidth, ReadChipId };
+            if (frmMainTCOperateList.SelectedIndex >= 0)
+            {
+                queries[frmMainTCOperateList.SelectedIndex]();
+            }
+        }
+
+        private void btnAddCertificate_Click(object sender, EventArgs e)
+        {
+            new frmAddTCMCertificate().ShowDialog(this);
+        }
+
+        /// <summary>
+        /// Adds a TCM certificate to the list: its folder holds the key pair (privateKey,
+        /// publicKey), made here when missing, and it becomes the certificate sent to terminals.
+        /// False when the name is listed already.
+        /// </summary>
+        public bool AddItemTodgvCertificateList(string name, string path)
+        {
+            foreach (DataGridViewRow row in dgvCertificateList.Rows)
+            {
+                if (name.Equals(row.Cells[1].Value))
+                {
+                    return false;
+                }
+            }
+            Directory.CreateDirectory(path);
+            if (!File.Exists(path + "\\publicKey"))
+            {
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(2048))
+                {
+                    File.WriteAllText(path + "\\privateKey", rsa.ToXmlString(true));
+                    File.WriteAllText(path + "\\publicKey", rsa.ToXmlString(false));
+                }
+            }
+            dgvCertificateList.Rows.Add(dgvCertificateList.Rows.Count + 1, name, path);
+            Certificate.CertificateFilePath = path;
+            return true;
+        }
+
         /// <summary>
         /// Launches the batch task the operator configured. Some options (wake-on-LAN, temperature
         /// and CPU queries) run on their own and end the method. The rest are copied into
@@ -340,7 +531,7 @@ namespace DorveVio
                     {
                         if (item.Cells[0].Value.ToString() == "True")
                         {
-                            frmMainViewModel.DisplayTaskResult(this, (ThinClient)item.Tag, 0, isSuccess: false);
+                            frmMainViewModel.DisplayTaskResult(this, (ThinClient)item.Tag, 0, false);
                         }
                     }
                     int num = 0;
@@ -364,7 +555,7 @@ namespace DorveVio
                         tag.ThinClientNum = num;
                         if (tag.Version == tcMgr.ManagerFirmwareVersion() && tag.UiVersion == tcMgr.ManagerUIVertion())
                         {
-                            frmMainViewModel.DisplayTaskResult(this, (ThinClient)item2.Tag, 1, isSuccess: true);
+                            frmMainViewModel.DisplayTaskResult(this, (ThinClient)item2.Tag, 1, true);
                         }
                         else
                         {
@@ -405,11 +596,11 @@ namespace DorveVio
                 Thread.Sleep(10000);
                 if (frmMainViewModel.GetTaskResult(tc, this))
                 {
-                    frmMainViewModel.DisplayTaskResult(this, tc, 4, isSuccess: true);
+                    frmMainViewModel.DisplayTaskResult(this, tc, 4, true);
                 }
                 else
                 {
-                    frmMainViewModel.DisplayTaskResult(this, tc, 4, isSuccess: false);
+                    frmMainViewModel.DisplayTaskResult(this, tc, 4, false);
                 }
             }
             else

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace TCApi
 {
-    internal class IPSegment
+    public class IPSegment
     {
         private uint _ip;
         private uint _mask;

@@ -78,6 +78,9 @@ namespace TCApi
             {
                 if (workDir == string.Empty)
                     return false;
+                // The paths are written with backslashes; Path.GetDirectoryName below needs this
+                // system's separator to keep the served folder itself.
+                workDir = workDir.Replace('\\', Path.DirectorySeparatorChar);
 
                 if (!Directory.Exists(workDir))
                     return false;
@@ -429,6 +432,21 @@ namespace TCApi
         {
             StopScanFlag = true;
             Logger("Stop scan！");
+        }
+
+        /// <summary>
+        /// Called before a terminal list is imported from CSV: with clear, the scan stops and the
+        /// terminals known so far are dropped, as the imported list replaces them. A new table
+        /// is set rather than the old one cleared, so a scan thread still reading it is not
+        /// disturbed.
+        /// </summary>
+        public void ImportTCMacListData(bool clear)
+        {
+            if (clear)
+            {
+                ManagerStopScanThinClient();
+                tcMgr = new Dictionary<string, ThinClient>();
+            }
         }
 
         public int ManagerScanThinClient(ThinClient tc)

@@ -1,0 +1,9 @@
+namespace TCApi
+{
+    /// <summary>
+    /// Type of TCManagerApi.httpserver, which nothing starts; it holds nothing.
+    /// </summary>
+    public class HTTPServer
+    {
+    }
+}

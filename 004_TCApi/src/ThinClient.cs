@@ -252,14 +252,13 @@ namespace TCApi
             return true;
         }
 
+        /// <summary>
+        /// Renames the terminal; Addr keeps the scanned name, by which the grids find its rows,
+        /// until the next scan.
+        /// </summary>
         public bool SetHostname(string hostname)
         {
-            if (!Set("hostname", hostname))
-            {
-                return false;
-            }
-            Addr = hostname;
-            return true;
+            return Set("hostname", hostname);
         }
 
         public bool GetAgentVersion()

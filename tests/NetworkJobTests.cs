@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.GZip;
+using ICSharpCode.SharpZipLib.Tar;
+using TerminalStub;
+using Xunit;
+
+namespace DorveVio.Tests
+{
+    /// <summary>
+    /// The network jobs of the main window (power and wake on LAN, remote view, speed test,
+    /// firmware update) worked as a user does, against terminals on 127.0.0.80-89.
+    /// </summary>
+    public class NetworkJobTests
+    {
+        private static readonly string[] RowMenu = { "tsmWakeOnLan", "tsmPowerOff", "tsmRestart", "tsmRemoteView", "tsmEnableVNC", "tsmDisableVNC" };
+
+        [Fact]
+        public void PowerOffThenWakeOnLanFromTheRowMenuAndTheBatchTask()
+        {
+            using (FormDriver ui = new FormDriver("127.0.0.80", "127.0.0.81", "127.0.0.80", "127.0.0.81"))
+            {
+                ui.Scan(2);
+                foreach (Terminal terminal in ui.Terminals)
+                {
+                    Assert.Contains("tsmPowerOff", OpenRowMenu(ui, terminal.Address));
+                    ui.Click("tsmPowerOff");
+                    FormDriver.WaitUntil(() => !terminal.Online && ui.Read(() => MainRow(ui, terminal.Address).Tag == null), 10000, terminal.Address + " off line");
+                }
+                WakeUntilOnline(ui.Terminals[0], delegate
+                {
+                    Assert.Equal(new[] { "tsmWakeOnLan" }, OpenRowMenu(ui, "127.0.0.80"));
+                    ui.Click("tsmWakeOnLan");
+                    Assert.Contains("Wake-on-LAN packet was sent", AnswerMessageBox(ui));
+                });
+                Assert.False(ui.Terminals[1].Online);
+
+                ui.Select("127.0.0.81");
+                ui.Check("frmMainTaskMgrCbRemoteTurnOn");
+                WakeUntilOnline(ui.Terminals[1], delegate
+                {
+                    ui.RunTask();
+                    FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.81", 9) == "Finished", 10000, "Finished");
+                });
+                Assert.Equal("", ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.80", 9));
+            }
+        }
+
+        [Fact]
+        public void RemoteViewShowsTheScreenWhileVncIsOn()
+        {
+            const string address = "127.0.0.82";
+            using (FormDriver ui = new FormDriver(address, address, address))
+            {
+                ui.Scan(1);
+                Assert.Equal("Disabled", ui.Cell(ui.Form.dgvMainDisplay, address, 8, 3));
+                Assert.DoesNotContain("tsmRemoteView", OpenRowMenu(ui, address));
+                ui.Click("tsmEnableVNC");
+                Assert.Contains("Enable VNC", AnswerMessageBox(ui));
+                FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvMainDisplay, address, 8, 3) == "Enabled", 10000, "VNC enabled");
+                Assert.True(ServesRfb(address), "no RFB on " + address + ":5900");
+
+                Assert.Contains("tsmRemoteView", OpenRowMenu(ui, address));
+                ui.Click("tsmRemoteView");
+                Form view = ui.WaitForForm("frmRemoteView");
+                FormDriver.WaitUntil(() => ui.Read(delegate
+                {
+                    Bitmap screen = ui.Get<Bitmap>("screen", view);
+                    PictureBox box = ui.Get<PictureBox>("pbScreen", view);
+                    // a fresh bitmap is black; the terminal's desktop is (0, 64, 128)
+                    return screen != null && box.Visible && box.Image == screen && screen.GetPixel(5, 5).ToArgb() == Color.FromArgb(0, 64, 128).ToArgb();
+                }), 15000, "the terminal's screen");
+                Assert.Equal(new Size(1920, 1080), ui.Read(() => ui.Get<PictureBox>("pbScreen", view).Image.Size));
+                CloseAndWait(ui, view);
+
+                // VNC turned off by a batch task: the grid still offers remote view
+                ui.Select(address);
+                ui.Check("cbVNC");
+                ui.Do(() => ui.Get<ComboBox>("cbVNCOnOff").SelectedItem = "Off");
+                ui.RunTask();
+                FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvTaskDisplay, address, 9) == "Success", 10000, "the VNC task");
+                Assert.False(ServesRfb(address));
+                Assert.Contains("tsmRemoteView", OpenRowMenu(ui, address));
+                DateTime start = DateTime.Now;
+                ui.Click("tsmRemoteView");
+                string message = AnswerMessageBox(ui);
+                Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(8), "the message took " + (DateTime.Now - start));
+                Assert.Contains("VNC is not running on " + address, message);
+                FormDriver.WaitUntil(() => ui.Read(() => !Application.OpenForms.Cast<Form>().Any(f => f is VNC.frmRemoteView)), 5000, "the remote view to close");
+
+                ui.Click("tsmDisableVNC");
+                Assert.Contains("Disable VNC", AnswerMessageBox(ui));
+                FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvMainDisplay, address, 8, 3) == "Disabled", 10000, "VNC disabled");
+                Assert.DoesNotContain("tsmRemoteView", OpenRowMenu(ui, address));
+            }
+        }
+
+        [Fact]
+        public void SpeedTestFillsEverySelectedRow()
+        {
+            using (FormDriver ui = new FormDriver("127.0.0.83", "127.0.0.84", "127.0.0.83", "127.0.0.84"))
+            {
+                ui.Scan(2);
+                DataGridView grid = ui.Get<DataGridView>("dgvNetTestDisplay");
+                ui.Click("btnNetTestSelectall");
+                FormDriver.WaitUntil(() => ui.Read(() => grid.Rows.Cast<DataGridViewRow>().All(r => true.Equals(r.Cells[0].Value))), 5000, "all rows ticked");
+                ui.Do(delegate
+                {
+                    ui.Get<ComboBox>("cmbNetTestBandwidthList").SelectedItem = "1M";
+                    ComboBox duration = ui.Get<ComboBox>("cmbNetTestdurtimeList");
+                    duration.SelectedItem = duration.Items.Cast<string>().OrderBy(int.Parse).First();
+                });
+
+                ui.Click("frmManBtnStartNetTest");
+                FormDriver.WaitUntil(() => !ui.Read(() => ui.Get<Button>("frmManBtnStartNetTest").Enabled), 5000, "the button disabled");
+                FormDriver.WaitUntil(() => ui.Read(() => ui.Get<Button>("frmManBtnStartNetTest").Enabled), 30000, "the test to end");
+                foreach (Terminal terminal in ui.Terminals)
+                {
+                    long sent = long.Parse(ui.Cell(grid, terminal.Address, 6));
+                    long lost = long.Parse(ui.Cell(grid, terminal.Address, 7));
+                    double.Parse(ui.Cell(grid, terminal.Address, 8), System.Globalization.CultureInfo.InvariantCulture);
+                    Assert.True(sent > 0, terminal.Address + " sent " + sent);
+                    Assert.Equal(lost == 0 ? "Success" : "Failed", ui.Cell(grid, terminal.Address, 9));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Uses %TEMP%/jyupdate, TCP 2049, HKCU\SOFTWARE\FreeNFS and the process name jycommon,
+        /// as the program does.
+        /// </summary>
+        [Fact]
+        public void FirmwareUpdateReachesTheTerminalAndABadPackageFails()
+        {
+            const string address = "127.0.0.85";
+            string folder = Path.Combine(Path.GetTempPath(), "networkjob-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string good = Path.Combine(folder, "good.bin");
+            File.WriteAllBytes(good, UpdatePackage("20270101120000", false));
+            string bad = Path.Combine(folder, "bad.bin");
+            File.WriteAllBytes(bad, UpdatePackage("20270202120000", true));
+            try
+            {
+                using (FormDriver ui = new FormDriver(address, address, address))
+                {
+                    ui.Scan(1);
+                    ui.Do(() => ui.Get<TextBox>("tbUpdateFirmware").Text = good);
+                    ui.Check("frmMainTaskMgrCbUpdateFirmware");
+                    ui.Select(address);
+                    ui.RunTask();
+                    WaitForResult(ui, address, "Running", 20000);
+                    WaitForResult(ui, address, "Success", 40000);
+                    Assert.Equal("20270101120000", ui.Cell(ui.Form.dgvTaskDisplay, address, 6));
+                    Assert.Equal("20270101120000", ui.Terminals[0].Version);
+
+                    // The refused package is only logged (with the NFS notice) and the task goes on;
+                    // the row ends in failure as its version is not the prepared one.
+                    ui.Do(() => ui.Get<TextBox>("tbUpdateFirmware").Text = bad);
+                    ui.RunTask();
+                    FormDriver.WaitUntil(() => ui.Read(() => ui.Get<TextBox>("tbOutput").Text).Contains("NFS server (jycommon.exe)"), 20000, "the refusal logged");
+                    WaitForResult(ui, address, " Failure", 40000);
+                }
+            }
+            finally
+            {
+                TCApi.GlobalUtils.KillProcess("jycommon");
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Right-clicks the terminal's row of the main grid, as a user does, and gives the names
+        /// of the enabled items of the power and VNC part of the menu.
+        /// </summary>
+        private static string[] OpenRowMenu(FormDriver ui, string address)
+        {
+            MethodInfo mouseDown = typeof(JYfrmMain).GetMethod("dgvMainDisplay_CellMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+            return ui.Read(delegate
+            {
+                DataGridViewRow row = MainRow(ui, address);
+                MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 10, 5, 0);
+                mouseDown.Invoke(ui.Form, new object[] { ui.Form.dgvMainDisplay, new DataGridViewCellMouseEventArgs(2, row.Index, 10, 5, right) });
+                return RowMenu.Where(name => ui.Get<ToolStripItem>(name).Enabled).ToArray();
+            });
+        }
+
+        /// <summary>
+        /// Sends the magic packet until the terminal is on line. Every test process with
+        /// terminals listens on UDP port 9 (address reused), and the system hands each packet to
+        /// one of them only, so a packet may go to another test run: a user would send again.
+        /// </summary>
+        private static void WakeUntilOnline(Terminal terminal, Action send)
+        {
+            for (int attempt = 1; ; attempt++)
+            {
+                send();
+                try
+                {
+                    FormDriver.WaitUntil(() => terminal.Online, 2000, terminal.Address + " on line");
+                    return;
+                }
+                catch (Xunit.Sdk.XunitException) when (attempt < 12)
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// Waits for the result column of the terminal's task row to read result; on time out
+        /// tells what it read meanwhile.
+        /// </summary>
+        private static void WaitForResult(FormDriver ui, string address, string result, int milliseconds)
+        {
+            List<string> seen = new List<string>();
+            Stopwatch watch = Stopwatch.StartNew();
+            while (true)
+            {
+                string now = ui.Cell(ui.Form.dgvTaskDisplay, address, 9);
+                if (now == result)
+                {
+                    return;
+                }
+                now = "\"" + now + "\" (version " + ui.Cell(ui.Form.dgvTaskDisplay, address, 6) + ")";
+                if (seen.LastOrDefault() != now)
+                {
+                    seen.Add(now);
+                }
+                Assert.True(watch.ElapsedMilliseconds < milliseconds, "timed out waiting for \"" + result + "\"; read " + string.Join(", ", seen));
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Answers the next message box with OK and gives its message.
+        /// </summary>
+        private static string AnswerMessageBox(FormDriver ui)
+        {
+            Form box = ui.WaitForForm("MessageBox");
+            string text = ui.Read(() => ui.Get<string>("msgbox_text", box));
+            ui.AnswerMessageBox(DialogResult.OK);
+            return text;
+        }
+
+        private static DataGridViewRow MainRow(FormDriver ui, string address)
+        {
+            return ui.Form.dgvMainDisplay.Rows.Cast<DataGridViewRow>().Single(r => address.Equals(r.Cells[3].Value));
+        }
+
+        private static void CloseAndWait(FormDriver ui, Form form)
+        {
+            form.BeginInvoke((Action)form.Close);
+            FormDriver.WaitUntil(() => ui.Read(() => form.IsDisposed || !form.Visible), 10000, form.Name + " to close");
+        }
+
+        /// <summary>
+        /// True when an RFB server greets on address:5900.
+        /// </summary>
+        private static bool ServesRfb(string address)
+        {
+            try
+            {
+                using (TcpClient client = new TcpClient())
+                {
+                    client.Connect(address, Terminal.VncPort);
+                    client.ReceiveTimeout = 5000;
+                    byte[] greeting = new byte[12];
+                    int read = 0;
+                    while (read < greeting.Length)
+                    {
+                        int n = client.GetStream().Read(greeting, read, greeting.Length - read);
+                        if (n <= 0)
+                        {
+                            return false;
+                        }
+                        read += n;
+                    }
+                    return Encoding.ASCII.GetString(greeting).StartsWith("RFB ");
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// An update package as UnpackUpdatePackage reads it: 1024 characters of base64 md5 text,
+        /// 204800 of base64 script (both NUL-padded), then the tar.gz; the script writes version
+        /// to ~/lastupdate.
+        /// </summary>
+        private static byte[] UpdatePackage(string version, bool wrongMd5)
+        {
+            byte[] script = Encoding.ASCII.GetBytes("#!/bin/sh\ntar zxvf jyupdate.tar.gz -C ./\ncp -r app /home/root/\necho " + version + " >~/lastupdate\nsync\n");
+            byte[] archive;
+            using (MemoryStream buffer = new MemoryStream())
+            {
+                using (TarOutputStream tar = new TarOutputStream(new GZipOutputStream(buffer), Encoding.ASCII))
+                {
+                    byte[] data = Encoding.ASCII.GetBytes("firmware " + version);
+                    TarEntry entry = TarEntry.CreateTarEntry("app/readme.txt");
+                    entry.Size = data.Length;
+                    tar.PutNextEntry(entry);
+                    tar.Write(data, 0, data.Length);
+                    tar.CloseEntry();
+                }
+                archive = buffer.ToArray();
+            }
+            string archiveMd5 = Md5(archive);
+            if (wrongMd5)
+            {
+                archiveMd5 = archiveMd5.Substring(1) + (archiveMd5[0] == '0' ? "1" : "0");
+            }
+            string md5 = Md5(script) + "  jyupdate.sh\n" + archiveMd5 + "  jyupdate.tar.gz\n";
+            using (MemoryStream package = new MemoryStream())
+            {
+                byte[] header = Encoding.ASCII.GetBytes(Convert.ToBase64String(Encoding.ASCII.GetBytes(md5)).PadRight(1024, '\0')
+                    + Convert.ToBase64String(script).PadRight(204800, '\0'));
+                package.Write(header, 0, header.Length);
+                package.Write(archive, 0, archive.Length);
+                return package.ToArray();
+            }
+        }
+
+        private static string Md5(byte[] data)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                return string.Concat(md5.ComputeHash(data).Select(b => b.ToString("x2")));
+            }
+        }
+    }
+}

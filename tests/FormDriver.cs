@@ -147,12 +147,13 @@ namespace DorveVio.Tests
         }
 
         /// <summary>
-        /// Waits for a message box and closes it, giving its text.
+        /// Waits for a message box and closes it, giving its text (Mono draws the message, so it
+        /// is read from the box's msgbox_text).
         /// </summary>
         public string AnswerMessageBox(DialogResult answer = DialogResult.OK)
         {
             Form box = WaitForForm("MessageBox");
-            string text = Read(() => string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)) + " " + box.Text);
+            string text = Read(() => Get<string>("msgbox_text", box));
             box.BeginInvoke((Action)delegate
             {
                 box.DialogResult = answer;
@@ -163,8 +164,8 @@ namespace DorveVio.Tests
         }
 
         /// <summary>
-        /// Types path into the open or save dialog and confirms it (and the question whether to
-        /// create the file).
+        /// Types path into the open or save dialog and confirms it (and Mono's question, OK or
+        /// Cancel, whether to create the file).
         /// </summary>
         public void AnswerFileDialog(string path)
         {
@@ -179,12 +180,33 @@ namespace DorveVio.Tests
             });
             WaitUntil(delegate
             {
-                if (Read(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("MessageBox") && f.Visible)))
+                if (Read(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("MessageBox") && f.Visible && Get<MessageBoxButtons>("msgbox_buttons", f) == MessageBoxButtons.OKCancel)))
                 {
-                    AnswerMessageBox(DialogResult.Yes);
+                    AnswerMessageBox(DialogResult.OK);
                 }
                 return !Read(() => dialog.Visible);
             }, 10000, "the file dialog to close");
+        }
+
+        public void WaitClosed(Form dialog)
+        {
+            WaitUntil(() => Read(() => dialog.IsDisposed || !dialog.Visible), 10000, dialog.Name + " to close");
+        }
+
+        /// <summary>
+        /// Right-clicks the main grid's row of the terminal at address, made the current row
+        /// first: the row menu opens.
+        /// </summary>
+        public void RightClickRow(string address)
+        {
+            MethodInfo mouseDown = typeof(JYfrmMain).GetMethod("dgvMainDisplay_CellMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+            Do(delegate
+            {
+                DataGridView grid = Form.dgvMainDisplay;
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => address.Equals(r.Cells[3].Value));
+                grid.CurrentCell = row.Cells[2];
+                mouseDown.Invoke(Form, new object[] { grid, new DataGridViewCellMouseEventArgs(2, row.Index, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)) });
+            });
         }
 
         /// <summary>

@@ -5,13 +5,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using ICSharpCode.SharpZipLib.GZip;
-using ICSharpCode.SharpZipLib.Tar;
 using TerminalStub;
 using Xunit;
 
@@ -41,7 +37,7 @@ namespace DorveVio.Tests
                 {
                     Assert.Equal(new[] { "tsmWakeOnLan" }, OpenRowMenu(ui, "127.0.0.80"));
                     ui.Click("tsmWakeOnLan");
-                    Assert.Contains("Wake-on-LAN packet was sent", AnswerMessageBox(ui));
+                    Assert.Contains("Wake-on-LAN packet was sent", ui.AnswerMessageBox());
                 });
                 Assert.False(ui.Terminals[1].Online);
 
@@ -66,7 +62,7 @@ namespace DorveVio.Tests
                 Assert.Equal("Disabled", ui.Cell(ui.Form.dgvMainDisplay, address, 8, 3));
                 Assert.DoesNotContain("tsmRemoteView", OpenRowMenu(ui, address));
                 ui.Click("tsmEnableVNC");
-                Assert.Contains("Enable VNC", AnswerMessageBox(ui));
+                Assert.Contains("Enable VNC", ui.AnswerMessageBox());
                 FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvMainDisplay, address, 8, 3) == "Enabled", 10000, "VNC enabled");
                 Assert.True(ServesRfb(address), "no RFB on " + address + ":5900");
 
@@ -81,7 +77,8 @@ namespace DorveVio.Tests
                     return screen != null && box.Visible && box.Image == screen && screen.GetPixel(5, 5).ToArgb() == Color.FromArgb(0, 64, 128).ToArgb();
                 }), 15000, "the terminal's screen");
                 Assert.Equal(new Size(1920, 1080), ui.Read(() => ui.Get<PictureBox>("pbScreen", view).Image.Size));
-                CloseAndWait(ui, view);
+                view.BeginInvoke((Action)view.Close);
+                ui.WaitClosed(view);
 
                 // VNC turned off by a batch task: the grid still offers remote view
                 ui.Select(address);
@@ -93,13 +90,13 @@ namespace DorveVio.Tests
                 Assert.Contains("tsmRemoteView", OpenRowMenu(ui, address));
                 DateTime start = DateTime.Now;
                 ui.Click("tsmRemoteView");
-                string message = AnswerMessageBox(ui);
+                string message = ui.AnswerMessageBox();
                 Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(8), "the message took " + (DateTime.Now - start));
                 Assert.Contains("VNC is not running on " + address, message);
                 FormDriver.WaitUntil(() => ui.Read(() => !Application.OpenForms.Cast<Form>().Any(f => f is VNC.frmRemoteView)), 5000, "the remote view to close");
 
                 ui.Click("tsmDisableVNC");
-                Assert.Contains("Disable VNC", AnswerMessageBox(ui));
+                Assert.Contains("Disable VNC", ui.AnswerMessageBox());
                 FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvMainDisplay, address, 8, 3) == "Disabled", 10000, "VNC disabled");
                 Assert.DoesNotContain("tsmRemoteView", OpenRowMenu(ui, address));
             }
@@ -146,9 +143,9 @@ namespace DorveVio.Tests
             string folder = Path.Combine(Path.GetTempPath(), "networkjob-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string good = Path.Combine(folder, "good.bin");
-            File.WriteAllBytes(good, UpdatePackage("20270101120000", false));
+            File.WriteAllBytes(good, TCApiTests.UpdatePackage("echo 20270101120000 >~/lastupdate\n", "app/readme.txt", "firmware", false));
             string bad = Path.Combine(folder, "bad.bin");
-            File.WriteAllBytes(bad, UpdatePackage("20270202120000", true));
+            File.WriteAllBytes(bad, TCApiTests.UpdatePackage("echo 20270202120000 >~/lastupdate\n", "app/readme.txt", "firmware", true));
             try
             {
                 using (FormDriver ui = new FormDriver(address, address, address))
@@ -179,19 +176,13 @@ namespace DorveVio.Tests
         }
 
         /// <summary>
-        /// Right-clicks the terminal's row of the main grid, as a user does, and gives the names
-        /// of the enabled items of the power and VNC part of the menu.
+        /// Opens the terminal's row menu and gives the names of the enabled items of its power
+        /// and VNC part.
         /// </summary>
         private static string[] OpenRowMenu(FormDriver ui, string address)
         {
-            MethodInfo mouseDown = typeof(JYfrmMain).GetMethod("dgvMainDisplay_CellMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
-            return ui.Read(delegate
-            {
-                DataGridViewRow row = MainRow(ui, address);
-                MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 10, 5, 0);
-                mouseDown.Invoke(ui.Form, new object[] { ui.Form.dgvMainDisplay, new DataGridViewCellMouseEventArgs(2, row.Index, 10, 5, right) });
-                return RowMenu.Where(name => ui.Get<ToolStripItem>(name).Enabled).ToArray();
-            });
+            ui.RightClickRow(address);
+            return ui.Read(() => RowMenu.Where(name => ui.Get<ToolStripItem>(name).Enabled).ToArray());
         }
 
         /// <summary>
@@ -240,26 +231,9 @@ namespace DorveVio.Tests
             }
         }
 
-        /// <summary>
-        /// Answers the next message box with OK and gives its message.
-        /// </summary>
-        private static string AnswerMessageBox(FormDriver ui)
-        {
-            Form box = ui.WaitForForm("MessageBox");
-            string text = ui.Read(() => ui.Get<string>("msgbox_text", box));
-            ui.AnswerMessageBox(DialogResult.OK);
-            return text;
-        }
-
         private static DataGridViewRow MainRow(FormDriver ui, string address)
         {
             return ui.Form.dgvMainDisplay.Rows.Cast<DataGridViewRow>().Single(r => address.Equals(r.Cells[3].Value));
-        }
-
-        private static void CloseAndWait(FormDriver ui, Form form)
-        {
-            form.BeginInvoke((Action)form.Close);
-            FormDriver.WaitUntil(() => ui.Read(() => form.IsDisposed || !form.Visible), 10000, form.Name + " to close");
         }
 
         /// <summary>
@@ -290,52 +264,6 @@ namespace DorveVio.Tests
             catch (SocketException)
             {
                 return false;
-            }
-        }
-
-        /// <summary>
-        /// An update package as UnpackUpdatePackage reads it: 1024 characters of base64 md5 text,
-        /// 204800 of base64 script (both NUL-padded), then the tar.gz; the script writes version
-        /// to ~/lastupdate.
-        /// </summary>
-        private static byte[] UpdatePackage(string version, bool wrongMd5)
-        {
-            byte[] script = Encoding.ASCII.GetBytes("#!/bin/sh\ntar zxvf jyupdate.tar.gz -C ./\ncp -r app /home/root/\necho " + version + " >~/lastupdate\nsync\n");
-            byte[] archive;
-            using (MemoryStream buffer = new MemoryStream())
-            {
-                using (TarOutputStream tar = new TarOutputStream(new GZipOutputStream(buffer), Encoding.ASCII))
-                {
-                    byte[] data = Encoding.ASCII.GetBytes("firmware " + version);
-                    TarEntry entry = TarEntry.CreateTarEntry("app/readme.txt");
-                    entry.Size = data.Length;
-                    tar.PutNextEntry(entry);
-                    tar.Write(data, 0, data.Length);
-                    tar.CloseEntry();
-                }
-                archive = buffer.ToArray();
-            }
-            string archiveMd5 = Md5(archive);
-            if (wrongMd5)
-            {
-                archiveMd5 = archiveMd5.Substring(1) + (archiveMd5[0] == '0' ? "1" : "0");
-            }
-            string md5 = Md5(script) + "  jyupdate.sh\n" + archiveMd5 + "  jyupdate.tar.gz\n";
-            using (MemoryStream package = new MemoryStream())
-            {
-                byte[] header = Encoding.ASCII.GetBytes(Convert.ToBase64String(Encoding.ASCII.GetBytes(md5)).PadRight(1024, '\0')
-                    + Convert.ToBase64String(script).PadRight(204800, '\0'));
-                package.Write(header, 0, header.Length);
-                package.Write(archive, 0, archive.Length);
-                return package.ToArray();
-            }
-        }
-
-        private static string Md5(byte[] data)
-        {
-            using (MD5 md5 = MD5.Create())
-            {
-                return string.Concat(md5.ComputeHash(data).Select(b => b.ToString("x2")));
             }
         }
     }

@@ -367,7 +367,7 @@ namespace DorveVio.Tests
         /// An update package as UnpackUpdatePackage reads it: 1024 characters of base64 md5 text,
         /// 204800 of base64 script (both NUL-padded), then the tar.gz holding one file.
         /// </summary>
-        private static byte[] UpdatePackage(string script, string name, string content, bool wrongMd5)
+        internal static byte[] UpdatePackage(string script, string name, string content, bool wrongMd5)
         {
             byte[] scriptBytes = Encoding.ASCII.GetBytes(script);
             byte[] archive;

@@ -101,17 +101,6 @@ namespace DorveVio
             UpdateButtons();
         }
 
-        /// <summary>
-        /// The terminal this form shows: the one it was made for, else the one in Tag.
-        /// </summary>
-        private ThinClient Client
-        {
-            get
-            {
-                return tc ?? (Tag as ThinClient);
-            }
-        }
-
         public void TextInit()
         {
             Text = res.GetString("frmDeviceAttribute");
@@ -138,19 +127,14 @@ namespace DorveVio
 
         private void ShowDetails()
         {
-            ThinClient client = Client;
-            if (client == null)
-            {
-                return;
-            }
-            tbDAName.Text = client.Addr;
-            tbDAIP.Text = client.IP;
-            tbDAMac.Text = client.Mac;
-            tbDAVersion.Text = client.Version;
-            tbDAUIVersion.Text = client.UiVersion;
-            tbDAType.Text = client.ProductKey;
-            tbDASerial.Text = client.SerialNo;
-            tbDAHardwareVersion.Text = client.HardwareVersion;
+            tbDAName.Text = tc.Addr;
+            tbDAIP.Text = tc.IP;
+            tbDAMac.Text = tc.Mac;
+            tbDAVersion.Text = tc.Version;
+            tbDAUIVersion.Text = tc.UiVersion;
+            tbDAType.Text = tc.ProductKey;
+            tbDASerial.Text = tc.SerialNo;
+            tbDAHardwareVersion.Text = tc.HardwareVersion;
         }
 
         /// <summary>
@@ -203,8 +187,7 @@ namespace DorveVio
             List<ConnectionEntity> list = null;
             try
             {
-                ThinClient client = Client;
-                JArray connections = client == null ? null : client.getConnections(true);
+                JArray connections = tc.getConnections(true);
                 if (connections != null)
                 {
                     list = new List<ConnectionEntity>();
@@ -284,7 +267,7 @@ namespace DorveVio
         /// </summary>
         private void SendConnections()
         {
-            ThinClient client = Client;
+            ThinClient client = tc;
             List<ConnectionEntity> list = Factory.ConnectionEntityList;
             string saving = res.GetString("frmDATextSaving");
             string saved = res.GetString("frmDATextSaved");
@@ -297,7 +280,7 @@ namespace DorveVio
                 bool ok = false;
                 try
                 {
-                    ok = client != null && client.UpdateConnections2(list);
+                    ok = client.UpdateConnections2(list);
                 }
                 catch (Exception ex)
                 {
@@ -372,7 +355,7 @@ namespace DorveVio
                 }
                 using (frmAddVMwareConnection dialog = new frmAddVMwareConnection())
                 {
-                    dialog.Tag = Client;
+                    dialog.Tag = tc;
                     if (dialog.ShowDialog(this) != DialogResult.OK || string.IsNullOrEmpty(dialog.strVMwareConnectInfo))
                     {
                         return;
@@ -406,7 +389,7 @@ namespace DorveVio
                 // and reloads this form itself.
                 using (frmAddVMwareConnection dialog = new frmAddVMwareConnection(entity))
                 {
-                    dialog.Tag = Client;
+                    dialog.Tag = tc;
                     dialog.ShowDialog(this);
                 }
             }

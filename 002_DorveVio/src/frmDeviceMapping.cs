@@ -55,9 +55,9 @@ namespace DorveVio
         {
             InitializeComponent();
             this.thinClient = thinClient;
-            this.model = model ?? new DeviceMappingModel();
-            classModel = CopyOf(this.model.DisableClassRedirectModel ?? new DisableClassRedirectModel());
-            customModel = CopyOf(this.model.DisableCustomRedirectModel ?? new DisableCustomRedirectModel());
+            this.model = model;
+            classModel = CopyOf(model.DisableClassRedirectModel);
+            customModel = CopyOf(model.DisableCustomRedirectModel);
             TextInit();
             frmDeviceMappingCbDisableAll.Checked = this.model.DisableAllDevice;
             ShowClasses();
@@ -106,15 +106,9 @@ namespace DorveVio
         private static List<PidVidInfo> CopyPidVids(List<PidVidInfo> source)
         {
             List<PidVidInfo> copy = new List<PidVidInfo>();
-            if (source != null)
+            foreach (PidVidInfo info in source)
             {
-                foreach (PidVidInfo info in source)
-                {
-                    if (info != null)
-                    {
-                        copy.Add(new PidVidInfo { Enabled = info.Enabled, Pid = info.Pid, Vid = info.Vid });
-                    }
-                }
+                copy.Add(new PidVidInfo { Enabled = info.Enabled, Pid = info.Pid, Vid = info.Vid });
             }
             return copy;
         }
@@ -193,14 +187,6 @@ namespace DorveVio
                 return;
             }
             model.DisableAllDevice = frmDeviceMappingCbDisableAll.Checked;
-            if (model.DisableClassRedirectModel == null)
-            {
-                model.DisableClassRedirectModel = new DisableClassRedirectModel();
-            }
-            if (model.DisableCustomRedirectModel == null)
-            {
-                model.DisableCustomRedirectModel = new DisableCustomRedirectModel();
-            }
             CopyClasses(classModel, model.DisableClassRedirectModel);
             model.DisableCustomRedirectModel.PidVides = CopyPidVids(customModel.PidVides);
             bool redirect = !model.DisableAllDevice;
@@ -212,7 +198,7 @@ namespace DorveVio
                 bool ok = false;
                 try
                 {
-                    ok = client != null && client.USBRedirect(redirect) && client.SetUsbInfo(rules);
+                    ok = client.USBRedirect(redirect) && client.SetUsbInfo(rules);
                 }
                 catch (Exception ex)
                 {

@@ -43,7 +43,7 @@ namespace DorveVio
         public frmDisableClassDeviceRedirect(DisableClassRedirectModel model)
         {
             InitializeComponent();
-            this.model = model ?? new DisableClassRedirectModel();
+            this.model = model;
             TextInit();
             frmDisableClassCbAudio.Checked = this.model.DisableAudio;
             frmDisableClassCbInput.Checked = this.model.DisableInput;

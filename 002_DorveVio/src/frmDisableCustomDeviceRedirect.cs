@@ -49,17 +49,11 @@ namespace DorveVio
         public frmDisableCustomDeviceRedirect(DisableCustomRedirectModel model)
         {
             InitializeComponent();
-            this.model = model ?? new DisableCustomRedirectModel();
+            this.model = model;
             TextInit();
-            if (this.model.PidVides != null)
+            foreach (PidVidInfo info in model.PidVides)
             {
-                foreach (PidVidInfo info in this.model.PidVides)
-                {
-                    if (info != null)
-                    {
-                        dgvPidVid.Rows.Add(info.Enabled, info.Pid, info.Vid);
-                    }
-                }
+                dgvPidVid.Rows.Add(info.Enabled, info.Pid, info.Vid);
             }
         }
 

@@ -251,13 +251,16 @@ namespace DorveVio.Tests
         }
 
         /// <summary>
-        /// Runs the batch task: the task list dialog is confirmed with OK.
+        /// Runs the batch task: the task list dialog is confirmed with OK. Gives the options it
+        /// listed.
         /// </summary>
-        public void RunTask()
+        public string[] RunTask()
         {
             Click("btnDoTask");
             Form list = WaitForForm("frmTaskList");
+            string[] tasks = Read(() => Get<ListBox>("lbTasks", list).Items.Cast<string>().ToArray());
             list.BeginInvoke((Action)delegate { list.DialogResult = DialogResult.OK; });
+            return tasks;
         }
 
         public void Dispose()

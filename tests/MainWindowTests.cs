@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -56,6 +57,30 @@ namespace DorveVio.Tests
         }
 
         [Fact]
+        public void FindOnTheTerminalsTabShowsTheMatchesAndCountsThem()
+        {
+            using (FormDriver ui = new FormDriver("127.0.0.60", "127.0.0.62", "127.0.0.60", "127.0.0.62"))
+            {
+                ui.Scan(2);
+                MethodInfo keyUp = typeof(JYfrmMain).GetMethod("tbFindThinClient_KeyUp", BindingFlags.Instance | BindingFlags.NonPublic);
+                Func<string, string[]> find = delegate (string text)
+                {
+                    ui.Do(delegate
+                    {
+                        ui.Get<TextBox>("tbFindThinClient").Text = text;
+                        keyUp.Invoke(ui.Form, new object[] { ui.Get<TextBox>("tbFindThinClient"), new KeyEventArgs(Keys.Enter) });
+                    });
+                    return ui.Read(() => ui.Form.dgvMainDisplay.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[3].Value).ToArray());
+                };
+                ui.Do(() => ui.Get<ComboBox>("cbFindThinClient").SelectedIndex = 2);
+                Assert.Equal(new[] { "127.0.0.62" }, find("TC-62"));
+                Assert.Equal("1", ui.Read(() => ui.Form.frmMainTcMgrLbTCCount.Text));
+                Assert.Empty(find("TC-99"));
+                Assert.Equal("0", ui.Read(() => ui.Form.frmMainTcMgrLbTCCount.Text));
+            }
+        }
+
+        [Fact]
         public void BatchTaskOfEachOptionGroupReachesTheSelectedTerminals()
         {
             string folder = Path.Combine(Path.GetTempPath(), "batchtask-" + Guid.NewGuid().ToString("N"));
@@ -82,9 +107,11 @@ namespace DorveVio.Tests
                         ui.Get<ComboBox>("cbZoneSelect").SelectedItem = "Europe";
                         ui.Get<ComboBox>("cbCitySelect2").SelectedItem = "Warsaw";
                     });
-                    ui.Check("frmMainTaskMgrCbResolution", "frmMainTaskMgrCbLanguage", "cbSettingZone", "frmMainTaskMgrCbUsbOperater", "cbWifi", "cbVAudio",
-                        "frmMainTaskMgrCbConnectTemplate", "frmMainTaskMgrCbCitrixKey", "frmMainTaskMgrCbReboot");
-                    ui.RunTask();
+                    string[] options = { "frmMainTaskMgrCbResolution", "frmMainTaskMgrCbLanguage", "cbSettingZone", "frmMainTaskMgrCbUsbOperater", "cbWifi", "cbVAudio",
+                        "frmMainTaskMgrCbConnectTemplate", "frmMainTaskMgrCbCitrixKey", "frmMainTaskMgrCbReboot", "frmMainTaskMgrCbAdjustTime" };
+                    ui.Check(options);
+                    string[] texts = ui.Read(() => options.Select(name => ui.Get<CheckBox>(name).Text).OrderBy(text => text).ToArray());
+                    Assert.Equal(texts, ui.RunTask().OrderBy(text => text));
                     FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.60", 9) == "Success" && ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.62", 9) == "Success", 30000, "both results");
                     Assert.Equal("", ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.61", 9));
                     foreach (TerminalStub.Terminal terminal in new[] { ui.Terminals[0], ui.Terminals[2] })
@@ -106,6 +133,32 @@ namespace DorveVio.Tests
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// The temperature thresholds run on their own, apart from the other options: a written
+        /// value is read back into the grid; one the terminal refuses leaves its cell empty.
+        /// </summary>
+        [Fact]
+        public void TemperatureThresholdIsWrittenAndAnEmptyOneRefused()
+        {
+            using (FormDriver ui = new FormDriver("127.0.0.60", "127.0.0.60", "127.0.0.60"))
+            {
+                ui.Scan(1);
+                ui.Select("127.0.0.60");
+                ui.Check("cbFrequencyTemp");
+                ui.Do(delegate
+                {
+                    ui.Get<ComboBox>("cboxFrequecyTemp").SelectedIndex = 1;
+                    ui.Get<TextBox>("tbFrequencyTemp").Text = "80000";
+                });
+                ui.RunTask();
+                FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.60", 8) == "80.00", 10000, "the written threshold");
+                ui.Do(() => ui.Get<TextBox>("tbFrequencyTemp").Text = "");
+                ui.RunTask();
+                FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.60", 8) == "", 10000, "the refused threshold");
+                Assert.Equal("80000", (string)ui.Terminals[0].Settings["frequencyTemp"]);
             }
         }
 

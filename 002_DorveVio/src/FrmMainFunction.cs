@@ -964,6 +964,16 @@ namespace DorveVio
         {
             try
             {
+                // Grid cells may only be changed on the UI thread, so a worker's call is
+                // marshalled through Invoke.
+                if (frmMain.InvokeRequired)
+                {
+                    frmMain.Invoke(new Action(delegate
+                    {
+                        DisplayTaskResult(frmMain, tc, taskType, result);
+                    }));
+                    return;
+                }
 
                 switch (taskType)
                 {

@@ -379,6 +379,14 @@ namespace DorveVio
 
         }
 
+        private void frmMainTaskMgrBtnScreenshot_Click(object sender, EventArgs e)
+        {
+            if (fbdScreenshot.ShowDialog() == DialogResult.OK)
+            {
+                frmMainTaskMgrTbScreenshot.Text = fbdScreenshot.SelectedPath;
+            }
+        }
+
              private void cbExportLog_CheckedChanged(object sender, EventArgs e)
         {
             if((cbExportLog.Checked)&(String.IsNullOrWhiteSpace(tbExportLog.Text)))
@@ -435,6 +443,10 @@ namespace DorveVio
                 cmdDGVList.Items[3].Enabled = ((bool)dgvMainDisplay.Rows[e.RowIndex].Cells[8].Tag);
                 cmdDGVList.Items[4].Enabled = !((bool)dgvMainDisplay.Rows[e.RowIndex].Cells[8].Tag);
                 cmdDGVList.Items[5].Enabled = ((bool)dgvMainDisplay.Rows[e.RowIndex].Cells[8].Tag);
+                for (int i = 6; i < cmdDGVList.Items.Count; i++)
+                {
+                    cmdDGVList.Items[i].Enabled = true;
+                }
             }
 
             cmdDGVList.Show(Control.MousePosition);

@@ -271,6 +271,7 @@ namespace DorveVio
             this.ofdCitrixCertificate = new System.Windows.Forms.OpenFileDialog();
             this.ofdTeachingSoftwareCer = new System.Windows.Forms.OpenFileDialog();
             this.fbdExportLog = new System.Windows.Forms.FolderBrowserDialog();
+            this.fbdScreenshot = new System.Windows.Forms.FolderBrowserDialog();
             this.toolStrip1.SuspendLayout();
             this.tabCtrlTcMgr.SuspendLayout();
             this.tabPageTerminal.SuspendLayout();
@@ -580,6 +581,7 @@ namespace DorveVio
             this.tbFindThinClient.Name = "tbFindThinClient";
             this.tbFindThinClient.Size = new System.Drawing.Size(180, 20);
             this.tbFindThinClient.TabIndex = 2;
+            this.tbFindThinClient.KeyUp += new System.Windows.Forms.KeyEventHandler(this.tbFindThinClient_KeyUp);
             // 
             // btnSelAll
             // 
@@ -1094,6 +1096,7 @@ namespace DorveVio
             this.frmMainTaskMgrBtnScreenshot.TabIndex = 17;
             this.frmMainTaskMgrBtnScreenshot.Text = "...";
             this.frmMainTaskMgrBtnScreenshot.UseVisualStyleBackColor = true;
+            this.frmMainTaskMgrBtnScreenshot.Click += new System.EventHandler(this.frmMainTaskMgrBtnScreenshot_Click);
             // 
             // frmMainTaskMgrCbWeatherometer
             // 
@@ -2980,6 +2983,10 @@ namespace DorveVio
             // 
             this.fbdExportLog.Description = "Select the folder for exported logs";
             // 
+            // fbdScreenshot
+            // 
+            this.fbdScreenshot.Description = "Select the folder for screenshots";
+            // 
             // JYfrmMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
@@ -3299,5 +3306,6 @@ namespace DorveVio
         private System.Windows.Forms.OpenFileDialog ofdCitrixCertificate;
         private System.Windows.Forms.OpenFileDialog ofdTeachingSoftwareCer;
         private System.Windows.Forms.FolderBrowserDialog fbdExportLog;
+        private System.Windows.Forms.FolderBrowserDialog fbdScreenshot;
     }
 }

@@ -414,11 +414,12 @@ namespace DorveVio
                         {
                             // Prepares the firmware file for distribution. A false result is
                             // logged under the same NFS message resource used below, and the task
-                            // still proceeds.
+                            // ends there, so no terminal is told to update.
                             flag = tcMgr.ManagerPrepareUpdate(tbUpdateFirmware.Text);
                             if (!flag)
                             {
                                 tcMgr.Logger(res.GetString("frmMainTextNFS"));
+                                return;
                             }
                         }
                         // For a screenshot the NFS notice is logged unconditionally. No server is
@@ -935,6 +936,50 @@ namespace DorveVio
         private void cbFindThinClient_SelectedIndexChanged(object sender, EventArgs e)
         {
             tbFindThinClient.Text = string.Empty;
+        }
+
+        /// <summary>
+        /// Filters the main grid on every key in the find box, with the same choices as the task
+        /// grid's Find button. The shown rows are counted again from zero.
+        /// </summary>
+        private void tbFindThinClient_KeyUp(object sender, KeyEventArgs e)
+        {
+            try
+            {
+                ThinClientOnlineCount = 0;
+                frmMainTcMgrLbTCCount.Text = ThinClientOnlineCount.ToString();
+                switch (cbFindThinClient.SelectedIndex)
+                {
+                    case 1:
+                        frmMainViewModel.SearchThinclientByType(dgvMainDisplay, tbFindThinClient.Text, 0, this);
+                        break;
+                    case 2:
+                        frmMainViewModel.SearchThinclientByName(dgvMainDisplay, tbFindThinClient.Text, 0, this);
+                        break;
+                    case 3:
+                        frmMainViewModel.SearchThinclientByIP(dgvMainDisplay, tbFindThinClient.Text, 0, this);
+                        break;
+                    case 4:
+                        frmMainViewModel.SearchThinclientByImgVersion(dgvMainDisplay, tbFindThinClient.Text, 0, this);
+                        break;
+                    case 5:
+                        frmMainViewModel.SearchThinclientByNoneCertificate(dgvMainDisplay, tbFindThinClient.Text, 0, this);
+                        break;
+                    case 6:
+                        frmMainViewModel.SearchThinclientByMatchCertificate(dgvMainDisplay, 0, this);
+                        break;
+                    case 7:
+                        frmMainViewModel.SearchThinclientByNoMatchCertificate(dgvMainDisplay, 0, this);
+                        break;
+                    case 0:
+                        frmMainViewModel.FindAllTC(dgvMainDisplay, 0, this);
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                Util.log(ex.ToString());
+            }
         }
 
         private void frmMainTaskMgrCbFineTc_SelectedIndexChanged(object sender, EventArgs e)

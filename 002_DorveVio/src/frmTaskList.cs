@@ -59,7 +59,7 @@ namespace DorveVio
             foreach (Control control in parent.Controls)
             {
                 CheckBox option = control as CheckBox;
-                if (option != null && option.Checked && option.Enabled)
+                if (option != null && option.Checked)
                 {
                     lbTasks.Items.Add(option.Text);
                 }

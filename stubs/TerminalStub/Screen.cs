@@ -9,11 +9,18 @@ namespace TerminalStub
     internal static class Screen
     {
         /// <summary>
+        /// libgdiplus does not draw text on two threads at once: the terminals of one process
+        /// draw one after another.
+        /// </summary>
+        private static readonly object Drawing = new object();
+
+        /// <summary>
         /// Draws the lines on the terminal's desktop colour, or on black while it sleeps. Without
         /// a usable font (a machine with none) only the desktop is drawn.
         /// </summary>
         public static void Draw(Bitmap bitmap, string[] lines, bool sleeping)
         {
+            lock (Drawing)
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(sleeping ? Color.Black : Color.FromArgb(0, 64, 128));

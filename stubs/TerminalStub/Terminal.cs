@@ -500,6 +500,15 @@ namespace TerminalStub
                         }
                         _clockOffset = time - DateTime.Now;
                         return Reply.Ok();
+                    case "frequencyTemp":
+                    case "closeKernelTemp":
+                    case "poweroffTemp":
+                        int limit;
+                        if (value.Type != JTokenType.String || !int.TryParse((string)value, out limit))
+                        {
+                            return Reply.Fail("bad " + key);
+                        }
+                        break;
                 }
                 JToken current = _settings[key];
                 if (current == null)

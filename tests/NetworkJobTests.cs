@@ -5,9 +5,12 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.GZip;
+using ICSharpCode.SharpZipLib.Tar;
 using TerminalStub;
 using Xunit;
 
@@ -19,7 +22,8 @@ namespace DorveVio.Tests
     /// </summary>
     public class NetworkJobTests
     {
-        private static readonly string[] RowMenu = { "tsmWakeOnLan", "tsmPowerOff", "tsmRestart", "tsmRemoteView", "tsmEnableVNC", "tsmDisableVNC" };
+        private static readonly string[] RowMenu = { "tsmWakeOnLan", "tsmPowerOff", "tsmRestart", "tsmRemoteView", "tsmEnableVNC", "tsmDisableVNC",
+            "tsmExportConnectTemplate", "tsmDeviceMapping", "tsmDeviceAttribute" };
 
         [Fact]
         public void PowerOffThenWakeOnLanFromTheRowMenuAndTheBatchTask()
@@ -27,11 +31,14 @@ namespace DorveVio.Tests
             using (FormDriver ui = new FormDriver("127.0.0.80", "127.0.0.81", "127.0.0.80", "127.0.0.81"))
             {
                 ui.Scan(2);
+                // an on-line row's menu offers all but wake-on-LAN and the VNC-on items, also after
+                // an off-line row's menu
                 foreach (Terminal terminal in ui.Terminals)
                 {
-                    Assert.Contains("tsmPowerOff", OpenRowMenu(ui, terminal.Address));
+                    Assert.Equal(RowMenu.Except(new[] { "tsmWakeOnLan", "tsmRemoteView", "tsmDisableVNC" }), OpenRowMenu(ui, terminal.Address));
                     ui.Click("tsmPowerOff");
                     FormDriver.WaitUntil(() => !terminal.Online && ui.Read(() => MainRow(ui, terminal.Address).Tag == null), 10000, terminal.Address + " off line");
+                    Assert.Equal(new[] { "tsmWakeOnLan" }, OpenRowMenu(ui, terminal.Address));
                 }
                 WakeUntilOnline(ui.Terminals[0], delegate
                 {
@@ -80,13 +87,34 @@ namespace DorveVio.Tests
                 view.BeginInvoke((Action)view.Close);
                 ui.WaitClosed(view);
 
-                // VNC turned off by a batch task: the grid still offers remote view
+                // VNC with a password set by a batch task: the remote view asks for it, refuses a
+                // wrong one and shows the screen with the right one
                 ui.Select(address);
                 ui.Check("cbVNC");
-                ui.Do(() => ui.Get<ComboBox>("cbVNCOnOff").SelectedItem = "Off");
+                ui.Do(() => ui.Get<TextBox>("tbVNCPassword").Text = "secret");
                 ui.RunTask();
                 FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvTaskDisplay, address, 9) == "Success", 10000, "the VNC task");
-                Assert.False(ServesRfb(address));
+                Action<string> viewWithPassword = delegate (string password)
+                {
+                    OpenRowMenu(ui, address);
+                    ui.Click("tsmRemoteView");
+                    Form prompt = ui.WaitForForm("frmVncPassword");
+                    ui.Do(() => ui.Get<TextBox>("tbPassword", prompt).Text = password);
+                    ui.Click("frmVncPasswordBtnOK", prompt);
+                };
+                viewWithPassword("wrong");
+                Assert.Contains("Wrong password", ui.AnswerMessageBox());
+                FormDriver.WaitUntil(() => ui.Read(() => !Application.OpenForms.Cast<Form>().Any(f => f is VNC.frmRemoteView)), 5000, "the remote view to close");
+                viewWithPassword("secret");
+                view = ui.WaitForForm("frmRemoteView");
+                FormDriver.WaitUntil(() => ui.Read(() => ui.Get<PictureBox>("pbScreen", view).Visible), 15000, "the screen after the password");
+                view.BeginInvoke((Action)view.Close);
+                ui.WaitClosed(view);
+
+                // VNC turned off by a batch task: the grid still offers remote view
+                ui.Do(() => ui.Get<ComboBox>("cbVNCOnOff").SelectedItem = "Off");
+                ui.RunTask();
+                FormDriver.WaitUntil(() => !ServesRfb(address), 10000, "the VNC server to stop");
                 Assert.Contains("tsmRemoteView", OpenRowMenu(ui, address));
                 DateTime start = DateTime.Now;
                 ui.Click("tsmRemoteView");
@@ -137,35 +165,46 @@ namespace DorveVio.Tests
         /// as the program does.
         /// </summary>
         [Fact]
-        public void FirmwareUpdateReachesTheTerminalAndABadPackageFails()
+        public void FirmwareUpdateReachesTheTerminalsAndABadPackageIsNotSent()
         {
-            const string address = "127.0.0.85";
+            string[] addresses = { "127.0.0.85", "127.0.0.86" };
             string folder = Path.Combine(Path.GetTempPath(), "networkjob-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string good = Path.Combine(folder, "good.bin");
-            File.WriteAllBytes(good, TCApiTests.UpdatePackage("echo 20270101120000 >~/lastupdate\n", "app/readme.txt", "firmware", false));
+            File.WriteAllBytes(good, UpdatePackage("echo 20270101120000 >~/lastupdate\n", "app/readme.txt", "firmware", false));
             string bad = Path.Combine(folder, "bad.bin");
-            File.WriteAllBytes(bad, TCApiTests.UpdatePackage("echo 20270202120000 >~/lastupdate\n", "app/readme.txt", "firmware", true));
+            File.WriteAllBytes(bad, UpdatePackage("echo 20270202120000 >~/lastupdate\n", "app/readme.txt", "firmware", true));
             try
             {
-                using (FormDriver ui = new FormDriver(address, address, address))
+                using (FormDriver ui = new FormDriver(addresses[0], addresses[1], addresses))
                 {
-                    ui.Scan(1);
+                    ui.Scan(2);
                     ui.Do(() => ui.Get<TextBox>("tbUpdateFirmware").Text = good);
                     ui.Check("frmMainTaskMgrCbUpdateFirmware");
-                    ui.Select(address);
+                    foreach (string address in addresses)
+                    {
+                        ui.Select(address);
+                    }
                     ui.RunTask();
-                    WaitForResult(ui, address, "Running", 20000);
-                    WaitForResult(ui, address, "Success", 40000);
-                    Assert.Equal("20270101120000", ui.Cell(ui.Form.dgvTaskDisplay, address, 6));
-                    Assert.Equal("20270101120000", ui.Terminals[0].Version);
+                    foreach (string address in addresses)
+                    {
+                        WaitForResult(ui, address, "Success", 60000);
+                        Assert.Equal("20270101120000", ui.Cell(ui.Form.dgvTaskDisplay, address, 6));
+                    }
+                    Assert.All(ui.Terminals, terminal => Assert.Equal("20270101120000", terminal.Version));
 
-                    // The refused package is only logged (with the NFS notice) and the task goes on;
-                    // the row ends in failure as its version is not the prepared one.
+                    // The refused package is logged (with the NFS notice) and, although jycommon
+                    // still serves the folder it was unpacked into, no terminal is told to update.
+                    Assert.True(TCApi.GlobalUtils.ValidProcess("jycommon"), "jycommon no longer serves");
                     ui.Do(() => ui.Get<TextBox>("tbUpdateFirmware").Text = bad);
                     ui.RunTask();
                     FormDriver.WaitUntil(() => ui.Read(() => ui.Get<TextBox>("tbOutput").Text).Contains("NFS server (jycommon.exe)"), 20000, "the refusal logged");
-                    WaitForResult(ui, address, " Failure", 40000);
+                    Thread.Sleep(5000);
+                    foreach (Terminal terminal in ui.Terminals)
+                    {
+                        Assert.Equal("20270101120000", terminal.Version);
+                        Assert.Single(terminal.Log, line => line.EndsWith(" update"));
+                    }
                 }
             }
             finally
@@ -176,8 +215,7 @@ namespace DorveVio.Tests
         }
 
         /// <summary>
-        /// Opens the terminal's row menu and gives the names of the enabled items of its power
-        /// and VNC part.
+        /// Opens the terminal's row menu and gives the names of its enabled items.
         /// </summary>
         private static string[] OpenRowMenu(FormDriver ui, string address)
         {
@@ -264,6 +302,52 @@ namespace DorveVio.Tests
             catch (SocketException)
             {
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// An update package as UnpackUpdatePackage reads it: 1024 characters of base64 md5 text,
+        /// 204800 of base64 script (both NUL-padded), then the tar.gz holding one file.
+        /// </summary>
+        private static byte[] UpdatePackage(string script, string name, string content, bool wrongMd5)
+        {
+            byte[] scriptBytes = Encoding.ASCII.GetBytes(script);
+            byte[] archive;
+            using (MemoryStream buffer = new MemoryStream())
+            {
+                using (TarOutputStream tar = new TarOutputStream(new GZipOutputStream(buffer), Encoding.ASCII))
+                {
+                    byte[] data = Encoding.ASCII.GetBytes(content);
+                    TarEntry entry = TarEntry.CreateTarEntry(name);
+                    entry.Size = data.Length;
+                    tar.PutNextEntry(entry);
+                    tar.Write(data, 0, data.Length);
+                    tar.CloseEntry();
+                }
+                archive = buffer.ToArray();
+            }
+            string archiveMd5 = Md5(archive);
+            if (wrongMd5)
+            {
+                archiveMd5 = archiveMd5.Substring(1) + (archiveMd5[0] == '0' ? "1" : "0");
+            }
+            string md5 = Md5(scriptBytes) + "  jyupdate.sh\n" + archiveMd5 + "  jyupdate.tar.gz\n";
+
+            using (MemoryStream package = new MemoryStream())
+            {
+                byte[] header = Encoding.ASCII.GetBytes(Convert.ToBase64String(Encoding.ASCII.GetBytes(md5)).PadRight(1024, '\0')
+                    + Convert.ToBase64String(scriptBytes).PadRight(204800, '\0'));
+                package.Write(header, 0, header.Length);
+                package.Write(archive, 0, archive.Length);
+                return package.ToArray();
+            }
+        }
+
+        private static string Md5(byte[] data)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                return string.Concat(md5.ComputeHash(data).Select(b => b.ToString("x2")));
             }
         }
     }

@@ -27,25 +27,11 @@ namespace Vnc
     }
 
     /// <summary>
-    /// The server refused the authentication; Reason is the server's own text (may be empty).
-    /// </summary>
-    public class RfbAuthenticationException : RfbException
-    {
-        public string Reason { get; private set; }
-
-        public RfbAuthenticationException(string message, string reason)
-            : base(message)
-        {
-            Reason = reason;
-        }
-    }
-
-    /// <summary>
     /// A view-only RFB (VNC) client, RFC 6143: protocol 3.8 (3.7 and 3.3 servers accepted),
     /// security None or VNC Authentication, 32bpp true colour, Raw encoding.
     /// Use: Connect, Authenticate, then Run (blocking) on a worker thread, Close from anywhere.
     /// </summary>
-    public class RfbClient : IDisposable
+    public class RfbClient
     {
         private const int SecurityInvalid = 0;
         private const int SecurityNone = 1;
@@ -68,31 +54,6 @@ namespace Vnc
 
         /// <summary>Framebuffer height in pixels (after Authenticate).</summary>
         public int Height { get; private set; }
-
-        /// <summary>The desktop name sent by the server (after Authenticate).</summary>
-        public string DesktopName { get; private set; }
-
-        /// <summary>The protocol version in use, e.g. "3.8" (after Connect).</summary>
-        public string ProtocolVersion
-        {
-            get { return "3." + minor; }
-        }
-
-        /// <summary>True when the server asks for a password (after Connect).</summary>
-        public bool PasswordRequired
-        {
-            get
-            {
-                return securityTypes != null
-                    && Array.IndexOf(securityTypes, (byte)SecurityNone) < 0
-                    && Array.IndexOf(securityTypes, (byte)SecurityVncAuth) >= 0;
-            }
-        }
-
-        public bool IsClosed
-        {
-            get { return closed; }
-        }
 
         /// <summary>
         /// Raised on the reading thread after a whole FramebufferUpdate has been read;
@@ -211,7 +172,7 @@ namespace Vnc
                 {
                     string reason = minor >= 8 ? ReadString() : string.Empty;
                     string message = type == SecurityVncAuth ? "VNC authentication failed" : "The VNC server refused the connection";
-                    throw new RfbAuthenticationException(reason.Length > 0 ? message + ": " + reason : message + ".", reason);
+                    throw new RfbException(reason.Length > 0 ? message + ": " + reason : message + ".");
                 }
             }
 
@@ -222,7 +183,8 @@ namespace Vnc
             Width = ReadUInt16();
             Height = ReadUInt16();
             ReadBytes(16);
-            DesktopName = ReadString();
+            // the desktop name
+            ReadString();
             lock (fbLock)
             {
                 framebuffer = new byte[Width * Height * 4];
@@ -238,12 +200,6 @@ namespace Vnc
 
             // SetEncodings: Raw only
             Write(new byte[] { 2, 0, 0, 1, 0, 0, 0, 0 });
-        }
-
-        /// <summary>Authenticate with a known password (or none).</summary>
-        public void Authenticate(string password)
-        {
-            Authenticate(() => password ?? string.Empty);
         }
 
         /// <summary>Sends a FramebufferUpdateRequest for the whole screen.</summary>
@@ -348,14 +304,6 @@ namespace Vnc
             }
         }
 
-        /// <summary>A new Format32bppRgb bitmap holding the current framebuffer.</summary>
-        public Bitmap GetFrame()
-        {
-            Bitmap bitmap = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1), PixelFormat.Format32bppRgb);
-            CopyTo(bitmap, new Rectangle(0, 0, Width, Height));
-            return bitmap;
-        }
-
         /// <summary>Closes the connection; a blocked Run returns.</summary>
         public void Close()
         {
@@ -364,11 +312,6 @@ namespace Vnc
             {
                 tcp.Close();
             }
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
 
         private Rectangle ReadFramebufferUpdate()

@@ -39,15 +39,22 @@ namespace VNC
 
         private PictureBox pbScreen;
 
-        private Label lblStatus;
+        private Label frmRemoteViewLbStatus;
+
+        private ComponentResourceManager res = new ComponentResourceManager(typeof(frmRemoteView));
 
         public frmRemoteView(string ip, string name)
         {
             InitializeComponent();
             this.ip = ip;
             terminalName = name;
-            Text = string.Format("{0} ({1}) - Remote view", name, ip);
-            lblStatus.Text = string.Format("Connecting to {0}:{1} ...", ip, VncPort);
+            TextInit();
+        }
+
+        public void TextInit()
+        {
+            Text = string.Format(res.GetString("frmRemoteView"), terminalName, ip);
+            frmRemoteViewLbStatus.Text = string.Format(res.GetString("frmRemoteViewLbStatus"), ip, VncPort);
         }
 
         private void frmRemoteView_Shown(object sender, EventArgs e)
@@ -78,7 +85,10 @@ namespace VNC
             }
         }
 
-        /// <summary>Worker thread: connect, authenticate, then keep the screen up to date until closed.</summary>
+        /// <summary>
+        /// Runs on the worker thread: connects, authenticates, then keeps the screen up to date
+        /// until the form closes.
+        /// </summary>
         private void ConnectAndRun()
         {
             RfbClient c = new RfbClient();
@@ -117,7 +127,10 @@ namespace VNC
             }
         }
 
-        /// <summary>Called on the worker thread when the server wants VNC Authentication.</summary>
+        /// <summary>
+        /// Called on the worker thread when the server wants VNC Authentication. Null (the prompt
+        /// cancelled) ends the remote view.
+        /// </summary>
         private string AskPassword()
         {
             string password = null;
@@ -127,7 +140,7 @@ namespace VNC
             }
             Invoke((MethodInvoker)delegate
             {
-                using (frmVncPassword dlg = new frmVncPassword(string.Format("VNC password for {0} ({1}):", terminalName, ip)))
+                using (frmVncPassword dlg = new frmVncPassword(string.Format(res.GetString("frmVncPasswordLbPrompt"), terminalName, ip)))
                 {
                     if (dlg.ShowDialog(this) == DialogResult.OK)
                     {
@@ -143,10 +156,10 @@ namespace VNC
             screen = new Bitmap(Math.Max(client.Width, 1), Math.Max(client.Height, 1), PixelFormat.Format32bppRgb);
             pbScreen.Size = screen.Size;
             pbScreen.Image = screen;
-            lblStatus.Visible = false;
+            frmRemoteViewLbStatus.Visible = false;
             pbScreen.Visible = true;
 
-            // fit the window to the remote screen, within the working area
+            // The window is fitted to the remote screen, within the working area.
             Rectangle area = Screen.FromControl(this).WorkingArea;
             Size extra = Size - ClientSize;
             int w = Math.Min(screen.Width + extra.Width + SystemInformation.VerticalScrollBarWidth, area.Width);
@@ -154,7 +167,10 @@ namespace VNC
             Bounds = new Rectangle(Math.Max(area.X, Left - (w - Width) / 2), Math.Max(area.Y, Top - (h - Height) / 2), w, h);
         }
 
-        /// <summary>Worker thread: remembers the changed region; one repaint is queued at a time.</summary>
+        /// <summary>
+        /// Runs on the worker thread: remembers the changed region. One repaint is queued at a
+        /// time.
+        /// </summary>
         private void Client_FramebufferUpdated(Rectangle region)
         {
             lock (dirtyLock)
@@ -186,7 +202,9 @@ namespace VNC
             pbScreen.Invalidate(region);
         }
 
-        /// <summary>Runs an action on the UI thread unless the form is gone.</summary>
+        /// <summary>
+        /// Runs an action on the UI thread unless the form is gone.
+        /// </summary>
         private void UI(Action action)
         {
             try
@@ -198,7 +216,7 @@ namespace VNC
             }
             catch (InvalidOperationException)
             {
-                // the form closed meanwhile
+                // The form closed meanwhile.
             }
         }
 
@@ -224,14 +242,14 @@ namespace VNC
             components = new Container();
             pnlView = new Panel();
             pbScreen = new PictureBox();
-            lblStatus = new Label();
+            frmRemoteViewLbStatus = new Label();
             pnlView.SuspendLayout();
             ((ISupportInitialize)pbScreen).BeginInit();
             SuspendLayout();
             pnlView.AutoScroll = true;
             pnlView.BackColor = Color.FromArgb(64, 64, 64);
             pnlView.Controls.Add(pbScreen);
-            pnlView.Controls.Add(lblStatus);
+            pnlView.Controls.Add(frmRemoteViewLbStatus);
             pnlView.Dock = DockStyle.Fill;
             pnlView.Location = new Point(0, 0);
             pnlView.Name = "pnlView";
@@ -244,11 +262,11 @@ namespace VNC
             pbScreen.TabIndex = 0;
             pbScreen.TabStop = false;
             pbScreen.Visible = false;
-            lblStatus.AutoSize = true;
-            lblStatus.ForeColor = Color.White;
-            lblStatus.Location = new Point(12, 12);
-            lblStatus.Name = "lblStatus";
-            lblStatus.TabIndex = 1;
+            frmRemoteViewLbStatus.AutoSize = true;
+            frmRemoteViewLbStatus.ForeColor = Color.White;
+            frmRemoteViewLbStatus.Location = new Point(12, 12);
+            frmRemoteViewLbStatus.Name = "frmRemoteViewLbStatus";
+            frmRemoteViewLbStatus.TabIndex = 1;
             base.AutoScaleDimensions = new SizeF(6F, 13F);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(800, 600);
@@ -269,24 +287,34 @@ namespace VNC
     }
 
     /// <summary>
-    /// The small modal prompt for the VNC password.
+    /// The small modal prompt for the VNC password. Its texts are in frmRemoteView's resources.
     /// </summary>
     public class frmVncPassword : Form
     {
         private IContainer components;
 
-        private Label lblPrompt;
+        private Label frmVncPasswordLbPrompt;
 
         private TextBox tbPassword;
 
-        private Button btnOK;
+        private Button frmVncPasswordBtnOK;
 
-        private Button btnCancel;
+        private Button frmVncPasswordBtnCancel;
+
+        private ComponentResourceManager res = new ComponentResourceManager(typeof(frmRemoteView));
 
         public frmVncPassword(string prompt)
         {
             InitializeComponent();
-            lblPrompt.Text = prompt;
+            TextInit();
+            frmVncPasswordLbPrompt.Text = prompt;
+        }
+
+        public void TextInit()
+        {
+            Text = res.GetString("frmVncPassword");
+            frmVncPasswordBtnOK.Text = res.GetString("frmVncPasswordBtnOK");
+            frmVncPasswordBtnCancel.Text = res.GetString("frmVncPasswordBtnCancel");
         }
 
         public string Password
@@ -306,43 +334,41 @@ namespace VNC
         private void InitializeComponent()
         {
             components = new Container();
-            lblPrompt = new Label();
+            frmVncPasswordLbPrompt = new Label();
             tbPassword = new TextBox();
-            btnOK = new Button();
-            btnCancel = new Button();
+            frmVncPasswordBtnOK = new Button();
+            frmVncPasswordBtnCancel = new Button();
             SuspendLayout();
-            lblPrompt.AutoSize = true;
-            lblPrompt.Location = new Point(12, 15);
-            lblPrompt.Name = "lblPrompt";
-            lblPrompt.TabIndex = 0;
+            frmVncPasswordLbPrompt.AutoSize = true;
+            frmVncPasswordLbPrompt.Location = new Point(12, 15);
+            frmVncPasswordLbPrompt.Name = "frmVncPasswordLbPrompt";
+            frmVncPasswordLbPrompt.TabIndex = 0;
             tbPassword.Location = new Point(15, 38);
             tbPassword.Name = "tbPassword";
             tbPassword.Size = new Size(290, 21);
             tbPassword.TabIndex = 1;
             tbPassword.UseSystemPasswordChar = true;
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.Location = new Point(149, 72);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 25);
-            btnOK.TabIndex = 2;
-            btnOK.Text = "OK";
-            btnOK.UseVisualStyleBackColor = true;
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Location = new Point(230, 72);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 25);
-            btnCancel.TabIndex = 3;
-            btnCancel.Text = "Cancel";
-            btnCancel.UseVisualStyleBackColor = true;
-            base.AcceptButton = btnOK;
+            frmVncPasswordBtnOK.DialogResult = DialogResult.OK;
+            frmVncPasswordBtnOK.Location = new Point(149, 72);
+            frmVncPasswordBtnOK.Name = "frmVncPasswordBtnOK";
+            frmVncPasswordBtnOK.Size = new Size(75, 25);
+            frmVncPasswordBtnOK.TabIndex = 2;
+            frmVncPasswordBtnOK.UseVisualStyleBackColor = true;
+            frmVncPasswordBtnCancel.DialogResult = DialogResult.Cancel;
+            frmVncPasswordBtnCancel.Location = new Point(230, 72);
+            frmVncPasswordBtnCancel.Name = "frmVncPasswordBtnCancel";
+            frmVncPasswordBtnCancel.Size = new Size(75, 25);
+            frmVncPasswordBtnCancel.TabIndex = 3;
+            frmVncPasswordBtnCancel.UseVisualStyleBackColor = true;
+            base.AcceptButton = frmVncPasswordBtnOK;
             base.AutoScaleDimensions = new SizeF(6F, 13F);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.CancelButton = btnCancel;
+            base.CancelButton = frmVncPasswordBtnCancel;
             base.ClientSize = new Size(320, 110);
-            base.Controls.Add(lblPrompt);
+            base.Controls.Add(frmVncPasswordLbPrompt);
             base.Controls.Add(tbPassword);
-            base.Controls.Add(btnOK);
-            base.Controls.Add(btnCancel);
+            base.Controls.Add(frmVncPasswordBtnOK);
+            base.Controls.Add(frmVncPasswordBtnCancel);
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.MaximizeBox = false;
             base.MinimizeBox = false;
@@ -350,7 +376,6 @@ namespace VNC
             base.ShowIcon = false;
             base.ShowInTaskbar = false;
             base.StartPosition = FormStartPosition.CenterParent;
-            base.Text = "VNC password";
             ResumeLayout(false);
             PerformLayout();
         }

@@ -67,6 +67,14 @@ namespace DorveVio.Tests
 
                 ui.Click("frmDABtnClose", properties);
                 ui.WaitClosed(properties);
+
+                // Properties with no current row in the main list opens nothing.
+                ui.Do(delegate
+                {
+                    ui.Form.dgvMainDisplay.CurrentCell = null;
+                    typeof(JYfrmMain).GetMethod("tsmDeviceAttribute_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(ui.Form, new object[] { null, EventArgs.Empty });
+                });
+                Assert.False(ui.Read(() => Application.OpenForms.OfType<frmDeviceAttribute>().Any()));
             }
         }
 
@@ -150,6 +158,17 @@ namespace DorveVio.Tests
                     ui.RunTask();
                     FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.72", 9) == "Success", 15000, "the task result");
                     Assert.Equal(File.ReadAllText(publicKey), (string)terminal.Settings["tcmKey"]);
+
+                    // Editing the listed certificate renames its row and keeps the others.
+                    DataGridViewRow listed = ui.Read(() => ui.Form.dgvCertificateList.Rows.Cast<DataGridViewRow>().Single(r => name.Equals(r.Cells[1].Value)));
+                    int count = ui.Read(() => ui.Form.dgvCertificateList.Rows.Count);
+                    ui.Form.BeginInvoke((Action)(() => new frmAddTCMCertificate(listed).ShowDialog(ui.Form)));
+                    Form edit = ui.WaitForForm("frmAddTCMCertificate");
+                    ui.Do(() => ui.Get<TextBox>("tbCerName", edit).Text = "R" + name);
+                    ui.Click("frmAddTCMCertificateOK", edit);
+                    ui.WaitClosed(edit);
+                    Assert.Equal(count, ui.Read(() => ui.Form.dgvCertificateList.Rows.Count));
+                    Assert.Equal("R" + name, ui.Read(() => listed.Cells[1].Value));
                 }
             }
             finally

@@ -39,6 +39,26 @@ namespace DorveVio.Tests
             }
         }
 
+        /// <summary>
+        /// Two terminals under one name share the main list's row, which shows the one that
+        /// answered last (127.0.0.62, slowed); the task and net-test lists follow that row.
+        /// </summary>
+        [Fact]
+        public void TerminalsUnderOneNameShareARowInEveryList()
+        {
+            using (FormDriver ui = new FormDriver("127.0.0.60", "127.0.0.62", "127.0.0.60", "127.0.0.61", "127.0.0.62"))
+            {
+                Assert.True(new TCApi.ThinClient("127.0.0.62", 5680).SetHostname("TC-60"));
+                ui.Terminals[2].Delay = 500;
+                ui.Click("frmMainTcMgrTSBtnScanThinclient");
+                FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvMainDisplay, "127.0.0.62", 2, 3) == "TC-60", 20000, "the later TC-60");
+                Func<DataGridView, int, string[]> rows = (grid, name) => ui.Read(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[name].Value + "/" + r.Cells[name + 1].Value).OrderBy(r => r).ToArray());
+                Assert.Equal(new[] { "TC-60/127.0.0.62", "TC-61/127.0.0.61" }, rows(ui.Form.dgvMainDisplay, 2));
+                Assert.Equal(rows(ui.Form.dgvMainDisplay, 2), rows(ui.Form.dgvTaskDisplay, 3));
+                Assert.Equal(rows(ui.Form.dgvMainDisplay, 2), rows(ui.Get<DataGridView>("dgvNetTestDisplay"), 3));
+            }
+        }
+
         [Fact]
         public void FindNarrowsTheTaskListByIp()
         {
@@ -108,7 +128,7 @@ namespace DorveVio.Tests
                         ui.Get<ComboBox>("cbCitySelect2").SelectedItem = "Warsaw";
                     });
                     string[] options = { "frmMainTaskMgrCbResolution", "frmMainTaskMgrCbLanguage", "cbSettingZone", "frmMainTaskMgrCbUsbOperater", "cbWifi", "cbVAudio",
-                        "frmMainTaskMgrCbConnectTemplate", "frmMainTaskMgrCbCitrixKey", "frmMainTaskMgrCbReboot", "frmMainTaskMgrCbAdjustTime" };
+                        "frmMainTaskMgrCbConnectTemplate", "frmMainTaskMgrCbCitrixKey", "cbUsbReadonly", "cbJYClient", "frmMainTaskMgrCbReboot", "frmMainTaskMgrCbAdjustTime" };
                     ui.Check(options);
                     string[] texts = ui.Read(() => options.Select(name => ui.Get<CheckBox>(name).Text).OrderBy(text => text).ToArray());
                     Assert.Equal(texts, ui.RunTask().OrderBy(text => text));
@@ -122,6 +142,8 @@ namespace DorveVio.Tests
                         Assert.Equal("Warsaw", (string)settings["zone"]["city"]);
                         Assert.False((bool)settings["usbRedirect"]);
                         Assert.Equal("classroom", (string)settings["wifi"]["ssid"]);
+                        Assert.True((bool)settings["usbFlashReadonly"]);
+                        Assert.True((bool)settings["jyClient"]);
                         Assert.True((bool)settings["vAudio"]);
                         Assert.Equal("rdp.school.local", (string)settings["connections"][0]["ServerAddress"]);
                         Assert.Contains(terminal.Log, line => line.Contains("citrixCertificateAdd"));
@@ -138,14 +160,15 @@ namespace DorveVio.Tests
 
         /// <summary>
         /// The temperature thresholds run on their own, apart from the other options: a written
-        /// value is read back into the grid; one the terminal refuses leaves its cell empty.
+        /// value is read back into the grid, and reaches the selected terminal only; one the
+        /// terminal refuses leaves its cell empty.
         /// </summary>
         [Fact]
         public void TemperatureThresholdIsWrittenAndAnEmptyOneRefused()
         {
-            using (FormDriver ui = new FormDriver("127.0.0.60", "127.0.0.60", "127.0.0.60"))
+            using (FormDriver ui = new FormDriver("127.0.0.60", "127.0.0.61", "127.0.0.60", "127.0.0.61"))
             {
-                ui.Scan(1);
+                ui.Scan(2);
                 ui.Select("127.0.0.60");
                 ui.Check("cbFrequencyTemp");
                 ui.Do(delegate
@@ -159,6 +182,7 @@ namespace DorveVio.Tests
                 ui.RunTask();
                 FormDriver.WaitUntil(() => ui.Cell(ui.Form.dgvTaskDisplay, "127.0.0.60", 8) == "", 10000, "the refused threshold");
                 Assert.Equal("80000", (string)ui.Terminals[0].Settings["frequencyTemp"]);
+                Assert.Equal("85000", (string)ui.Terminals[1].Settings["frequencyTemp"]);
             }
         }
 

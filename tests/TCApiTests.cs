@@ -162,6 +162,65 @@ namespace DorveVio.Tests
         }
 
         /// <summary>
+        /// A scan goes on over the range it started with while the range is set again.
+        /// </summary>
+        [Fact]
+        public void ScanGoesOnWhileTheRangeIsSetAgain()
+        {
+            Terminal terminal;
+            Connect("127.0.0.27", out terminal);
+            string[] range = Enumerable.Range(1, 40).Select(i => "127.0.1." + i).Concat(new[] { "127.0.0.27" }).ToArray();
+            List<string> found = new List<string>();
+            _api.OnNewThinClient += delegate (object sender, EventArgs<object> e) { lock (found) { found.Add(((ThinClient)e.Value).IP); } };
+            _api.ManagerInit(range.Length, range);
+            Assert.True(_api.ManagerScanThinClients());
+            _api.ManagerInit(range.Length, range);
+            Assert.True(WaitUntil(() => { lock (found) { return found.Contains("127.0.0.27"); } }, 15000));
+        }
+
+        /// <summary>
+        /// The archive helpers: an older, longer archive is replaced whole, a failure is reported,
+        /// the working directory is put back, a refused zip target is left alone, and a zip is
+        /// unpacked over an earlier extraction that holds a folder.
+        /// </summary>
+        [Fact]
+        public void ArchivesReplaceOlderOnesAndReportFailures()
+        {
+            string folder = Folder();
+            Directory.CreateDirectory(Path.Combine(folder, "pkg"));
+            File.WriteAllText(Path.Combine(folder, "pkg", "jyupdate.sh"), "echo update");
+            string targz = Path.Combine(folder, "pkg.tar.gz");
+            string tar = Path.Combine(folder, "pkg.tar");
+            File.WriteAllBytes(targz, new byte[200000]);
+            File.WriteAllBytes(tar, new byte[200000]);
+            string directory = Environment.CurrentDirectory;
+
+            Assert.True(ICSharpZipCodeImpl.PackTarGzArchive(folder, "pkg", targz));
+            Assert.True(new FileInfo(targz).Length < 200000);
+            string unpacked = Path.Combine(folder, "unpacked");
+            Assert.True(ICSharpZipCodeImpl.UnPackTarGzArchive(targz, unpacked));
+            Assert.Equal("echo update", File.ReadAllText(Path.Combine(unpacked, "pkg", "jyupdate.sh")));
+            Assert.False(ICSharpZipCodeImpl.PackTarGzArchive(folder, "pkg", Path.Combine(folder, "missing", "pkg.tar.gz")));
+            Assert.True(ICSharpZipCodeImpl.PackTarArchive(folder, "pkg"));
+            Assert.True(new FileInfo(tar).Length < 200000);
+            Assert.Equal(directory, Environment.CurrentDirectory);
+
+            string zip = Path.Combine(folder, "old.zip");
+            using (ICSharpCode.SharpZipLib.Zip.ZipOutputStream output = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(zip)))
+            {
+                byte[] data = System.Text.Encoding.ASCII.GetBytes("settings");
+                output.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("a.txt"));
+                output.Write(data, 0, data.Length);
+            }
+            Assert.NotEqual("", ICSharpZipCodeImpl.PackZipArchive(folder, "pkg", zip, 6, null, null));
+            Assert.True(File.Exists(zip));
+            string unzipped = Path.Combine(folder, "unzipped");
+            Directory.CreateDirectory(Path.Combine(unzipped, "earlier"));
+            Assert.Equal("", ICSharpZipCodeImpl.UnPackZipArchive(zip, unzipped, null));
+            Assert.Equal("settings", File.ReadAllText(Path.Combine(unzipped, "a.txt")));
+        }
+
+        /// <summary>
         /// The adapter's segment, the scan range without app.data, which every window test has.
         /// </summary>
         [Fact]

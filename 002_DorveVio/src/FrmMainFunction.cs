@@ -282,25 +282,36 @@ namespace DorveVio
             // takes priority over the adapter segment.
             if (config == false)
             {
-                // The segment is that of the adapter holding GetLocalIP's address.
-                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-                ManagementObjectCollection moc = mc.GetInstances();
-                foreach (ManagementObject mo in moc)
+                // The segment is that of the adapter holding GetLocalIP's address. Without one (no
+                // such adapter, or no WMI) no host is counted and none is registered.
+                try
                 {
-                    string[] addresses = mo["IPAddress"] as string[];
-                    string[] subnets = mo["IPSubnet"] as string[];
-                    if (addresses != null && subnets != null && addresses.Length > 0 && subnets.Length > 0 && addresses[0].Equals(localip))
+                    ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+                    ManagementObjectCollection moc = mc.GetInstances();
+                    foreach (ManagementObject mo in moc)
                     {
-                        i = new IPSegment(addresses[0], subnets[0]);
-                        break;
+                        string[] addresses = mo["IPAddress"] as string[];
+                        string[] subnets = mo["IPSubnet"] as string[];
+                        if (addresses != null && subnets != null && addresses.Length > 0 && subnets.Length > 0 && addresses[0].Equals(localip))
+                        {
+                            i = new IPSegment(addresses[0], subnets[0]);
+                            break;
+                        }
                     }
                 }
-                int count = 0;
-                foreach (var ip in i.Hosts())
+                catch (Exception ex)
                 {
-                    if (!IpHelpers.ToIpString(ip).Equals(localip))
+                    Util.log(ex.ToString());
+                }
+                int count = 0;
+                if (i != null)
+                {
+                    foreach (var ip in i.Hosts())
                     {
-                        count++;
+                        if (!IpHelpers.ToIpString(ip).Equals(localip))
+                        {
+                            count++;
+                        }
                     }
                 }
                 // A segment of 500 or more hosts is not scanned automatically. The user is asked
@@ -641,19 +652,19 @@ namespace DorveVio
                             //查找网段设置是否需要调整
                             foreach (DataGridViewRow row in dgv.Rows)
                             {
-                                if (row.Cells[1].Value.ToString().Equals(tc.Addr)) // 存在设备 修改数据
+                                if (row.Cells[2].Value.ToString().Equals(tc.Addr)) // 存在设备 修改数据
                                 {
                                     string ip = tc.IP;
                                     // Refreshes tc's network settings from the terminal before its
                                     // IP is compared with the displayed row.
                                     TCManagerApi.ManagerGetNetworkConfig(tc);
-                                    if (!(tc.IP.Equals(row.Cells[2].Value.ToString())))
+                                    if (!(tc.IP.Equals(row.Cells[3].Value.ToString())))
                                     {
                                         // The row is removed and re-added at the bottom, keeping
                                         // its original number from column 0. The Tag must then be
                                         // set on the last row, because that is where Add puts it.
                                         dgv.Rows.Remove(row);
-                                        dgv.Rows.Add((int)row.Cells[0].Value, tc.ProductKey, tc.Addr, tc.IP, tc.Mac, tc.Version, FrmMainFunctionTextAttribute, FrmMainFunctionTextHalt, FrmMainFunctionTextReboot);
+                                        dgv.Rows.Add((int)row.Cells[0].Value, tc.ProductKey, tc.Addr, tc.IP, tc.Mac, tc.Version, row.Cells[6].Value, FrmMainFunctionTextAttribute, FrmMainFunctionTextHalt, FrmMainFunctionTextReboot);
                                         dgv.Rows[dgv.Rows.Count - 1].Tag = tc;
                                     }
                                     // Stops at the first row with the same key, so each terminal
@@ -723,21 +734,20 @@ namespace DorveVio
                         foreach (DataGridViewRow row in dgv.Rows)
                         {
 
-                            // Matches on column 2. In the task-grid layout that column holds the
-                            // product key, not the Addr.
-                            if (row.Cells[2].Value.ToString().Equals(tc.Addr)) // 存在设备 修改数据
+                            // Matches on column 3, the Addr in the task-grid layout.
+                            if (row.Cells[3].Value.ToString().Equals(tc.Addr)) // 存在设备 修改数据
                             {
                                 string ip = tc.IP;
                                 TCManagerApi.ManagerGetNetworkConfig(tc);
-                                if (!(tc.IP.Equals(row.Cells[2].Value.ToString())))
+                                if (!(tc.IP.Equals(row.Cells[4].Value.ToString())))
                                 {
                                     dgv.Rows.Remove(row);
                                     // The re-added row keeps the old number from column 1 and
                                     // starts unchecked.
-                                    dgv.Rows.Add(false, (int)row.Cells[1].Value, tc.Addr, tc.IP, tc.Mac, tc.Version, "", "");
+                                    dgv.Rows.Add(false, (int)row.Cells[1].Value, tc.ProductKey, tc.Addr, tc.IP, tc.Mac, tc.Version, "", "");
                                     dgv.Rows[dgv.Rows.Count - 1].Tag = tc;
                                 }
-                                Found = true;
+                                Found = true; break;
                             }
 
                         }
@@ -1450,15 +1460,13 @@ namespace DorveVio
                 }
                 
                 // U盘可读
+                bool usbReboot = false;
                 if (frmMain.cbUsbReadonly.Checked)
                 {
                     ret = TCManagerApi.ManagerSetUsbFlashRW(tc, USBSelectedIndex == 0 ? true : false);
-                    // The terminal is rebooted only after the USB flash setting succeeds. ret then
-                    // reports the reboot result.
-                    if (ret)
-                    {
-                        ret = TCManagerApi.ManagerReboot(tc);//如果U盘可读重启一下U盘结果才能显示到终端设置界面
-                    }
+                    // The terminal is rebooted only after the USB flash setting succeeds, by the
+                    // reboot step below, once the other settings have reached it.
+                    usbReboot = ret;//如果U盘可读重启一下U盘结果才能显示到终端设置界面
                 }
                 if (frmMain.cbJYClient.Checked)
                 {
@@ -1504,7 +1512,7 @@ namespace DorveVio
                     ret = TCManagerApi.ManagerSystemUpdate(tc);
                 }
                 // 重启终端
-                if (frmMain.frmMainTaskMgrCbReboot.Checked)
+                if (frmMain.frmMainTaskMgrCbReboot.Checked || usbReboot)
                 {
                     ret = TCManagerApi.ManagerReboot(tc);
                 }

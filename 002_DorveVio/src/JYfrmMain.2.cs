@@ -38,11 +38,11 @@ namespace DorveVio
                     {
                         // WeatherometerStatus is read only after ManagerIsWeatherometerRunning
                         // returns true, because the manager call is what refreshes it.
-                        varRow.Cells[8].Value = varTc.WeatherometerStatus;
+                        Invoke((Action)delegate { varRow.Cells[8].Value = varTc.WeatherometerStatus; });
                     }
                     else
                     {
-                        varRow.Cells[8].Value = string.Empty;
+                        Invoke((Action)delegate { varRow.Cells[8].Value = string.Empty; });
                     }
                 }
             }
@@ -68,11 +68,11 @@ namespace DorveVio
                     // blanked, so a stale uptime from an unreachable device is never shown.
                     if (tcMgr.ManagerRunningTime(varTc))
                     {
-                        varRow.Cells[8].Value = varTc.RunTime;
+                        Invoke((Action)delegate { varRow.Cells[8].Value = varTc.RunTime; });
                     }
                     else
                     {
-                        varRow.Cells[8].Value = string.Empty;
+                        Invoke((Action)delegate { varRow.Cells[8].Value = string.Empty; });
                     }
                 }
             }
@@ -115,11 +115,11 @@ namespace DorveVio
                     // no USB devices.
                     if (tcMgr.ManagerUsbCount(varTc))
                     {
-                        varRow.Cells[8].Value = varTc.UsbCount;
+                        Invoke((Action)delegate { varRow.Cells[8].Value = varTc.UsbCount; });
                     }
                     else
                     {
-                        varRow.Cells[8].Value = string.Empty;
+                        Invoke((Action)delegate { varRow.Cells[8].Value = string.Empty; });
                     }
                 }
             }
@@ -236,8 +236,12 @@ namespace DorveVio
 
         private void tsmDeviceAttribute_Click(object sender, EventArgs e)
         {
-            // This needs a current row in the main grid. With no selection, CurrentRow is null and
-            // the handler throws.
+            // This needs a current row in the main grid; with no selection there is nothing to
+            // show.
+            if (this.dgvMainDisplay.CurrentRow == null)
+            {
+                return;
+            }
             frmDeviceAttribute fda = new frmDeviceAttribute((ThinClient)(this.dgvMainDisplay.Rows[this.dgvMainDisplay.CurrentRow.Index].Tag));
             TabPage DASetting = fda.frmDAtPConnectSetting;
             frmMainViewModel.TcDeviceAttribute(fda, DASetting, dgvMainDisplay);
@@ -519,7 +523,7 @@ namespace DorveVio
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTcMgrColumnCerStatus");
                 // The per-row certificate queries run on a new thread, so the try block here only
                 // covers starting that thread. An exception inside the loop is not caught by it.
-                Thread ThreadCitrixCertificate = new Thread(delegate()
+                Thread ThreadCitrixCertificate = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRow in dgvTaskDisplay.Rows)
                     {
@@ -527,7 +531,7 @@ namespace DorveVio
                         // targets the same cell.
                         ThinClientCertificateStatus(varRow, 7);
                     }
-                });
+                }));
                 ThreadCitrixCertificate.Start();
             }
             catch (Exception ex)
@@ -547,13 +551,13 @@ namespace DorveVio
                 // column only needs a change here.
                 int cellIndex = 7;
               frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbUsbOperater");
-                Thread Certificate = new Thread(delegate()
+                Thread Certificate = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
                         // Each row's background is reset to white before the new value is written,
                         // which clears any colour left by an earlier status display.
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         // ManagerIsEnableUsb reports only whether the query succeeded. The actual
                         // state is read afterwards from IsUsbEnable, which that call fills in.
                         if (tcMgr.ManagerIsEnableUsb((ThinClient)varRows.Tag))
@@ -563,21 +567,21 @@ namespace DorveVio
                             {
                               // The USB on and off labels reuse the iTALC on and off resource
                               // strings.
-                              varRows.Cells[cellIndex].Value = res.GetString("frmMainTaskMgrRbtniTALCOn");
+                              Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTaskMgrRbtniTALCOn"); });
                             }
                             else
                             {
-                               varRows.Cells[cellIndex].Value = res.GetString("frmMainTaskMgrRbtniTALCOff");
+                               Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTaskMgrRbtniTALCOff"); });
                             }
                         }
                         else
                         {
                            // When the query fails, the cell shows the localized Unknown text
                            // rather than a blank, unlike the column 8 readers.
-                           varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                           Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 Certificate.Start();
             }
             catch (Exception ex)
@@ -594,30 +598,30 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbDeliTALCOn_off");
-                Thread iTALCStatus = new Thread(delegate()
+                Thread iTALCStatus = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         // ManagerIsiTALCOpen must succeed before TCIsiTALCOpen is read, because it
                         // is what refreshes that flag.
                         if (tcMgr.ManagerIsiTALCOpen((ThinClient)varRows.Tag))
                         {
                             if (((ThinClient)varRows.Tag).TCIsiTALCOpen)
                             {
-                                varRows.Cells[cellIndex].Value = res.GetString("frmMainTaskMgrRbtniTALCOn");
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTaskMgrRbtniTALCOn"); });
                             }
                             else
                             {
-                                varRows.Cells[cellIndex].Value = res.GetString("frmMainTaskMgrRbtniTALCOff");
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTaskMgrRbtniTALCOff"); });
                             }
                         }
                         else
                         {
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 iTALCStatus.Start();
             }
             catch (Exception ex)
@@ -635,30 +639,30 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTextiTALCCertificateStatus");
-                Thread iTALCStatus = new Thread(delegate()
+                Thread iTALCStatus = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         // Success refreshes VIsExitiTALCCertificate. Failure shows Unknown, which
                         // keeps an unreachable device apart from one that has no certificate.
                         if (tcMgr.ManagerIsExitiTALCCertificate((ThinClient)varRows.Tag))
                         {
                             if (((ThinClient)varRows.Tag).VIsExitiTALCCertificate)
                             {
-                                varRows.Cells[cellIndex].Value = res.GetString("frmMainTextExitiTALCCertificate");
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextExitiTALCCertificate"); });
                             }
                             else
                             {
-                                varRows.Cells[cellIndex].Value = res.GetString("frmMainTextNoiTALCCertificate");
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextNoiTALCCertificate"); });
                             }
                         }
                         else
                         {
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 iTALCStatus.Start();
             }
             catch (Exception ex)
@@ -675,30 +679,30 @@ namespace DorveVio
             {
                 int cellIndex = 7;//VAudioStatus
                frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainVAudioHeaderText");
-                Thread VAudio = new Thread(delegate()
+                Thread VAudio = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         // The literal On and Off are not localized here, unlike the iTALC and USB
                         // readers. This holds for all the On and Off columns below.
                         if (tcMgr.ManagerVAudioStatus((ThinClient)varRows.Tag))
                         {
                             if (((ThinClient)varRows.Tag).IsAudioOpen)
                             {
-                                varRows.Cells[cellIndex].Value = "On";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "On"; });
                             }
                             else
                             {
-                                varRows.Cells[cellIndex].Value = "Off";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "Off"; });
                             }
                         }
                         else
                         {
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 VAudio.Start();
             }
             catch (Exception ex)
@@ -716,30 +720,30 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbAutoPWROn");
-                Thread VAudio = new Thread(delegate()
+                Thread VAudio = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         // The same pattern applies to the auto power-on flag: the manager call
                         // refreshes IsAutoPWROn, or the row shows Unknown.
                         if (tcMgr.ManagerAutoPowerStatus((ThinClient)varRows.Tag))
                         {
                             if (((ThinClient)varRows.Tag).IsAutoPWROn)
                             {
-                                varRows.Cells[cellIndex].Value = "On";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "On"; });
                             }
                             else
                             {
-                                varRows.Cells[cellIndex].Value = "Off";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "Off"; });
                             }
                         }
                         else
                         {
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 VAudio.Start();
             }
             catch (Exception ex)
@@ -757,28 +761,28 @@ namespace DorveVio
             {
                 int cellIndex = 7;
               frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbHdmiAudio");
-                Thread VAudio = new Thread(delegate()
+                Thread VAudio = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         if (tcMgr.ManagerHDMIAudioStatus((ThinClient)varRows.Tag))
                         {
                             if (((ThinClient)varRows.Tag).IsHDMIAudio)
                             {
-                                varRows.Cells[cellIndex].Value = "On";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "On"; });
                             }
                             else
                             {
-                                varRows.Cells[cellIndex].Value = "Off";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "Off"; });
                             }
                         }
                         else
                         {
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 VAudio.Start();
             }
             catch (Exception ex)
@@ -796,28 +800,28 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("cbJYClient");
-                Thread VAudio = new Thread(delegate()
+                Thread VAudio = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         if (tcMgr.ManagerJYClientStatus((ThinClient)varRows.Tag))
                         {
                             if (((ThinClient)varRows.Tag).IsJYClientOpen)
                             {
-                                varRows.Cells[cellIndex].Value = "On";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "On"; });
                             }
                             else
                             {
-                                varRows.Cells[cellIndex].Value = "Off";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "Off"; });
                             }
                         }
                         else
                         {
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 VAudio.Start();
             }
             catch (Exception ex)
@@ -834,30 +838,30 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("cbWol");
-                Thread WOL = new Thread(delegate()
+                Thread WOL = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         // Wake-on-LAN is reported from IsWOL, which is trusted only after
                         // ManagerWOLStatus returns true.
                         if (tcMgr.ManagerWOLStatus((ThinClient)varRows.Tag))
                         {
                             if (((ThinClient)varRows.Tag).IsWOL)
                             {
-                                varRows.Cells[cellIndex].Value = "On";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "On"; });
                             }
                             else
                             {
-                                varRows.Cells[cellIndex].Value = "Off";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "Off"; });
                             }
                         }
                         else
                         {
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 WOL.Start();
             }
             catch (Exception ex)
@@ -874,22 +878,22 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("USBVisibleStatus");//USBVisibleStatus
-                Thread ThreadUsbVisibleStatuse = new Thread(delegate()
+                Thread ThreadUsbVisibleStatuse = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRow in dgvTaskDisplay.Rows)
                     {
-                        varRow.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRow.Cells[cellIndex].Style.BackColor = Color.White; });
                         ThinClient varTc = (ThinClient)varRow.Tag;
                         // There is no Unknown branch here. Any false result, including a failed
                         // query, is shown as read-write.
                         if (tcMgr.ManagerIsUsbFlashReadonly(varTc))
                         {
-                            varRow.Cells[cellIndex].Value = res.GetString("USBVisibleStatusReadonly");
+                            Invoke((Action)delegate { varRow.Cells[cellIndex].Value = res.GetString("USBVisibleStatusReadonly"); });
                         }
                         else
-                            varRow.Cells[cellIndex].Value = res.GetString("USBVisibleStatusRW");
+                            Invoke((Action)delegate { varRow.Cells[cellIndex].Value = res.GetString("USBVisibleStatusRW"); });
                     }
-                });
+                }));
                 ThreadUsbVisibleStatuse.Start();
             }
             catch (Exception ex)
@@ -907,21 +911,21 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTextBandWidth");
-                Thread ThreadBandWith = new Thread(delegate()
+                Thread ThreadBandWith = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRow in dgvTaskDisplay.Rows)
                     {
-                        varRow.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRow.Cells[cellIndex].Style.BackColor = Color.White; });
                         // NetBandWith is stored as the cell value as it is, so the grid formats
                         // it.
                         if (tcMgr.ManagerGetNetBandwidth((ThinClient)varRow.Tag))
                         {
-                            varRow.Cells[cellIndex].Value = ((ThinClient)varRow.Tag).NetBandWith;
+                            Invoke((Action)delegate { varRow.Cells[cellIndex].Value = ((ThinClient)varRow.Tag).NetBandWith; });
                         }
                         else
-                            varRow.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRow.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                     }
-                });
+                }));
                 ThreadBandWith.Start();
             }
             catch (Exception ex)
@@ -1009,23 +1013,23 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrTcStatusAgentVersion");
-                Thread isExit = new Thread(delegate()
+                Thread isExit = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         // AgentVersion is filled in by ManagerGetAgentVersion and shown only on
                         // success.
                         if (tcMgr.ManagerGetAgentVersion((ThinClient)varRows.Tag))
                         {
-                            varRows.Cells[cellIndex].Value = ((ThinClient)varRows.Tag).AgentVersion;
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = ((ThinClient)varRows.Tag).AgentVersion; });
                         }
                         else
                         {
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                         }
                     }
-                });
+                }));
                 isExit.Start();
             }
             catch (Exception ex)
@@ -1077,11 +1081,11 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbResolution");
-                Thread resolution = new Thread(delegate()
+                Thread resolution = new Thread(LoggingErrors(delegate()
                {
                    foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                    {
-                       varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                       Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                        // The device reports its resolution as an index. Only the listed values map
                        // to text, and index 9 and anything above 11 fall to Unknown. For example,
                        // index 5 shows 1920x1080 and index 11 shows Auto.
@@ -1090,48 +1094,48 @@ namespace DorveVio
                            switch (((ThinClient)varRows.Tag).Resolution)
                            {
                                case 0:
-                                   varRows.Cells[cellIndex].Value = "800x600";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "800x600"; });
                                    break;
                                case 1:
-                                   varRows.Cells[cellIndex].Value = "1024x768";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "1024x768"; });
                                    break;
                                case 2:
-                                   varRows.Cells[cellIndex].Value = "1280x720";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "1280x720"; });
                                    break;
                                case 3:
-                                   varRows.Cells[cellIndex].Value = "1440x900";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "1440x900"; });
                                    break;
                                case 4:
-                                   varRows.Cells[cellIndex].Value = "1600x1200";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "1600x1200"; });
                                    break;
                                case 5:
-                                   varRows.Cells[cellIndex].Value = "1920x1080";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "1920x1080"; });
                                    break;
                                case 6:
-                                   varRows.Cells[cellIndex].Value = "1280x1024";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "1280x1024"; });
                                    break;
                                case 7:
-                                   varRows.Cells[cellIndex].Value = "1366x768";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "1366x768"; });
                                    break;
                                case 8:
-                                   varRows.Cells[cellIndex].Value = "1600x900";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "1600x900"; });
                                    break;
                                case 10:
-                                   varRows.Cells[cellIndex].Value = "2540x1440";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "2560x1440"; });
                                    break;
                                case 11:
-                                   varRows.Cells[cellIndex].Value = "Auto";
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "Auto"; });
                                    break;
                                default:
-                                   varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                                   Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                                    break;
                            }
 
                        }
                        else
-                           varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                           Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                    }
-               });
+               }));
                 resolution.Start();
             }
             catch (Exception ex)
@@ -1149,36 +1153,39 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbLanguage");
-                Thread Thlanguage = new Thread(delegate()
+                Thread Thlanguage = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
-                        varRows.Cells[cellIndex].Style.BackColor = Color.White;
+                        Invoke((Action)delegate { varRows.Cells[cellIndex].Style.BackColor = Color.White; });
                         // Language must be non-null when ManagerGetLanguage succeeds, because
                         // Contains is called on it without a check.
                         ThinClient varTc = (ThinClient)(varRows.Tag);
                         if (tcMgr.ManagerGetLanguage(varTc))
                         {
                             // The language string is matched by substring in the order zh_CN,
-                            // en_US, ko_KR. A value containing none of them leaves the cell
-                            // holding whatever it had before, not Unknown.
+                            // en_US, ko_KR. A value containing none of them shows Unknown.
                             if (varTc.Language.Contains("zh_CN"))
                             {
-                                varRows.Cells[cellIndex].Value = "中文";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "中文"; });
                             }
                             else if (varTc.Language.Contains("en_US"))
                             {
-                                varRows.Cells[cellIndex].Value = "English";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "English"; });
                             }
                             else if (varTc.Language.Contains("ko_KR"))
                             {
-                                varRows.Cells[cellIndex].Value = "한글";
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = "한글"; });
+                            }
+                            else
+                            {
+                                Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                             }
                         }
                         else
-                            varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                            Invoke((Action)delegate { varRows.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                     }
-                });
+                }));
                 Thlanguage.Start();
             }
             catch (Exception ex)

@@ -199,6 +199,8 @@ namespace DorveVio
                 Boolean tcExist = false;
                 Boolean tcChanged = false;
                 string tcip = string.Empty;
+                // The main grid's row of tc: the changed one, or the one added at the end.
+                DataGridViewRow addrow = null;
                 //***************初始化tab一览01界面，并刷新****************
                 if (dgvMainDisplay.RowCount > 0 && !tc.Addr.Contains("NOLICENSE"))
                 {
@@ -212,6 +214,10 @@ namespace DorveVio
                             if (!tc.IP.Equals(row.Cells[3].Value.ToString()))
                             {
                                 tcChanged = true;
+                                // The old address, which the task and net-test rows of tc still hold
+                                // beside its name.
+                                tcip = row.Cells[3].Value.ToString();
+                                addrow = row;
                                 row.Cells[1].Value = tc.ProductKey;
                                 row.Cells[3].Value = tc.IP;
                                 row.Cells[4].Value = tc.Mac;
@@ -285,7 +291,7 @@ namespace DorveVio
 
                     foreach (DataGridViewRow rowTask in dgvTaskDisplay.Rows)
                     {
-                        if (rowTask.Cells[4].Value.ToString().Equals(tcip))
+                        if (rowTask.Cells[4].Value.ToString().Equals(tcip) && tc.Addr.Equals(rowTask.Cells[3].Value))
                         {
                             dgvTaskDisplay.Rows.Remove(rowTask);
 
@@ -294,7 +300,7 @@ namespace DorveVio
                     }
                     foreach (DataGridViewRow rowNetTest in dgvNetTestDisplay.Rows)
                     {
-                        if (rowNetTest.Cells[4].Value.ToString().Equals(tcip))
+                        if (rowNetTest.Cells[4].Value.ToString().Equals(tcip) && tc.Addr.Equals(rowNetTest.Cells[3].Value))
                         {
 
                             dgvNetTestDisplay.Rows.Remove(rowNetTest);
@@ -311,7 +317,7 @@ namespace DorveVio
 
 
                  
-                 DataGridViewRow addrow=dgvMainDisplay.Rows[dgvMainDisplay.Rows.Count - 1] ;
+                 addrow = addrow ?? dgvMainDisplay.Rows[dgvMainDisplay.Rows.Count - 1];
                  int TaskBarIndex = dgvTaskDisplay.Rows.Add();
                  dgvTaskDisplay.Rows[TaskBarIndex].Cells[0].Value = false;
                  dgvTaskDisplay.Rows[TaskBarIndex].Cells[1].Value = addrow.Cells[0].Value;
@@ -330,7 +336,7 @@ namespace DorveVio
 
                 //*************************NetTestTab
 
-                DataGridViewRow addrow2=dgvMainDisplay.Rows[dgvMainDisplay.Rows.Count - 1] ;
+                DataGridViewRow addrow2 = addrow;
                  int NetTestBarIndex = dgvNetTestDisplay.Rows.Add();
                  dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[0].Value = false;
                  dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[1].Value = addrow2.Cells[0].Value;
@@ -514,6 +520,7 @@ namespace DorveVio
                            frmRemoteView f = new frmRemoteView(strIP, strPC);
 
                            f.ShowDialog(this);
+                           f.Dispose();
 
                            break;
                        case 5:
@@ -672,6 +679,7 @@ namespace DorveVio
                 return;
             dgvMainDisplay.Rows.Clear();
             dgvTaskDisplay.Rows.Clear();
+            dgvNetTestDisplay.Rows.Clear();
             int indexNumber = 1;
 
             foreach (TaskManager.TcModelImport iItem in iList)
@@ -682,7 +690,8 @@ namespace DorveVio
 
             }
 
-            frmMainTcMgrLbTCCount.Text = (indexNumber - 1).ToString();
+            ThinClientOnlineCount = indexNumber - 1;
+            frmMainTcMgrLbTCCount.Text = ThinClientOnlineCount.ToString();
         }
 
         private void btnNetTestSelectall_Click(object sender, EventArgs e)
@@ -826,8 +835,9 @@ namespace DorveVio
                         }
 
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        Util.log(ex.ToString());
                     }
 
 

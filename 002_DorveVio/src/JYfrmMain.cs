@@ -115,6 +115,25 @@ namespace DorveVio
         }
 
         /// <summary>
+        /// A worker thread's body that logs an error in body rather than letting it end the
+        /// program.
+        /// </summary>
+        private static ThreadStart LoggingErrors(ThreadStart body)
+        {
+            return delegate
+            {
+                try
+                {
+                    body();
+                }
+                catch (Exception ex)
+                {
+                    Util.log(ex.ToString());
+                }
+            };
+        }
+
+        /// <summary>
         /// Empties the result column of the task grid.
         /// </summary>
         private void ClearStatus()
@@ -146,19 +165,19 @@ namespace DorveVio
             switch (TCMCerStatus((ThinClient)row.Tag))
             {
                 case TCEnums.TCCertificateStatus.None:
-                    row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerNone");
-                    row.Cells[cellIndex].Style.BackColor = Color.Yellow;
+                    Invoke((Action)delegate { row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerNone"); });
+                    Invoke((Action)delegate { row.Cells[cellIndex].Style.BackColor = Color.Yellow; });
                     break;
                 case TCEnums.TCCertificateStatus.Match:
-                    row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerMatch");
-                    row.Cells[cellIndex].Style.BackColor = Color.Green;
+                    Invoke((Action)delegate { row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByCerMatch"); });
+                    Invoke((Action)delegate { row.Cells[cellIndex].Style.BackColor = Color.Green; });
                     break;
                 case TCEnums.TCCertificateStatus.NoMatch:
-                    row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByNoMatch");
-                    row.Cells[cellIndex].Style.BackColor = Color.Red;
+                    Invoke((Action)delegate { row.Cells[cellIndex].Value = res.GetString("frmMainTcMgrCbFindThinClientByNoMatch"); });
+                    Invoke((Action)delegate { row.Cells[cellIndex].Style.BackColor = Color.Red; });
                     break;
                 default:
-                    row.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown");
+                    Invoke((Action)delegate { row.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                     break;
             }
         }
@@ -455,12 +474,12 @@ namespace DorveVio
                             if (frmMainTaskMgrCbRegularTasks.Checked)
                             {
                                 // When the task is scheduled, this waits until the current minute
-                                // equals the picker's minute. It compares both as yyyyMMddHHmm
+                                // reaches the picker's minute. It compares both as yyyyMMddHHmm
                                 // numbers, polling once a second. Example: a picker set to 14:30
                                 // gives 202x...1430, and the loop exits during the first second
                                 // whose minute is 14:30. If that minute has already passed, the
-                                // two values never match again and PrepareTask is never reached.
-                                while (long.Parse(DateTime.Now.ToString("yyyyMMddHHmm")) != long.Parse(frmTaskMgrDtpTiming.Value.ToString("yyyyMMddHHmm")))
+                                // task runs at once.
+                                while (long.Parse(DateTime.Now.ToString("yyyyMMddHHmm")) < long.Parse(frmTaskMgrDtpTiming.Value.ToString("yyyyMMddHHmm")))
                                 {
                                     Thread.Sleep(1000);
                                 }
@@ -489,10 +508,9 @@ namespace DorveVio
                 {
                     new Thread((ParameterizedThreadStart)delegate (object targetrow)
                     {
-                        // Column 0 holds the selection flag. bool.Parse throws on a null or
-                        // non-boolean value, and the exception ends that row's thread only, not
-                        // the outer catch.
-                        if (bool.Parse(((DataGridViewRow)targetrow).Cells[0].Value.ToString()))
+                        // Column 0 holds the selection flag, read as PrepareTask reads it: an empty
+                        // or other value is not selected.
+                        if (Convert.ToString(((DataGridViewRow)targetrow).Cells[0].Value) == "True")
                         {
                             byte[] bytes = WakeonLAN.ConvertMacToBytes(((DataGridViewRow)targetrow).Cells[5].Value.ToString());
                             if (bytes != null)
@@ -779,14 +797,17 @@ namespace DorveVio
         {
             try
             {
-                // The rows are changed from a worker thread rather than the UI thread that owns
-                // the grid.
+                // The worker thread hands the change of the rows to the UI thread that owns the
+                // grid.
                 new Thread((ThreadStart)delegate
                 {
-                    foreach (object row in dgvTaskDisplay.Rows)
+                    Invoke((Action)delegate
                     {
-                        ((DataGridViewRow)row).Cells[0].Value = "True";
-                    }
+                        foreach (object row in dgvTaskDisplay.Rows)
+                        {
+                            ((DataGridViewRow)row).Cells[0].Value = "True";
+                        }
+                    });
                 }).Start();
             }
             catch (Exception ex)
@@ -801,10 +822,13 @@ namespace DorveVio
             {
                 new Thread((ThreadStart)delegate
                 {
-                    foreach (object row in dgvTaskDisplay.Rows)
+                    Invoke((Action)delegate
                     {
-                        ((DataGridViewRow)row).Cells[0].Value = "False";
-                    }
+                        foreach (object row in dgvTaskDisplay.Rows)
+                        {
+                            ((DataGridViewRow)row).Cells[0].Value = "False";
+                        }
+                    });
                 }).Start();
             }
             catch (Exception ex)
@@ -931,6 +955,10 @@ namespace DorveVio
                 Font font = tabCtrlTcMgr.Font;
                 e.Graphics.DrawString(tabCtrlTcMgr.TabPages[j].Text, font, brush3, layoutRectangle, stringFormat);
             }
+            brush.Dispose();
+            brush2.Dispose();
+            brush3.Dispose();
+            stringFormat.Dispose();
         }
 
         private void cbFindThinClient_SelectedIndexChanged(object sender, EventArgs e)
@@ -1003,8 +1031,8 @@ namespace DorveVio
         /// <summary>
         /// With read set, column 8 is relabelled and filled with each terminal's reported value.
         /// The value is taken as thousandths and shown with two decimals, so "65000" becomes
-        /// "65.00". Terminals where the call fails get an empty cell, and a non-numeric value
-        /// throws on the worker thread, outside this try block.
+        /// "65.00". Terminals where the call fails or the value is not a number get an empty
+        /// cell. A value is written only to the selected terminals.
         /// </summary>
         private void FrequecyTempTask(bool read, string value)
         {
@@ -1014,21 +1042,27 @@ namespace DorveVio
                 {
                     dgvTaskDisplay.Columns[8].HeaderText = "降频温度";
                 }
-                new Thread(delegate ()
+                new Thread(LoggingErrors(delegate ()
                 {
                     foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
-                        if (tcMgr.ManagerFrequencyTemp(thinClient, read, value))
+                        // A value is written only to the selected terminals.
+                        if (!read && !Convert.ToBoolean(item.Cells[0].Value))
                         {
-                            item.Cells[8].Value = ((float)int.Parse(thinClient.frequencyTempValue) / 1000f).ToString("0.00");
+                            continue;
+                        }
+                        int reported;
+                        if (tcMgr.ManagerFrequencyTemp(thinClient, read, value) && int.TryParse(thinClient.frequencyTempValue, out reported))
+                        {
+                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
-                            item.Cells[8].Value = string.Empty;
+                            Invoke((Action)delegate { item.Cells[8].Value = string.Empty; });
                         }
                     }
-                }).Start();
+                })).Start();
             }
             catch (Exception ex)
             {
@@ -1048,21 +1082,27 @@ namespace DorveVio
                 {
                     dgvTaskDisplay.Columns[8].HeaderText = "关闭内核温度";
                 }
-                new Thread(delegate ()
+                new Thread(LoggingErrors(delegate ()
                 {
                     foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
-                        if (tcMgr.ManagerCloseKernelTemp(thinClient, read, value))
+                        // A value is written only to the selected terminals.
+                        if (!read && !Convert.ToBoolean(item.Cells[0].Value))
                         {
-                            item.Cells[8].Value = ((float)int.Parse(thinClient.CloseKernelTempValue) / 1000f).ToString("0.00");
+                            continue;
+                        }
+                        int reported;
+                        if (tcMgr.ManagerCloseKernelTemp(thinClient, read, value) && int.TryParse(thinClient.CloseKernelTempValue, out reported))
+                        {
+                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
-                            item.Cells[8].Value = string.Empty;
+                            Invoke((Action)delegate { item.Cells[8].Value = string.Empty; });
                         }
                     }
-                }).Start();
+                })).Start();
             }
             catch (Exception ex)
             {
@@ -1082,21 +1122,27 @@ namespace DorveVio
                 {
                     dgvTaskDisplay.Columns[8].HeaderText = "关机温度";
                 }
-                new Thread(delegate ()
+                new Thread(LoggingErrors(delegate ()
                 {
                     foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
-                        if (tcMgr.ManagerPoweroffTemp(thinClient, read, value))
+                        // A value is written only to the selected terminals.
+                        if (!read && !Convert.ToBoolean(item.Cells[0].Value))
                         {
-                            item.Cells[8].Value = ((float)int.Parse(thinClient.PoweroffTempValue) / 1000f).ToString("0.00");
+                            continue;
+                        }
+                        int reported;
+                        if (tcMgr.ManagerPoweroffTemp(thinClient, read, value) && int.TryParse(thinClient.PoweroffTempValue, out reported))
+                        {
+                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
-                            item.Cells[8].Value = string.Empty;
+                            Invoke((Action)delegate { item.Cells[8].Value = string.Empty; });
                         }
                     }
-                }).Start();
+                })).Start();
             }
             catch (Exception ex)
             {
@@ -1113,21 +1159,22 @@ namespace DorveVio
             try
             {
                 dgvTaskDisplay.Columns[8].HeaderText = "当前CPU温度";
-                new Thread(delegate ()
+                new Thread(LoggingErrors(delegate ()
                 {
                     foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
-                        if (tcMgr.ManagerCurrenCpuTemp(thinClient))
+                        int reported;
+                        if (tcMgr.ManagerCurrenCpuTemp(thinClient) && int.TryParse(thinClient.CurrenCpuTempValue, out reported))
                         {
-                            item.Cells[8].Value = ((float)int.Parse(thinClient.CurrenCpuTempValue) / 1000f).ToString("0.00");
+                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
-                            item.Cells[8].Value = string.Empty;
+                            Invoke((Action)delegate { item.Cells[8].Value = string.Empty; });
                         }
                     }
-                }).Start();
+                })).Start();
             }
             catch (Exception ex)
             {
@@ -1144,21 +1191,22 @@ namespace DorveVio
             try
             {
                 dgvTaskDisplay.Columns[8].HeaderText = "当前CPU频率";
-                new Thread(delegate ()
+                new Thread(LoggingErrors(delegate ()
                 {
                     foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
-                        if (tcMgr.ManagerCurrenCpuFrequcy(thinClient))
+                        int reported;
+                        if (tcMgr.ManagerCurrenCpuFrequcy(thinClient) && int.TryParse(thinClient.CurrenCpuFrequcyValue, out reported))
                         {
-                            item.Cells[8].Value = ((float)int.Parse(thinClient.CurrenCpuFrequcyValue) / 1000f).ToString("0.00");
+                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
-                            item.Cells[8].Value = string.Empty;
+                            Invoke((Action)delegate { item.Cells[8].Value = string.Empty; });
                         }
                     }
-                }).Start();
+                })).Start();
             }
             catch (Exception ex)
             {

@@ -105,6 +105,7 @@ namespace DorveVio
             catch (Exception ex)
             {
                 Util.log(ex.ToString());
+                return;
             }
             base.DialogResult = DialogResult.OK;
         }
@@ -123,16 +124,14 @@ namespace DorveVio
             try
             {
                 JYfrmMain jYfrmMain = (JYfrmMain)base.Owner;
-                jYfrmMain.dgvCertificateList.Rows.Clear();
                 foreach (DataGridViewRow dataGridViewRow in jYfrmMain.dgvCertificateList.Rows)
                 {
                     bool flag = dataGridViewRow.Cells[1].Equals(editRow.Cells[1]);
                     if (flag)
                     {
-                        dataGridViewRow.Cells[1].Value = editRow.Cells[1].Value;
+                        dataGridViewRow.Cells[1].Value = tbCerName.Text.Trim();
                         break;
                     }
-                    jYfrmMain.dgvCertificateList.Rows.Add(dataGridViewRow);
                 }
             }
             catch (Exception ex)

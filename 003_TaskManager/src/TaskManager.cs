@@ -90,6 +90,7 @@ namespace TaskManager
                     }
                     catch (Exception ex)
                     {
+                        sw.Close();
                         MessageBox.Show(ex.Message, "Exporting Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
@@ -116,7 +117,8 @@ namespace TaskManager
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     List<TcModelImport> tdm = new List<TcModelImport>();
-                    string[] str = System.IO.File.ReadAllLines(dialog.FileName);
+                    // Read in the code page the export writes.
+                    string[] str = System.IO.File.ReadAllLines(dialog.FileName, System.Text.Encoding.GetEncoding(0));
                     if (str.Length >= 2)
                     {
                         // Line zero is the header written by the export, so reading starts at one.

@@ -102,9 +102,9 @@ namespace TCApi
                 {
                     foreach (Process thisproc in Process.GetProcessesByName(processName))
                     {
-                        // A polite close is tried first; Kill runs only if the window close
-                        // request fails.
-                        if (!thisproc.CloseMainWindow())
+                        // A polite close is tried first; Kill runs if the window close request
+                        // fails or the process has not ended a second after it.
+                        if (!thisproc.CloseMainWindow() || !thisproc.WaitForExit(1000))
                         {
                             thisproc.Kill();
                         }

@@ -25,6 +25,7 @@ namespace TCApi
             // The working directory is changed for the whole process below and put back in
             // finally, so concurrent callers can see the wrong directory.
             string preDir = Environment.CurrentDirectory;
+            FileStream zipFile = null;
             try
             {                
                     /////////////////////////
@@ -33,24 +34,23 @@ namespace TCApi
                     Regex regex = new Regex(@"^(([a-zA-Z]:)|(\\{2}\w+)\$?)(\\(\w[\w   ]*.*))");
 
                     // The target must look like an absolute drive or UNC path; relative targets
-                    // are refused.
+                    // are refused and left as they are.
                     if (!regex.Match(Zipedfiledname).Success)
                     {
-                        File.Delete(Zipedfiledname);
                         return "压缩文件的路径有误!";
                     }
 
-                    Environment.CurrentDirectory = strBasePath;
-                    // Only top-level files of strBasePath are zipped; entry names are relative
+                    Environment.CurrentDirectory = Path.Combine(strBasePath, folderToZip);
+                    // Only top-level files of folderToZip are zipped; entry names are relative
                     // because the ".\" prefix is stripped.
                     string[] filenames = Directory.GetFiles(@".\");
 
                     for (int i = 0; i < filenames.Length; i++)
                         filenames[i] = filenames[i].Remove(0, 2);
 
-                    // OpenOrCreate does not truncate, so a larger existing file keeps trailing
-                    // bytes after the new archive.
-                    ZipOutputStream s = new ZipOutputStream(File.Open(Zipedfiledname, FileMode.OpenOrCreate));
+                    // Create truncates an existing file, so no bytes of an older archive remain.
+                    zipFile = File.Open(Zipedfiledname, FileMode.Create);
+                    ZipOutputStream s = new ZipOutputStream(zipFile);
                     if (password != null && password.Length > 0)
                     {
                         s.Password = password;
@@ -92,8 +92,12 @@ namespace TCApi
             }
             catch (Exception ex)
             {
-                // On any failure the partial archive is deleted and the exception text is
-                // returned; success returns an empty string.
+                // On any failure the partial archive is closed and deleted and the exception text
+                // is returned; success returns an empty string.
+                if (zipFile != null)
+                {
+                    zipFile.Dispose();
+                }
                 File.Delete(Zipedfiledname);
 
                 return ex.Message.ToString();
@@ -130,7 +134,7 @@ namespace TCApi
                 {
                     fis[i].Delete();
                 }
-                Directory.Delete(UnZipDir);
+                Directory.Delete(UnZipDir, true);
             }
 
             //开始解压 ZIP 文件
@@ -139,6 +143,7 @@ namespace TCApi
             {
                 s.Password = password;
             }
+            FileStream streamWriter = null;
             try
             {
                 ZipEntry theEntry;
@@ -167,7 +172,7 @@ namespace TCApi
                     // Directory entries have an empty file name; only their folder is created.
                     if (fileName != String.Empty)
                     {
-                        FileStream streamWriter = File.Create(directoryName + "\\" + fileName);
+                        streamWriter = File.Create(directoryName + "\\" + fileName);
 
                         int size = 2048;
                         byte[] data = new byte[size];
@@ -190,6 +195,10 @@ namespace TCApi
             }
             catch (Exception ex)
             {
+                if (streamWriter != null)
+                {
+                    streamWriter.Close();
+                }
                 return ex.Message.ToString();
             }
             finally
@@ -218,6 +227,7 @@ namespace TCApi
         public static bool PackTarGzArchive(string strBasePath, string strSourceFolderName, string strDestFileName)
         {
             string preDir = Environment.CurrentDirectory;
+            Stream outStream = null;
             try
             {
                 #region 参数检查
@@ -236,8 +246,8 @@ namespace TCApi
                 Environment.CurrentDirectory = strBasePath;
                 string sourceDirectory = Path.Combine(strBasePath, strSourceFolderName);
                 string destinationName = strDestFileName;
-                // OpenOrCreate keeps trailing bytes of a longer existing file.
-                Stream outStream = new FileStream(destinationName, FileMode.OpenOrCreate);
+                // Create truncates a longer existing file.
+                outStream = new FileStream(destinationName, FileMode.Create);
                 Stream gzoStream = new GZipOutputStream(outStream);
                 // Block factor 20 gives 20 records of 512 bytes, so output is padded to 10240-byte
                 // blocks.
@@ -253,16 +263,20 @@ namespace TCApi
                 outStream.Close();
                 gzoStream.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (outStream != null)
+                {
+                    outStream.Close();
+                }
+                Util.log(ex.ToString());
+                return false;
             }
             finally
             {
                 //恢复上一个执行目录
                 Environment.CurrentDirectory = preDir;
             }
-            // Returns true even after a caught failure, so false only means the parameter checks
-            // failed.
             return true;
         }
 
@@ -271,17 +285,32 @@ namespace TCApi
         /// </summary>
         public static bool UnPackTarGzArchive(string strArchiveName, string strDestFolder)
         {
-            // Streams are closed only on success; an exception leaves them open and propagates to
+            // The archive file is closed on success and on failure; an exception propagates to
             // the caller.
             Stream inStream = File.OpenRead(strArchiveName);
-            Stream gzipStream = new GZipInputStream(inStream);
+            try
+            {
+                Stream gzipStream = new GZipInputStream(inStream);
 
-            TarArchive tarArchive = ICSharpCode.SharpZipLib.Tar.TarArchive.CreateInputTarArchive(gzipStream);
-            tarArchive.ExtractContents(strDestFolder);
-            tarArchive.Close();
+                TarArchive tarArchive = ICSharpCode.SharpZipLib.Tar.TarArchive.CreateInputTarArchive(gzipStream);
+                // As in the other extractors, no entry is written outside strDestFolder: one whose
+                // path would leave it stops the extraction before it is written.
+                tarArchive.ProgressMessageEvent += delegate (TarArchive archive, TarEntry entry, string message)
+                {
+                    if (!IsInsideFolder(strDestFolder, Path.Combine(strDestFolder, entry.Name)))
+                    {
+                        throw new TarException("Entry outside the destination folder: " + entry.Name);
+                    }
+                };
+                tarArchive.ExtractContents(strDestFolder);
+                tarArchive.Close();
 
-            gzipStream.Close();
-            inStream.Close();
+                gzipStream.Close();
+            }
+            finally
+            {
+                inStream.Close();
+            }
 
             return true;
         }
@@ -315,21 +344,30 @@ namespace TCApi
                 return false;
             }
             #endregion
-            // The working directory is changed and never restored here.
-            Environment.CurrentDirectory = strBasePath;
-            string sourceDirectory = Path.Combine(strBasePath, strSourceFolderName);
-            // The archive is written next to the source folder as "<folder>.tar".
-            string destinationName = Path.Combine(strBasePath, strSourceFolderName + ".tar");
-            Stream outStream = new FileStream(destinationName, FileMode.OpenOrCreate);
-            TarArchive tarArchive = ICSharpCode.SharpZipLib.Tar.TarArchive.CreateOutputTarArchive(outStream, 20/*blockFactor*/);
-
-            TarEntry tarEntry = TarEntry.CreateEntryFromFile(sourceDirectory);
-            tarArchive.WriteEntry(tarEntry, true);
-            if (tarArchive != null)
+            // The working directory is changed for the packing and put back in finally.
+            string preDir = Environment.CurrentDirectory;
+            try
             {
-                tarArchive.Close();
+                Environment.CurrentDirectory = strBasePath;
+                string sourceDirectory = Path.Combine(strBasePath, strSourceFolderName);
+                // The archive is written next to the source folder as "<folder>.tar"; Create
+                // truncates an older, larger one.
+                string destinationName = Path.Combine(strBasePath, strSourceFolderName + ".tar");
+                Stream outStream = new FileStream(destinationName, FileMode.Create);
+                TarArchive tarArchive = ICSharpCode.SharpZipLib.Tar.TarArchive.CreateOutputTarArchive(outStream, 20/*blockFactor*/);
+
+                TarEntry tarEntry = TarEntry.CreateEntryFromFile(sourceDirectory);
+                tarArchive.WriteEntry(tarEntry, true);
+                if (tarArchive != null)
+                {
+                    tarArchive.Close();
+                }
+                outStream.Close();
             }
-            outStream.Close();
+            finally
+            {
+                Environment.CurrentDirectory = preDir;
+            }
             return true;
         }
 
@@ -344,6 +382,7 @@ namespace TCApi
         /// </remarks>
         public static bool UnPackTarArchive(string strFilePath, string strUnpackDir)
         {
+            FileStream fs = null;
             try
             {
                 if (!File.Exists(strFilePath))
@@ -361,7 +400,7 @@ namespace TCApi
                 {
                     Directory.CreateDirectory(strUnpackDir);
                 }
-                FileStream fs = new FileStream(strFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                fs = new FileStream(strFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 TarInputStream tarIn = new TarInputStream(fs);
                 TarEntry tarEntry;
                 while ((tarEntry = tarIn.GetNextEntry()) != null)
@@ -401,7 +440,11 @@ namespace TCApi
             }
             catch (Exception)
             {
-                // Any failure returns false; streams opened before it stay unclosed.
+                // Any failure returns false; the archive is closed, an entry's output file is not.
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 return false;
             }
         }

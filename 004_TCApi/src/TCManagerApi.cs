@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Text;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime;
 using System.Threading.Tasks;
 using ICSharpCode.SharpZipLib.Tar;
@@ -137,6 +138,7 @@ namespace TCApi
             catch (Exception e)
             {
                 Util.log(e.ToString());
+                return false;
             }
             return true;
         }
@@ -247,7 +249,7 @@ namespace TCApi
                 tcMgr.Clear();
                 foreach (string ip in collection)
                 {
-                    tcMgr.Add(ip, new ThinClient(ip, 5680));
+                    tcMgr[ip] = new ThinClient(ip, 5680);
                 }
 
 
@@ -266,7 +268,7 @@ namespace TCApi
                 tcMgr.Clear();
                 foreach (string ip in collection)
                 {
-                    tcMgr.Add(ip, new ThinClient(ip, 5680));
+                    tcMgr[ip] = new ThinClient(ip, 5680);
                 }
 
             }
@@ -302,17 +304,25 @@ namespace TCApi
 
                 new Thread(delegate ()
                 {
-                    if (tcMgr[ip] != null)
+                    try
                     {
-                        Logger("Scanning - " + ip);
-                        if (tcMgr[ip].IsAvailable(5000))
+                        if (tcMgr[ip] != null)
                         {
-                            tcMgr[ip].GetVNCStatus(5000);
-                            Logger(ip + " is available.");
-                            OnNewThinClient("oneTc", new EventArgs<object>(tcMgr[ip]));
+                            Logger("Scanning - " + ip);
+                            if (tcMgr[ip].IsAvailable(5000))
+                            {
+                                tcMgr[ip].GetVNCStatus(5000);
+                                Logger(ip + " is available.");
+                                OnNewThinClient("oneTc", new EventArgs<object>(tcMgr[ip]));
+                            }
                         }
                     }
+                    catch (Exception ex)
+                    {
+                        Util.log(ex.ToString());
+                    }
                 }).Start();
+                ret = true;
             }
             catch (Exception e)
             {
@@ -337,21 +347,30 @@ namespace TCApi
                     }
                 }
 
+                // The scan thread walks a copy taken here, so the caller may change tcMgr meanwhile.
+                KeyValuePair<string, ThinClient>[] clients = tcMgr.ToArray();
                 new Thread(delegate ()
                 {
-                    foreach (KeyValuePair<string, ThinClient> x in tcMgr)
+                    foreach (KeyValuePair<string, ThinClient> x in clients)
                     {
                         string ip = x.Key;
                         new Thread(delegate ()
                         {
-                            if (tcMgr[ip] != null)
+                            try
                             {
-                                Logger("Scanning - " + ip);
-                                if (tcMgr[ip].IsAvailable(5000))
+                                if (tcMgr[ip] != null)
                                 {
-                                    Logger(ip + " is available.");
-                                    OnNewThinClient(this, new EventArgs<object>(tcMgr[ip]));
+                                    Logger("Scanning - " + ip);
+                                    if (tcMgr[ip].IsAvailable(5000))
+                                    {
+                                        Logger(ip + " is available.");
+                                        OnNewThinClient(this, new EventArgs<object>(tcMgr[ip]));
+                                    }
                                 }
+                            }
+                            catch (Exception ex)
+                            {
+                                Util.log(ex.ToString());
                             }
                         }).Start();
                     }
@@ -380,9 +399,11 @@ namespace TCApi
                 }
 
                 StopScanFlag = false;
+                // The scan thread walks a copy taken here, so the caller may change tcMgr meanwhile.
+                KeyValuePair<string, ThinClient>[] clients = tcMgr.ToArray();
                 Thread userThread = new Thread(delegate ()
                 {
-                    foreach (KeyValuePair<string, ThinClient> x in tcMgr)
+                    foreach (KeyValuePair<string, ThinClient> x in clients)
                     {
                         string ip = x.Key;
                         Thread newThread = new Thread(delegate ()
@@ -485,7 +506,7 @@ namespace TCApi
         public bool ManagerIsBusy(ThinClient tc)
         {
             string ip = tc.IP;
-            if (tcMgr[ip] != null)
+            if (tcMgr.ContainsKey(ip) && tcMgr[ip] != null)
             {
                 if (tcMgr[ip].Operating())
                     return true;

@@ -8,13 +8,14 @@ namespace TCApi
 {
     public class TcpClientEx
     {
-        private TcpClient client = new TcpClient();
+        private TcpClient client;
         /// <summary>
-        /// Each instance holds one TcpClient, so a second ConnectEx call on the same instance
-        /// reuses it.
+        /// Each ConnectEx call connects a new TcpClient, so a call after a failed one can still
+        /// connect.
         /// </summary>
         public TcpClient ConnectEx(string hostname, int port,int timeout)
         {
+            client = new TcpClient();
             try
             {
                 // BeginConnect plus a timed wait on its handle gives a connect timeout, which the
@@ -23,8 +24,9 @@ namespace TCApi
 
                 if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromMilliseconds(timeout)))
                 {
-                    // On timeout null is returned while the attempt keeps running in the
-                    // background on the same client.
+                    // On timeout the client is closed, which ends the pending attempt, and null
+                    // is returned.
+                    client.Close();
                     return null;
                 }
 
@@ -38,6 +40,7 @@ namespace TCApi
             {
                 Util.log(e.ToString());
             }
+            client.Close();
             return null;
         }
     }

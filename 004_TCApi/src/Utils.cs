@@ -211,6 +211,7 @@ namespace TCApi
                     currentKey = currentKey.OpenSubKey(rootPath);
 
                     object registryValue = currentKey.GetValue(property);
+                    currentKey.Close();
 
                     result = (registryValue != null);
 
@@ -247,6 +248,7 @@ namespace TCApi
                     currentKey = currentKey.OpenSubKey(rootPath);
 
                     result = currentKey.GetValue(property);
+                    currentKey.Close();
 
                 }
             }
@@ -279,6 +281,7 @@ namespace TCApi
                     // Returns null, not an empty array, when the path is empty or the key cannot
                     // be opened.
                     result = currentKey.GetSubKeyNames();
+                    currentKey.Close();
 
                 }
             }
@@ -325,8 +328,6 @@ namespace TCApi
 
                             result = true;
 
-                            // Close only runs after a successful SetValue; on failure the key
-                            // handle is left to the finalizer.
                             currentKey.Close();
                         }
 
@@ -334,6 +335,7 @@ namespace TCApi
                     }
                     catch (Exception ex)
                     {
+                        currentKey.Close();
 
                         Util.log(ex.Message);
                         Util.log(ex.StackTrace);
@@ -820,9 +822,8 @@ namespace TCApi
 
             string downloadLocation = Util.getCustomFolderPath();
             //Default resulting prefix of the XP desktop
-            string result = "";
+            string result = defaultPrefix;
 
-            // If ProgramFiles is unset the result is an empty string, not defaultPrefix.
             if (!string.IsNullOrEmpty(downloadLocation))
             {
                 string fileToRead = downloadLocation + "SysPrepWinXp.template.inf";
@@ -875,8 +876,7 @@ namespace TCApi
                             result = defaultPrefix;
                         }
 
-                        // If the file exists but has no matching line, the empty string is
-                        // returned rather than defaultPrefix.
+                        // If the file exists but has no matching line, defaultPrefix is returned.
                         return result;
 
                     }

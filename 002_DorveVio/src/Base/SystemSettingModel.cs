@@ -16,8 +16,8 @@ namespace DorveVio.Base
         public Dictionary<string, object> getTimezoneIds()
         {
             // Reads timezoneids.json from the application base directory, not the working
-            // directory; a missing file throws, and the reader is never disposed.
-            string ZoneIds = new System.IO.StreamReader(@AppDomain.CurrentDomain.BaseDirectory + "timezoneids.json").ReadToEnd();
+            // directory; a missing file throws.
+            string ZoneIds = System.IO.File.ReadAllText(@AppDomain.CurrentDomain.BaseDirectory + "timezoneids.json");
             System.Web.Script.Serialization.JavaScriptSerializer jsonSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
             // Nested JSON objects come back as dictionaries and arrays as object arrays, so
             // callers must cast values.

@@ -522,7 +522,8 @@ namespace DorveVio
                 // on the calling thread and then refills every row.
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTcMgrColumnCerStatus");
                 // The per-row certificate queries run on a new thread, so the try block here only
-                // covers starting that thread. An exception inside the loop is not caught by it.
+                // covers starting that thread; an exception inside the loop is logged by
+                // LoggingErrors.
                 Thread ThreadCitrixCertificate = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRow in dgvTaskDisplay.Rows)

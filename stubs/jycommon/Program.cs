@@ -42,13 +42,22 @@ namespace jycommon
         }
 
         /// <summary>
+        /// Mono's registry is not safe for requests served at once: the first reads race and one
+        /// may find no key.
+        /// </summary>
+        private static readonly object RegistryLock = new object();
+
+        /// <summary>
         /// The shared folder, or null when none is set.
         /// </summary>
         public static string Root()
         {
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FreeNFS"))
+            lock (RegistryLock)
             {
-                return key == null ? null : key.GetValue("Root") as string;
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FreeNFS"))
+                {
+                    return key == null ? null : key.GetValue("Root") as string;
+                }
             }
         }
 

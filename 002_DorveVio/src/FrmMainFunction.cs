@@ -286,9 +286,10 @@ namespace DorveVio
                 // such adapter, or no WMI) no host is counted and none is registered.
                 try
                 {
-                    ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-                    ManagementObjectCollection moc = mc.GetInstances();
+                    using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+                    using (ManagementObjectCollection moc = mc.GetInstances())
                     foreach (ManagementObject mo in moc)
+                    using (mo)
                     {
                         string[] addresses = mo["IPAddress"] as string[];
                         string[] subnets = mo["IPSubnet"] as string[];

@@ -885,14 +885,17 @@ namespace DorveVio
                     {
                         Invoke((Action)delegate { varRow.Cells[cellIndex].Style.BackColor = Color.White; });
                         ThinClient varTc = (ThinClient)varRow.Tag;
-                        // There is no Unknown branch here. Any false result, including a failed
-                        // query, is shown as read-write.
-                        if (tcMgr.ManagerIsUsbFlashReadonly(varTc))
+                        // ManagerIsUsbFlashReadonly reports whether the query succeeded, and
+                        // UsbFlashReadonly the answer; a failed query is shown as Unknown.
+                        bool known = tcMgr.ManagerIsUsbFlashReadonly(varTc);
+                        if (known && varTc.UsbFlashReadonly)
                         {
                             Invoke((Action)delegate { varRow.Cells[cellIndex].Value = res.GetString("USBVisibleStatusReadonly"); });
                         }
-                        else
+                        else if (known)
                             Invoke((Action)delegate { varRow.Cells[cellIndex].Value = res.GetString("USBVisibleStatusRW"); });
+                        else
+                            Invoke((Action)delegate { varRow.Cells[cellIndex].Value = res.GetString("frmMainTextUnknown"); });
                     }
                 }));
                 ThreadUsbVisibleStatuse.Start();

@@ -621,7 +621,7 @@ namespace DorveVio
 
                private bool InitDisableMappingModel(DeviceMappingModel Model, ThinClient tc)
                {
-                   bool isredirect = tc.IsUsbEnableRedirect();
+                   bool isredirect = tc.IsUsbEnableRedirect() && tc.IsUsbEnable;
                    Model.DisableAllDevice = !isredirect;
 
                    string deviceInfo = tc.GetUsbInfo();

@@ -177,7 +177,8 @@ namespace DorveVio
                 ThinClient _thinclient = (ThinClient)Tag;
                 foreach (ConnectionEntity item in Factory.ConnectionEntityList)
                 {
-                    bool flag = tbName.Text.Equals(item.Name);
+                    // The whole list is checked first, so a refused name leaves every entry as it was.
+                    bool flag = Factory.ConnectionEntityList.Exists(entity => tbName.Text.Equals(entity.Name));
                     if (flag)
                     {
                         bool isHandleCreated = waitFrm.IsHandleCreated;
@@ -270,6 +271,12 @@ namespace DorveVio
             {
                 ThinClient tc = (ThinClient)Tag;
                 List<ConnectionEntity> list = Factory.ConnectionEntityList;
+                // A name that another entry uses is refused before any entry is changed.
+                if (list.Exists(entity => string.Compare(entity.ID, VMware.ID) != 0 && entity.Name.Equals(tbName.Text.Trim())))
+                {
+                    MessageBox.Show(res.GetString("frmAddConnectionText1"), res.GetString("frmAddConnectionTextNotice"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return false;
+                }
                 int i;
                 for (i = 0; i < list.Count; i++)
                 {

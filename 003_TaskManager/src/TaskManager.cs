@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TCApi;
 
@@ -74,7 +75,10 @@ namespace TaskManager
                                         }
                                         else
                                         {
-                                            str += dgv.Rows[i].Cells[j].Value.ToString().Trim() + ",";
+                                            // A value holding a comma or a quote is quoted, its quotes doubled,
+                                            // so that the import reads it as one field.
+                                            string value = dgv.Rows[i].Cells[j].Value.ToString().Trim();
+                                            str += (value.Contains(",") || value.Contains("\"") ? "\"" + value.Replace("\"", "\"\"") + "\"" : value) + ",";
                                         }
                                     }
                                 }
@@ -124,9 +128,10 @@ namespace TaskManager
                         // Line zero is the header written by the export, so reading starts at one.
                         for (int i = 1; i < str.Length; i++)
                         {
-                            // Splitting on bare commas means a value containing a comma shifts
-                            // every later field.
-                            var ss = str[i].Split(',');
+                            // A comma inside a quoted field does not split it, and the quotes the
+                            // export added are taken off again.
+                            var ss = Regex.Matches(str[i] + ",", "(\"(?:[^\"]|\"\")*\"|[^,]*),").Cast<Match>()
+                                .Select(m => Regex.Replace(m.Groups[1].Value, "^\"(.*)\"$", f => f.Groups[1].Value.Replace("\"\"", "\""))).ToArray();
                             // Lines with fewer than seven fields are silently dropped.
                             if (ss.Length >= 7)
                             {

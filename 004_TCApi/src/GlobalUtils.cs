@@ -21,9 +21,10 @@ namespace TCApi
             bool boolIP = false;
             try
             {
-                ManagementClass oMCNetWork = new ManagementClass("Win32_NetworkAdapterConfiguration");
-                ManagementObjectCollection colMOInstances = oMCNetWork.GetInstances();
+                using (ManagementClass oMCNetWork = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+                using (ManagementObjectCollection colMOInstances = oMCNetWork.GetInstances())
                 foreach (var item in colMOInstances)
+                using (item)
                 {
                     var serviceName = item["ServiceName"] as string;
                     // Adapters without IP enabled are skipped first so their null ServiceName is
@@ -108,6 +109,7 @@ namespace TCApi
                         {
                             thisproc.Kill();
                         }
+                        thisproc.Dispose();
                     }
                     System.Threading.Thread.Sleep(100);
                 }
@@ -116,6 +118,7 @@ namespace TCApi
             {
                 Util.log(Exc.ToString());
             }
+            myproc.Dispose();
         }
 
         /// <summary>
@@ -171,8 +174,10 @@ namespace TCApi
             string result = string.Empty;
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem");
-                foreach (ManagementObject os in searcher.Get())
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem"))
+                using (ManagementObjectCollection instances = searcher.Get())
+                foreach (ManagementObject os in instances)
+                using (os)
                 {
                     // Only the first Win32_OperatingSystem instance is read.
                     result = os["Caption"].ToString();

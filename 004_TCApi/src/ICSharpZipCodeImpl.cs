@@ -383,6 +383,7 @@ namespace TCApi
         public static bool UnPackTarArchive(string strFilePath, string strUnpackDir)
         {
             FileStream fs = null;
+            FileStream streamWriter = null;
             try
             {
                 if (!File.Exists(strFilePath))
@@ -416,7 +417,7 @@ namespace TCApi
                         Directory.CreateDirectory(strUnpackDir + directoryName);
                     if (fileName != String.Empty)
                     {
-                        FileStream streamWriter = File.Create(strUnpackDir + tarEntry.Name);
+                        streamWriter = File.Create(strUnpackDir + tarEntry.Name);
                         int size = 2048;
                         byte[] data = new byte[2048];
                         while (true)
@@ -440,10 +441,14 @@ namespace TCApi
             }
             catch (Exception)
             {
-                // Any failure returns false; the archive is closed, an entry's output file is not.
+                // Any failure returns false; the archive and an entry's open output file are closed.
                 if (fs != null)
                 {
                     fs.Close();
+                }
+                if (streamWriter != null)
+                {
+                    streamWriter.Close();
                 }
                 return false;
             }

@@ -73,6 +73,7 @@ namespace TCApi
         public bool IperfServerOpen { get; set; }
 
         public bool IsUsbEnable { get; set; }
+        public bool UsbFlashReadonly { get; set; }
         public int UsbCount { get; set; }
         public bool IsAudioOpen { get; set; }
         public bool IsAutoPWROn { get; set; }
@@ -557,11 +558,11 @@ namespace TCApi
         }
 
         /// <summary>
-        /// True when USB redirection is on; IsUsbEnable holds the answer.
+        /// True when the query succeeds; IsUsbEnable holds whether USB redirection is on.
         /// </summary>
         public bool IsUsbEnableRedirect()
         {
-            return Get("usbRedirect", v => IsUsbEnable = (bool)v) && IsUsbEnable;
+            return Get("usbRedirect", v => IsUsbEnable = (bool)v);
         }
 
         public bool UsbPortStatus()
@@ -574,10 +575,12 @@ namespace TCApi
             return Set("usbFlashReadonly", isReadonly);
         }
 
+        /// <summary>
+        /// True when the query succeeds; UsbFlashReadonly holds the answer.
+        /// </summary>
         public bool IsUsbFlashReadonly()
         {
-            bool isReadonly = false;
-            return Get("usbFlashReadonly", v => isReadonly = (bool)v) && isReadonly;
+            return Get("usbFlashReadonly", v => UsbFlashReadonly = (bool)v);
         }
 
         #endregion

@@ -89,7 +89,7 @@ namespace TaskManager
                         }
                         sw.Close();
                         myStream.Close();
-                        MessageBox.Show("Data has been exported to：" + dialog.FileName.ToString(), "Exporting Completed",
+                        MessageBox.Show("Data has been exported to：" + dialog.FileName, "Exporting Completed",
                             MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     catch (Exception ex)

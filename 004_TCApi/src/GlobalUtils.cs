@@ -50,10 +50,10 @@ namespace TCApi
                     var subsets = item["IPSubnet"] as string[];
                     // Only the first address, gateway and subnet of each adapter are used; the
                     // gateway may stay empty or carry over from an earlier adapter.
-                    if (ips != null && ips.Length > 0) ip = (item["IPAddress"] as string[])[0];
+                    if (ips != null && ips.Length > 0) ip = ips[0];
                     else continue;
-                    if (gateways != null && gateways.Length > 0) gateway = (item["DefaultIPGateway"] as string[])[0];
-                    if (subsets != null && subsets.Length > 0) subset = (item["IPSubnet"] as string[])[0];
+                    if (gateways != null && gateways.Length > 0) gateway = gateways[0];
+                    if (subsets != null && subsets.Length > 0) subset = subsets[0];
                     else continue;
 
                     if (!IsTrueIP(ip, gateway, subset))
@@ -81,9 +81,7 @@ namespace TCApi
         public static bool IsTrueIP(string ip, string gateway, string subset)
         {
             // Every address is accepted as it stands.
-            bool isTrue = true;
-
-            return isTrue;
+            return true;
         }
 
 
@@ -93,7 +91,6 @@ namespace TCApi
         /// <param name="processName">进程名称，不带扩展名</param>
         public static void KillProcess(string processName)
         {
-            System.Diagnostics.Process myproc = new System.Diagnostics.Process();
             //得到所有打开的进程   
             try
             {
@@ -118,7 +115,6 @@ namespace TCApi
             {
                 Util.log(Exc.ToString());
             }
-            myproc.Dispose();
         }
 
         /// <summary>

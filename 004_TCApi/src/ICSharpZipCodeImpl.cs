@@ -100,7 +100,7 @@ namespace TCApi
                 }
                 File.Delete(Zipedfiledname);
 
-                return ex.Message.ToString();
+                return ex.Message;
             }
             finally
             {
@@ -199,7 +199,7 @@ namespace TCApi
                 {
                     streamWriter.Close();
                 }
-                return ex.Message.ToString();
+                return ex.Message;
             }
             finally
             {

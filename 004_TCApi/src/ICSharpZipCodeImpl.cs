@@ -10,7 +10,7 @@ using ICSharpCode.SharpZipLib.GZip;
 namespace TCApi
 {
     /// <summary>
-    /// Zip/Tar.Z using SharpZipLib
+    /// Zip/tar.gz using SharpZipLib
     /// </summary>
     public class ICSharpZipCodeImpl
     {
@@ -209,7 +209,7 @@ namespace TCApi
         }
 
         /// <summary>
-        /// Make Tar.Z file
+        /// Make tar.gz file
         /// </summary>
         /// <remarks>
         /// 请尽量采用绝对路径创建压缩包，调用方不需要处理当前目录切换的问题
@@ -281,7 +281,7 @@ namespace TCApi
         }
 
         /// <summary>
-        /// Unpack Tar.Z archive
+        /// Unpack tar.gz archive
         /// </summary>
         public static bool UnPackTarGzArchive(string strArchiveName, string strDestFolder)
         {

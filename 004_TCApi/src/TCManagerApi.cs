@@ -213,14 +213,14 @@ namespace TCApi
                 if (sh.Contains("~/logoupdate"))
                 {
                     sh = sh.Replace("~/logoupdate", "/home/root/logoupdate");
-                    String FindString_FW = "/home/root/logoupdate";
-                    UIVertion = sh.Substring(sh.IndexOf(FindString_FW) - 16, 14);
+                    String FindString_UI = "/home/root/logoupdate";
+                    UIVertion = sh.Substring(sh.IndexOf(FindString_UI) - 16, 14);
                 }
                 else if (sh.Contains("~/lastupdate"))
                 {
                     sh = sh.Replace("~/lastupdate", "/home/root/lastupdate");
-                    String FindString_UI = "/home/root/lastupdate";
-                    FirmwareVersion = sh.Substring(sh.LastIndexOf(FindString_UI) - 16, 14);
+                    String FindString_FW = "/home/root/lastupdate";
+                    FirmwareVersion = sh.Substring(sh.LastIndexOf(FindString_FW) - 16, 14);
                 }
                 
                 File.WriteAllText(updatePath + "jyupdate.sh", sh);
@@ -335,7 +335,6 @@ namespace TCApi
 
         public bool ManagerScan()
         {
-            bool ret = false;
             try
             {
                 foreach (KeyValuePair<string, ThinClient> x in tcMgr)
@@ -381,8 +380,7 @@ namespace TCApi
                 Util.log(e.ToString());
             }
 
-            ret = true;
-            return ret;
+            return true;
         }
 
         public bool ManagerScanThinClients()
@@ -610,7 +608,7 @@ namespace TCApi
 
                 if (tcMgr[ip] != null)
                 {
-                    if (tcMgr[ip].setConnections((jObj)))
+                    if (tcMgr[ip].setConnections(jObj))
                     {
                         Logger("Set " + ip + " connections done.");
                         return true;

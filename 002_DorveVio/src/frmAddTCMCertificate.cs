@@ -87,15 +87,13 @@ namespace DorveVio
                     MessageBox.Show(res.GetString("frmAddTCMCertificateText4"), res.GetString("frmAddTCMCertificateText2"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                bool flag = flag_edit;
-                if (flag)
+                if (flag_edit)
                 {
                     EditCertificate();
                 }
                 else
                 {
-                    bool flag2 = !CreateNewCertificate();
-                    if (flag2)
+                    if (!CreateNewCertificate())
                     {
                         MessageBox.Show(res.GetString("frmAddTCMCertificateText3"), res.GetString("frmAddTCMCertificateText2"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
@@ -126,8 +124,7 @@ namespace DorveVio
                 JYfrmMain jYfrmMain = (JYfrmMain)base.Owner;
                 foreach (DataGridViewRow dataGridViewRow in jYfrmMain.dgvCertificateList.Rows)
                 {
-                    bool flag = dataGridViewRow.Cells[1].Equals(editRow.Cells[1]);
-                    if (flag)
+                    if (dataGridViewRow.Cells[1].Equals(editRow.Cells[1]))
                     {
                         dataGridViewRow.Cells[1].Value = tbCerName.Text.Trim();
                         break;
@@ -167,8 +164,7 @@ namespace DorveVio
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && components != null;
-            if (flag)
+            if (disposing && components != null)
             {
                 components.Dispose();
             }

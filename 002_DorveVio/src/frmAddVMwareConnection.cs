@@ -100,31 +100,26 @@ namespace DorveVio
         {
             try
             {
-                bool flag = tbName.Text == string.Empty;
-                if (flag)
+                if (tbName.Text == string.Empty)
                 {
                     MessageBox.Show(res.GetString("frmAddConnectionTextInputConnectName"), res.GetString("frmAddConnectionTextNotice"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                bool flag2 = tbServerName.Text == string.Empty;
-                if (flag2)
+                if (tbServerName.Text == string.Empty)
                 {
                     MessageBox.Show(res.GetString("frmAddConnectionTextInputServerAddress"), res.GetString("frmAddConnectionTextNotice"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                bool flag3 = this.flag_edit;
-                if (flag3)
+                if (this.flag_edit)
                 {
-                    bool flag4 = !EditConnection();
-                    if (flag4)
+                    if (!EditConnection())
                     {
                         return;
                     }
                 }
                 else
                 {
-                    bool flag5 = !AddNewConnection();
-                    if (flag5)
+                    if (!AddNewConnection())
                     {
                         return;
                     }
@@ -148,8 +143,7 @@ namespace DorveVio
                 connectionEntity.Type = "vmwareView";
                 connectionEntity.Name = tbName.Text;
                 connectionEntity.ServerAddress = tbServerName.Text;
-                bool @checked = frmAddVMwareConnectionCbAutoConnect.Checked;
-                if (@checked)
+                if (frmAddVMwareConnectionCbAutoConnect.Checked)
                 {
                     connectionEntity.AutoConnect = "true";
                 }
@@ -157,8 +151,7 @@ namespace DorveVio
                 {
                     connectionEntity.AutoConnect = "off";
                 }
-                bool checked2 = frmAddVMwareConnCbRememberMe.Checked;
-                if (checked2)
+                if (frmAddVMwareConnCbRememberMe.Checked)
                 {
                     connectionEntity.RememberMe = "on";
                     connectionEntity.UserName = tbUserName.Text.Trim();
@@ -174,15 +167,12 @@ namespace DorveVio
                 while (!waitFrm.IsHandleCreated)
                 {
                 }
-                ThinClient _thinclient = (ThinClient)Tag;
                 foreach (ConnectionEntity item in Factory.ConnectionEntityList)
                 {
                     // The whole list is checked first, so a refused name leaves every entry as it was.
-                    bool flag = Factory.ConnectionEntityList.Exists(entity => tbName.Text.Equals(entity.Name));
-                    if (flag)
+                    if (Factory.ConnectionEntityList.Exists(entity => tbName.Text.Equals(entity.Name)))
                     {
-                        bool isHandleCreated = waitFrm.IsHandleCreated;
-                        if (isHandleCreated)
+                        if (waitFrm.IsHandleCreated)
                         {
                             waitFrm.Invoke((EventHandler)delegate
                             {
@@ -192,8 +182,7 @@ namespace DorveVio
                         MessageBox.Show(res.GetString("frmAddConnectionText1"), res.GetString("frmAddConnectionTextNotice"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return false;
                     }
-                    bool flag2 = frmAddVMwareConnectionCbAutoConnect.Checked;
-                    if (flag2)
+                    if (frmAddVMwareConnectionCbAutoConnect.Checked)
                     {
                         item.AutoConnect = "off";
                     }
@@ -206,8 +195,7 @@ namespace DorveVio
             }
             finally
             {
-                bool isHandleCreated2 = waitFrm.IsHandleCreated;
-                if (isHandleCreated2)
+                if (waitFrm.IsHandleCreated)
                 {
                     waitFrm.Invoke((EventHandler)delegate
                     {
@@ -224,8 +212,7 @@ namespace DorveVio
             {
                 tbName.Text = VMware.Name;
                 tbServerName.Text = VMware.ServerAddress;
-                bool flag = VMware.AutoConnect.Contains("true") || VMware.AutoConnect.Contains("on");
-                if (flag)
+                if (VMware.AutoConnect.Contains("true") || VMware.AutoConnect.Contains("on"))
                 {
                     frmAddVMwareConnectionCbAutoConnect.Checked = true;
                 }
@@ -233,8 +220,7 @@ namespace DorveVio
                 {
                     frmAddVMwareConnectionCbAutoConnect.Checked = false;
                 }
-                bool flag2 = VMware.RememberMe.Contains("on");
-                if (flag2)
+                if (VMware.RememberMe.Contains("on"))
                 {
                     frmAddVMwareConnCbRememberMe.Checked = true;
                     tbUserName.Enabled = true;
@@ -280,13 +266,11 @@ namespace DorveVio
                 int i;
                 for (i = 0; i < list.Count; i++)
                 {
-                    bool flag = string.Compare(list[i].ID, VMware.ID) == 0;
-                    if (flag)
+                    if (string.Compare(list[i].ID, VMware.ID) == 0)
                     {
                         list[i].Name = tbName.Text;
                         list[i].ServerAddress = tbServerName.Text;
-                        bool @checked = frmAddVMwareConnectionCbAutoConnect.Checked;
-                        if (@checked)
+                        if (frmAddVMwareConnectionCbAutoConnect.Checked)
                         {
                             list[i].AutoConnect = "true";
                         }
@@ -294,8 +278,7 @@ namespace DorveVio
                         {
                             list[i].AutoConnect = VMware.OptionOff();
                         }
-                        bool checked2 = frmAddVMwareConnCbRememberMe.Checked;
-                        if (checked2)
+                        if (frmAddVMwareConnCbRememberMe.Checked)
                         {
                             list[i].RememberMe = VMware.OptionOn();
                             list[i].UserName = tbUserName.Text.Trim();
@@ -314,14 +297,12 @@ namespace DorveVio
                     }
                     else
                     {
-                        bool flag2 = list[i].Name.Equals(tbName.Text.Trim());
-                        if (flag2)
+                        if (list[i].Name.Equals(tbName.Text.Trim()))
                         {
                             MessageBox.Show(res.GetString("frmAddConnectionText1"), res.GetString("frmAddConnectionTextNotice"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             return false;
                         }
-                        bool flag3 = frmAddVMwareConnectionCbAutoConnect.Checked;
-                        if (flag3)
+                        if (frmAddVMwareConnectionCbAutoConnect.Checked)
                         {
                             list[i].AutoConnect = VMware.OptionOff();
                         }
@@ -353,8 +334,7 @@ namespace DorveVio
 
         private void frmAddVMwareConnCbRememberMe_CheckedChanged(object sender, EventArgs e)
         {
-            bool @checked = frmAddVMwareConnCbRememberMe.Checked;
-            if (@checked)
+            if (frmAddVMwareConnCbRememberMe.Checked)
             {
                 tbUserName.Enabled = true;
                 tbPassword.Enabled = true;
@@ -381,8 +361,7 @@ namespace DorveVio
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && components != null;
-            if (flag)
+            if (disposing && components != null)
             {
                 components.Dispose();
             }

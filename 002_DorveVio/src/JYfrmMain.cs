@@ -236,8 +236,8 @@ namespace DorveVio
         {
             try
             {
-                bool flag = false;
-                bool flag2 = false;
+                bool resultNFS = false;
+                bool resultStartNFS = false;
                 frmTaskList frmTaskList = new frmTaskList();
                 dgvTaskDisplay.Columns[8].HeaderText = res.GetString("frmMainTextUpgradeTime");
                 new Thread(delegate ()
@@ -434,8 +434,8 @@ namespace DorveVio
                             // Prepares the firmware file for distribution. A false result is
                             // logged under the same NFS message resource used below, and the task
                             // ends there, so no terminal is told to update.
-                            flag = tcMgr.ManagerPrepareUpdate(tbUpdateFirmware.Text);
-                            if (!flag)
+                            resultNFS = tcMgr.ManagerPrepareUpdate(tbUpdateFirmware.Text);
+                            if (!resultNFS)
                             {
                                 tcMgr.Logger(res.GetString("frmMainTextNFS"));
                                 return;
@@ -451,8 +451,8 @@ namespace DorveVio
                         {
                             // Log export serves the chosen folder; a backslash is appended so the
                             // path is passed as a directory.
-                            flag2 = tcMgr.StartNFSServer(tbExportLog.Text + "\\");
-                            if (!flag2)
+                            resultStartNFS = tcMgr.StartNFSServer(tbExportLog.Text + "\\");
+                            if (!resultStartNFS)
                             {
                                 tcMgr.Logger(res.GetString("frmMainTextNFS"));
                             }
@@ -465,8 +465,8 @@ namespace DorveVio
                         {
                             frmMainViewModel.jyclientSelectIndex = cboxJYClient.SelectedIndex;
                         }
-                        Util.log("resultNFS:" + flag.ToString());
-                        Util.log("resultStartNFS:" + flag2.ToString());
+                        Util.log("resultNFS:" + resultNFS.ToString());
+                        Util.log("resultStartNFS:" + resultStartNFS.ToString());
                         // The scheduled wait and the dispatch run on a background thread, so the
                         // dialog returns and the UI stays responsive while waiting.
                         new Thread(delegate ()
@@ -504,9 +504,9 @@ namespace DorveVio
         {
             try
             {
-                foreach (DataGridViewRow row in (IEnumerable)dgvTaskDisplay.Rows)
+                foreach (DataGridViewRow row in dgvTaskDisplay.Rows)
                 {
-                    new Thread((ParameterizedThreadStart)delegate (object targetrow)
+                    new Thread(delegate (object targetrow)
                     {
                         // Column 0 holds the selection flag, read as PrepareTask reads it: an empty
                         // or other value is not selected.
@@ -546,21 +546,21 @@ namespace DorveVio
             {
                 Invoke(new Action(delegate ()
                 {
-                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    foreach (DataGridViewRow item in dgvTaskDisplay.Rows)
                     {
                         if (item.Cells[0].Value.ToString() == "True")
                         {
                             frmMainViewModel.DisplayTaskResult(this, (ThinClient)item.Tag, 0, false);
                         }
                     }
-                    int num = 0;
-                    foreach (DataGridViewRow item2 in (IEnumerable)dgvTaskDisplay.Rows)
+                    int dispatched = 0;
+                    foreach (DataGridViewRow row in dgvTaskDisplay.Rows)
                     {
-                        if (item2.Cells[0].Value.ToString() != "True" || !item2.Visible)
+                        if (row.Cells[0].Value.ToString() != "True" || !row.Visible)
                         {
                             continue;
                         }
-                        ThinClient tag = (ThinClient)item2.Tag;
+                        ThinClient tag = (ThinClient)row.Tag;
                         // A row without a ThinClient tag stops the pass. Later rows are not
                         // dispatched.
                         if (tag == null)
@@ -571,10 +571,10 @@ namespace DorveVio
                         // up-to-date terminals do not advance it. For example, rows A
                         // (dispatched), B (up to date) and C (dispatched) get 0, 0 and 1, with B
                         // keeping the unchanged counter value.
-                        tag.ThinClientNum = num;
+                        tag.ThinClientNum = dispatched;
                         if (tag.Version == tcMgr.ManagerFirmwareVersion() && tag.UiVersion == tcMgr.ManagerUIVertion())
                         {
-                            frmMainViewModel.DisplayTaskResult(this, (ThinClient)item2.Tag, 1, true);
+                            frmMainViewModel.DisplayTaskResult(this, tag, 1, true);
                         }
                         else
                         {
@@ -583,8 +583,8 @@ namespace DorveVio
                             // are reapplied for every dispatched row.
                             ThreadPool.SetMaxThreads(50, 50);
                             ThreadPool.SetMinThreads(10, 10);
-                            ThreadPool.QueueUserWorkItem(WaitTask, (ThinClient)item2.Tag);
-                            num++;
+                            ThreadPool.QueueUserWorkItem(WaitTask, tag);
+                            dispatched++;
                         }
                     }
                 }));
@@ -607,8 +607,8 @@ namespace DorveVio
             // the task started.
             if (frmMainTaskMgrCbUpdateFirmware.Checked)
             {
-                bool flag = frmMainViewModel.DoTask(this, tc);
-                frmMainViewModel.DisplayTaskResult(this, tc, 2, flag);
+                bool sent = frmMainViewModel.DoTask(this, tc);
+                frmMainViewModel.DisplayTaskResult(this, tc, 2, sent);
                 Console.WriteLine("tc.OnLine() = " + tc.IsOnLine() + "    ip = " + tc.IP + "    tc.ReConnected = " + tcMgr.ManagerScanThinClient(tc));
                 // Fixed delay before querying the update result. A shorter wait may query the
                 // terminal before it has finished.
@@ -766,9 +766,9 @@ namespace DorveVio
         {
             // The grid cells hold the strings "True" and "False". PrepareTask compares against the
             // string "True", so the same form is kept here.
-            foreach (object row in dgvMainDisplay.Rows)
+            foreach (DataGridViewRow row in dgvMainDisplay.Rows)
             {
-                ((DataGridViewRow)row).Cells[0].Value = "True";
+                row.Cells[0].Value = "True";
             }
         }
 
@@ -803,9 +803,9 @@ namespace DorveVio
                 {
                     Invoke((Action)delegate
                     {
-                        foreach (object row in dgvTaskDisplay.Rows)
+                        foreach (DataGridViewRow row in dgvTaskDisplay.Rows)
                         {
-                            ((DataGridViewRow)row).Cells[0].Value = "True";
+                            row.Cells[0].Value = "True";
                         }
                     });
                 }).Start();
@@ -824,9 +824,9 @@ namespace DorveVio
                 {
                     Invoke((Action)delegate
                     {
-                        foreach (object row in dgvTaskDisplay.Rows)
+                        foreach (DataGridViewRow row in dgvTaskDisplay.Rows)
                         {
-                            ((DataGridViewRow)row).Cells[0].Value = "False";
+                            row.Cells[0].Value = "False";
                         }
                     });
                 }).Start();
@@ -937,27 +937,23 @@ namespace DorveVio
         /// </summary>
         private void tabCtrlTcMgr_DrawItem(object sender, DrawItemEventArgs e)
         {
-            SolidBrush brush = new SolidBrush(Color.AliceBlue);
-            SolidBrush brush2 = new SolidBrush(Color.WhiteSmoke);
-            SolidBrush brush3 = new SolidBrush(Color.Black);
+            SolidBrush backBrush = new SolidBrush(Color.AliceBlue);
+            SolidBrush tabBrush = new SolidBrush(Color.WhiteSmoke);
+            SolidBrush textBrush = new SolidBrush(Color.Black);
             StringFormat stringFormat = new StringFormat();
             stringFormat.Alignment = StringAlignment.Center;
-            Rectangle clientRectangle = tabCtrlTcMgr.ClientRectangle;
-            e.Graphics.FillRectangle(brush, clientRectangle);
+            e.Graphics.FillRectangle(backBrush, tabCtrlTcMgr.ClientRectangle);
             for (int i = 0; i < tabCtrlTcMgr.TabPages.Count; i++)
             {
-                Rectangle tabRect = tabCtrlTcMgr.GetTabRect(i);
-                e.Graphics.FillRectangle(brush2, tabRect);
+                e.Graphics.FillRectangle(tabBrush, tabCtrlTcMgr.GetTabRect(i));
             }
             for (int j = 0; j < tabCtrlTcMgr.TabPages.Count; j++)
             {
-                Rectangle layoutRectangle = tabCtrlTcMgr.GetTabRect(j);
-                Font font = tabCtrlTcMgr.Font;
-                e.Graphics.DrawString(tabCtrlTcMgr.TabPages[j].Text, font, brush3, layoutRectangle, stringFormat);
+                e.Graphics.DrawString(tabCtrlTcMgr.TabPages[j].Text, tabCtrlTcMgr.Font, textBrush, tabCtrlTcMgr.GetTabRect(j), stringFormat);
             }
-            brush.Dispose();
-            brush2.Dispose();
-            brush3.Dispose();
+            backBrush.Dispose();
+            tabBrush.Dispose();
+            textBrush.Dispose();
             stringFormat.Dispose();
         }
 
@@ -1044,7 +1040,7 @@ namespace DorveVio
                 }
                 new Thread(LoggingErrors(delegate ()
                 {
-                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    foreach (DataGridViewRow item in dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
                         // A value is written only to the selected terminals.
@@ -1055,7 +1051,7 @@ namespace DorveVio
                         int reported;
                         if (tcMgr.ManagerFrequencyTemp(thinClient, read, value) && int.TryParse(thinClient.frequencyTempValue, out reported))
                         {
-                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
+                            Invoke((Action)delegate { item.Cells[8].Value = (reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
@@ -1084,7 +1080,7 @@ namespace DorveVio
                 }
                 new Thread(LoggingErrors(delegate ()
                 {
-                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    foreach (DataGridViewRow item in dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
                         // A value is written only to the selected terminals.
@@ -1095,7 +1091,7 @@ namespace DorveVio
                         int reported;
                         if (tcMgr.ManagerCloseKernelTemp(thinClient, read, value) && int.TryParse(thinClient.CloseKernelTempValue, out reported))
                         {
-                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
+                            Invoke((Action)delegate { item.Cells[8].Value = (reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
@@ -1124,7 +1120,7 @@ namespace DorveVio
                 }
                 new Thread(LoggingErrors(delegate ()
                 {
-                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    foreach (DataGridViewRow item in dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
                         // A value is written only to the selected terminals.
@@ -1135,7 +1131,7 @@ namespace DorveVio
                         int reported;
                         if (tcMgr.ManagerPoweroffTemp(thinClient, read, value) && int.TryParse(thinClient.PoweroffTempValue, out reported))
                         {
-                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
+                            Invoke((Action)delegate { item.Cells[8].Value = (reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
@@ -1161,13 +1157,13 @@ namespace DorveVio
                 dgvTaskDisplay.Columns[8].HeaderText = "当前CPU温度";
                 new Thread(LoggingErrors(delegate ()
                 {
-                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    foreach (DataGridViewRow item in dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
                         int reported;
                         if (tcMgr.ManagerCurrenCpuTemp(thinClient) && int.TryParse(thinClient.CurrenCpuTempValue, out reported))
                         {
-                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
+                            Invoke((Action)delegate { item.Cells[8].Value = (reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {
@@ -1193,13 +1189,13 @@ namespace DorveVio
                 dgvTaskDisplay.Columns[8].HeaderText = "当前CPU频率";
                 new Thread(LoggingErrors(delegate ()
                 {
-                    foreach (DataGridViewRow item in (IEnumerable)dgvTaskDisplay.Rows)
+                    foreach (DataGridViewRow item in dgvTaskDisplay.Rows)
                     {
                         ThinClient thinClient = (ThinClient)item.Tag;
                         int reported;
                         if (tcMgr.ManagerCurrenCpuFrequcy(thinClient) && int.TryParse(thinClient.CurrenCpuFrequcyValue, out reported))
                         {
-                            Invoke((Action)delegate { item.Cells[8].Value = ((float)reported / 1000f).ToString("0.00"); });
+                            Invoke((Action)delegate { item.Cells[8].Value = (reported / 1000f).ToString("0.00"); });
                         }
                         else
                         {

@@ -59,8 +59,7 @@ namespace DorveVio
 
         public void UIAdjust()
         {
-            string text = Thread.CurrentThread.CurrentUICulture.ToString();
-            if (!(text == "zh-CN"))
+            if (Thread.CurrentThread.CurrentUICulture.ToString() != "zh-CN")
             {
                 base.Size = new System.Drawing.Size(base.Size.Width + 10, base.Size.Height);
                 tbCerName.Location = new System.Drawing.Point(tbCerName.Location.X + 30, tbCerName.Location.Y);
@@ -143,17 +142,7 @@ namespace DorveVio
             {
                 JYfrmMain jYfrmMain = (JYfrmMain)base.Owner;
                 string sCertDir = AppDomain.CurrentDomain.BaseDirectory + "\\key\\" + tbCerName.Text.Trim();
-                bool flag = !jYfrmMain.AddItemTodgvCertificateList(tbCerName.Text.Trim(), sCertDir);
-                bool result;
-                if (flag)
-                {
-                    result = false;
-                }
-                else
-                {
-                    result = true;
-                }
-                return result;
+                return jYfrmMain.AddItemTodgvCertificateList(tbCerName.Text.Trim(), sCertDir);
             }
             catch (Exception ex)
             {

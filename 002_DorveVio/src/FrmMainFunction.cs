@@ -110,7 +110,7 @@ namespace DorveVio
         public int USBSelectedIndex = 0;
         public int jyclientSelectIndex = 0;
         
-        private string FrmMainFunctionText1 = string.Empty;
+        private string FrmMainFunctionTextScanRange = string.Empty;
         private string FrmMainFunctionTextHalt = string.Empty;
         private string FrmMainFunctionTextReboot = string.Empty;
         private string FrmMainFunctionTextAttribute = string.Empty;
@@ -136,7 +136,7 @@ namespace DorveVio
         {
             if (System.Threading.Thread.CurrentThread.CurrentUICulture.ToString() == "zh-CN")
             {
-                FrmMainFunctionText1 = "请在IP设置里设置扫描范围！";
+                FrmMainFunctionTextScanRange = "请在IP设置里设置扫描范围！";
                 FrmMainFunctionTextHalt = "关机";
                 FrmMainFunctionTextReboot = "重启";
                 FrmMainFunctionTextAttribute = "属性";
@@ -156,7 +156,7 @@ namespace DorveVio
             }
             else
             {
-                FrmMainFunctionText1 = "Please set the scanned IP range!";
+                FrmMainFunctionTextScanRange = "Please set the scanned IP range!";
                 FrmMainFunctionTextHalt = "Power Off";
                 FrmMainFunctionTextReboot = "Restart";
                 FrmMainFunctionTextAttribute = "Properties";
@@ -222,7 +222,7 @@ namespace DorveVio
         public void ManagerInit()
         {
 
-            IPSegment i = null;
+            IPSegment segment = null;
             string[] hosts = null;
             int k = 0;
             string localip = GlobalUtils.GetLocalIP();
@@ -295,7 +295,7 @@ namespace DorveVio
                         string[] subnets = mo["IPSubnet"] as string[];
                         if (addresses != null && subnets != null && addresses.Length > 0 && subnets.Length > 0 && addresses[0].Equals(localip))
                         {
-                            i = new IPSegment(addresses[0], subnets[0]);
+                            segment = new IPSegment(addresses[0], subnets[0]);
                             break;
                         }
                     }
@@ -305,9 +305,9 @@ namespace DorveVio
                     Util.log(ex.ToString());
                 }
                 int count = 0;
-                if (i != null)
+                if (segment != null)
                 {
-                    foreach (var ip in i.Hosts())
+                    foreach (var ip in segment.Hosts())
                     {
                         if (!IpHelpers.ToIpString(ip).Equals(localip))
                         {
@@ -321,7 +321,7 @@ namespace DorveVio
                 {
                     hosts = new string[count];
                     k = 0;
-                    foreach (var ip in i.Hosts())
+                    foreach (var ip in segment.Hosts())
                     {
                         if (!IpHelpers.ToIpString(ip).Equals(localip))
                         {
@@ -339,12 +339,12 @@ namespace DorveVio
                         // has content, that range was already used above.
                         if (data == null || data == string.Empty || data == "")
                         {
-                            MessageBox.Show(FrmMainFunctionText1, FrmMainFunctionTextError);
+                            MessageBox.Show(FrmMainFunctionTextScanRange, FrmMainFunctionTextError);
                         }
                     }
                     else
                     {
-                        MessageBox.Show(FrmMainFunctionText1, FrmMainFunctionTextError);
+                        MessageBox.Show(FrmMainFunctionTextScanRange, FrmMainFunctionTextError);
                     }
                 }
 
@@ -383,14 +383,14 @@ namespace DorveVio
         {
             try
             {
-                int FLAG;
+                int columnIndex;
                 if (flag == 0)
                 {
-                    FLAG = 1;
+                    columnIndex = 1;
                 }
                 else
                 {
-                    FLAG = 2;
+                    columnIndex = 2;
                 }
 
                 // A row stays visible only if the chosen column contains inputText as a substring.
@@ -398,7 +398,7 @@ namespace DorveVio
                 // the catch logs it and stops filtering the remaining rows.
                 foreach (DataGridViewRow row in dgv.Rows)
                 {
-                    if (row.Cells[FLAG].Value.ToString().Contains(inputText))
+                    if (row.Cells[columnIndex].Value.ToString().Contains(inputText))
                     {
                         row.Visible = true;
                         if (0 == flag)
@@ -427,14 +427,14 @@ namespace DorveVio
         /// </summary>
         public void SearchThinclientByName(DataGridView dgv, string inputText, int flag, JYfrmMain frmMain)
         {
-            int FLAG;
+            int columnIndex;
             if (flag == 0)
             {
-                FLAG = 2;
+                columnIndex = 2;
             }
             else
             {
-                FLAG = 3;
+                columnIndex = 3;
             }
 
 
@@ -443,7 +443,7 @@ namespace DorveVio
             // propagates to the caller.
             foreach (DataGridViewRow row in dgv.Rows)
             {
-                if (row.Cells[FLAG].Value.ToString().Contains(inputText))
+                if (row.Cells[columnIndex].Value.ToString().Contains(inputText))
                 {
                     row.Visible = true;
                     if (0 == flag)
@@ -461,18 +461,18 @@ namespace DorveVio
 
         public void SearchThinclientByIP(DataGridView dgv, string inputText, int flag, JYfrmMain frmMain)
         {
-            int FLAG;
+            int columnIndex;
             if (flag == 0)
             {
-                FLAG = 3;
+                columnIndex = 3;
             }
             else
             {
-                FLAG = 4;
+                columnIndex = 4;
             }
             foreach (DataGridViewRow row in dgv.Rows)
             {
-                if (row.Cells[FLAG].Value.ToString().Contains(inputText))
+                if (row.Cells[columnIndex].Value.ToString().Contains(inputText))
                 {
                     row.Visible = true;
                     if (0 == flag)
@@ -493,18 +493,18 @@ namespace DorveVio
         /// </summary>
         public void SearchThinclientByImgVersion(DataGridView dgv, string inputText, int flag, JYfrmMain frmMain)
         {
-            int FLAG;
+            int columnIndex;
             if (flag == 0)
             {
-                FLAG = 5;
+                columnIndex = 5;
             }
             else
             {
-                FLAG = 6;
+                columnIndex = 6;
             }
             foreach (DataGridViewRow row in dgv.Rows)
             {
-                if (row.Cells[FLAG].Value.ToString().Contains(inputText))
+                if (row.Cells[columnIndex].Value.ToString().Contains(inputText))
                 {
                     row.Visible = true;
                     if (0 == flag)
@@ -655,7 +655,6 @@ namespace DorveVio
                             {
                                 if (row.Cells[2].Value.ToString().Equals(tc.Addr)) // 存在设备 修改数据
                                 {
-                                    string ip = tc.IP;
                                     // Refreshes tc's network settings from the terminal before its
                                     // IP is compared with the displayed row.
                                     TCManagerApi.ManagerGetNetworkConfig(tc);
@@ -738,7 +737,6 @@ namespace DorveVio
                             // Matches on column 3, the Addr in the task-grid layout.
                             if (row.Cells[3].Value.ToString().Equals(tc.Addr)) // 存在设备 修改数据
                             {
-                                string ip = tc.IP;
                                 TCManagerApi.ManagerGetNetworkConfig(tc);
                                 if (!(tc.IP.Equals(row.Cells[4].Value.ToString())))
                                 {
@@ -821,7 +819,6 @@ namespace DorveVio
                             // 存在设备 修改数据
                             if (row.Cells[2].Value.ToString().Equals(tc.Addr))
                             {
-                                string ip = tc.IP;
                                 TCManagerApi.ManagerGetNetworkConfig(tc);
                                 // Column 3 of the main grid holds the IP. The old IP is kept
                                 // because the task grid row is found by IP, not by Addr.
@@ -832,27 +829,27 @@ namespace DorveVio
                                     frmMain.dgvMainDisplay.Rows.Remove(row);
                                     // Column 7 of the re-added row is left blank. A new row
                                     // carries power off in column 7 and restart in column 8.
-                                    int value = frmMain.dgvMainDisplay.Rows.Add((int)row.Cells[0].Value, tc.ProductKey, tc.Addr, tc.IP, tc.Mac, tc.Version, "", FrmMainFunctionTextHalt, FrmMainFunctionTextReboot);
+                                    int rowIndex = frmMain.dgvMainDisplay.Rows.Add((int)row.Cells[0].Value, tc.ProductKey, tc.Addr, tc.IP, tc.Mac, tc.Version, "", FrmMainFunctionTextHalt, FrmMainFunctionTextReboot);
 
                                     frmMain.dgvMainDisplay.Rows[frmMain.dgvMainDisplay.Rows.Count - 1].Tag = tc;
                                     switch (frmMain.TCMCerStatus(tc))
                                     {
                                         case TCEnums.TCCertificateStatus.None:
                                             {
-                                                frmMain.dgvMainDisplay.Rows[value].Cells[6].Value = TextNoneCertificate;
-                                                frmMain.dgvMainDisplay.Rows[value].Cells[6].Style.BackColor = System.Drawing.Color.Yellow;
+                                                frmMain.dgvMainDisplay.Rows[rowIndex].Cells[6].Value = TextNoneCertificate;
+                                                frmMain.dgvMainDisplay.Rows[rowIndex].Cells[6].Style.BackColor = System.Drawing.Color.Yellow;
                                                 break;
                                             }
                                         case TCEnums.TCCertificateStatus.Match:
                                             {
-                                                frmMain.dgvMainDisplay.Rows[value].Cells[6].Value = TextValidCertificate;
-                                                frmMain.dgvMainDisplay.Rows[value].Cells[6].Style.BackColor = System.Drawing.Color.Green;
+                                                frmMain.dgvMainDisplay.Rows[rowIndex].Cells[6].Value = TextValidCertificate;
+                                                frmMain.dgvMainDisplay.Rows[rowIndex].Cells[6].Style.BackColor = System.Drawing.Color.Green;
                                                 break;
                                             }
                                         case TCEnums.TCCertificateStatus.NoMatch:
                                             {
-                                                frmMain.dgvMainDisplay.Rows[value].Cells[6].Value = TextInvalidCertificate;
-                                                frmMain.dgvMainDisplay.Rows[value].Cells[6].Style.BackColor = System.Drawing.Color.Red;
+                                                frmMain.dgvMainDisplay.Rows[rowIndex].Cells[6].Value = TextInvalidCertificate;
+                                                frmMain.dgvMainDisplay.Rows[rowIndex].Cells[6].Style.BackColor = System.Drawing.Color.Red;
                                                 break;
                                             }
                                     }

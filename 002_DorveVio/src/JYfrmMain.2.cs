@@ -223,11 +223,11 @@ namespace DorveVio
             // This reuses column 8 with the running-time header, then runs DisplayTcRunningTime
             // off the UI thread through the same double hop as the USB button.
             dgvTaskDisplay.Columns[8].HeaderText = res.GetString("frmMainTextTCRunningTime");
-            Thread UsbStatus = new Thread(delegate()
+            Thread RunningTime = new Thread(delegate()
             {
                 new DelegateThinclientStatus(DisplayTcRunningTime).BeginInvoke(null, null);
             });
-            UsbStatus.Start();
+            RunningTime.Start();
         }
 
         #endregion
@@ -383,8 +383,8 @@ namespace DorveVio
 
         private void frmMainTcMgrTSBtnAbout_Click(object sender, EventArgs e)
         {
-            frmAbout tb = new frmAbout();
-            tb.ShowDialog();
+            frmAbout about = new frmAbout();
+            about.ShowDialog();
         }
         /// <summary>
         /// 加载Vnc连接模板
@@ -552,7 +552,7 @@ namespace DorveVio
                 // column only needs a change here.
                 int cellIndex = 7;
               frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbUsbOperater");
-                Thread Certificate = new Thread(LoggingErrors(delegate()
+                Thread UsbRedirect = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
@@ -583,7 +583,7 @@ namespace DorveVio
                         }
                     }
                 }));
-                Certificate.Start();
+                UsbRedirect.Start();
             }
             catch (Exception ex)
             {
@@ -640,7 +640,7 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTextiTALCCertificateStatus");
-                Thread iTALCStatus = new Thread(LoggingErrors(delegate()
+                Thread iTALCCertificate = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
@@ -664,7 +664,7 @@ namespace DorveVio
                         }
                     }
                 }));
-                iTALCStatus.Start();
+                iTALCCertificate.Start();
             }
             catch (Exception ex)
             {
@@ -721,7 +721,7 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbAutoPWROn");
-                Thread VAudio = new Thread(LoggingErrors(delegate()
+                Thread AutoPower = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
@@ -745,7 +745,7 @@ namespace DorveVio
                         }
                     }
                 }));
-                VAudio.Start();
+                AutoPower.Start();
             }
             catch (Exception ex)
             {
@@ -762,7 +762,7 @@ namespace DorveVio
             {
                 int cellIndex = 7;
               frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrCbHdmiAudio");
-                Thread VAudio = new Thread(LoggingErrors(delegate()
+                Thread HDMIAudio = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
@@ -784,7 +784,7 @@ namespace DorveVio
                         }
                     }
                 }));
-                VAudio.Start();
+                HDMIAudio.Start();
             }
             catch (Exception ex)
             {
@@ -801,7 +801,7 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("cbJYClient");
-                Thread VAudio = new Thread(LoggingErrors(delegate()
+                Thread JYClient = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
@@ -823,7 +823,7 @@ namespace DorveVio
                         }
                     }
                 }));
-                VAudio.Start();
+                JYClient.Start();
             }
             catch (Exception ex)
             {
@@ -1017,7 +1017,7 @@ namespace DorveVio
             {
                 int cellIndex = 7;
                 frmMainTaskMgrColumnCerStatus.HeaderText = res.GetString("frmMainTaskMgrTcStatusAgentVersion");
-                Thread isExit = new Thread(LoggingErrors(delegate()
+                Thread agentVersion = new Thread(LoggingErrors(delegate()
                 {
                     foreach (DataGridViewRow varRows in dgvTaskDisplay.Rows)
                     {
@@ -1034,7 +1034,7 @@ namespace DorveVio
                         }
                     }
                 }));
-                isExit.Start();
+                agentVersion.Start();
             }
             catch (Exception ex)
             {

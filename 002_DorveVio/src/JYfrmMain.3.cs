@@ -208,8 +208,6 @@ namespace DorveVio
                     {
                         if (row.Cells[2].Value.ToString().Equals(tc.Addr))
                         {
-                            String strIP = tc.IP;
-
                             tcMgr.ManagerGetNetworkConfig(tc);
                             if (!tc.IP.Equals(row.Cells[3].Value.ToString()))
                             {
@@ -336,11 +334,10 @@ namespace DorveVio
 
                 //*************************NetTestTab
 
-                DataGridViewRow addrow2 = addrow;
                  int NetTestBarIndex = dgvNetTestDisplay.Rows.Add();
                  dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[0].Value = false;
-                 dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[1].Value = addrow2.Cells[0].Value;
-                 dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[2].Value = addrow2.Cells[1].Value;
+                 dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[1].Value = addrow.Cells[0].Value;
+                 dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[2].Value = addrow.Cells[1].Value;
                  dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[3].Style = addrow.Cells[2].Style;
                  dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[3].Value = addrow.Cells[2].Value;
                  dgvNetTestDisplay.Rows[NetTestBarIndex].Cells[4].Value = addrow.Cells[3].Value;
@@ -515,9 +512,7 @@ namespace DorveVio
                            }
                            break;
                        case 4:
-                           String strIP = thinClient.IP;
-                           String strPC = thinClient.Addr;
-                           frmRemoteView f = new frmRemoteView(strIP, strPC);
+                           frmRemoteView f = new frmRemoteView(thinClient.IP, thinClient.Addr);
 
                            f.ShowDialog(this);
                            f.Dispose();
@@ -589,7 +584,7 @@ namespace DorveVio
                             savefile.FileName = tc.Addr + ".data";
                             if (savefile.ShowDialog() == DialogResult.OK)
                             {
-                                filename = savefile.FileName.ToString();
+                                filename = savefile.FileName;
                             }
                 
                        if (filename != string.Empty)
